@@ -83,6 +83,15 @@ namespace AnsurESA615Mini
         public const string RX_HEADER = "<HEADER>";
 
         /// <summary>
+        /// The other markers of a file's layout: the header ends, then the body opens and ends.
+        /// </summary>
+        public const string RX_CLOSE_HEADER = "<\\HEADER>";
+
+        public const string RX_BODY = "<BODY>";
+
+        public const string RX_CLOSE_BODY = "<\\BODY>";
+
+        /// <summary>
         /// Line terminator sent after each command, carriage return then line feed.
         /// </summary>
         public const string EOC = "\r\n";

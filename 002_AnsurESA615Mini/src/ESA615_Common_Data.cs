@@ -2,10 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using FTD2XX_NET;
-using DVLIB_XP_AnsurDLL_v英文廣廷_;
-using ANSUR_WiFi_Utility;
-using DetectRouter;
-using STDUX_2016;
 using System.Runtime.CompilerServices;
 using System.Drawing.Imaging;
 

@@ -9,7 +9,6 @@ using Microsoft.Win32;
 using System.Runtime.InteropServices;
 using System.IO;
 using AnsurESA615Mini.Framework.Util;
-using AnsurESA615Mini.Framework.Application;
 using AnsurESA615Mini.Framework.CustomException;
 using Ansur_Wifi_Utility;
 namespace AnsurESA615Mini

@@ -1,8 +1,7 @@
 using System;
-using AnsurESA615Mini.Framework.Application;
+using static AnsurESA615Mini.Framework.Application;
 using System.IO;
 using System.Threading;
-using AnsurESA615Mini.Framework.Mr;
 using System.Collections.Generic;
 using Ansur_Wifi_Utility;
 using System.Windows.Forms;

@@ -8,16 +8,11 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-using DVSupport;
 
 using AnsurESA615Mini.Framework;
 using AnsurESA615Mini.Framework.Util;
-using AnsurESA615Mini.Framework.Device;
-using AnsurESA615Mini.Framework.Common.Forms;
 
 
-using AnsurESA615Mini.Framework.Properties;
-using AnsurESA615Mini.AnsurDevice;
 
 namespace AnsurESA615Mini
 {

@@ -5,7 +5,7 @@ using System.Drawing;
 using AnsurESA615Mini.Framework;
 using AnsurESA615Mini.Framework.CustomException;
 using System.Windows.Forms;
-using AnsurESA615Mini.Framework.Application;
+using static AnsurESA615Mini.Framework.Application;
 using System.Collections.Generic;
 using System.IO;
 using CoolPrintPreview;

@@ -142,7 +142,7 @@ namespace AnsurESA615Mini
                                 throw new Exception();
                             }
 
-                            objXmlData.Dispose();
+                            ((IDisposable)objXmlData).Dispose();
                             objXmlData = null;
                             // strResult2 is the comma-joined list shown to the user. strResult1 is
                             // joined with ';', the same separator the file box uses. Example:
@@ -325,8 +325,8 @@ namespace AnsurESA615Mini
             fileEntity = FileHelper.ReadFileContent(strFilePath);
             if (fileEntity.Status == true)
             {
-                if (fileEntity.FileContent.Contains(ApplicationConstants.HEADER) && fileEntity.FileContent.Contains(ApplicationConstants.CLOSE_HEADER)
-                     && fileEntity.FileContent.Contains(ApplicationConstants.BODY) && fileEntity.FileContent.Contains(ApplicationConstants.CLOSE_BODY))
+                if (fileEntity.FileContent.Contains(ESA615Commands.RX_HEADER) && fileEntity.FileContent.Contains(ESA615Commands.RX_CLOSE_HEADER)
+                     && fileEntity.FileContent.Contains(ESA615Commands.RX_BODY) && fileEntity.FileContent.Contains(ESA615Commands.RX_CLOSE_BODY))
                 {
                     return true;
                 }
@@ -440,7 +440,7 @@ namespace AnsurESA615Mini
                     int count = 0;
                     do
                     {
-                        remoteResult = _config.SendCommand(ApplicationConstants.REMOTE, _waitTime);
+                        remoteResult = _config.SendCommand(ESA615Commands.TX_REMOTE, _waitTime);
                         count++;
                         // The check comes before the sleep, so the 10th attempt does not wait. The
                         // worst case is about 18 s plus the send timeouts.
@@ -450,13 +450,13 @@ namespace AnsurESA615Mini
                         }
                         Thread.Sleep(2000);
                     }
-                    while (!remoteResult.Contains(ApplicationConstants.ACK) && !remoteResult.Contains(ApplicationConstants.NAK) && remoteResult.Contains("!00"));                   
+                    while (!remoteResult.Contains(ESA615Commands.RX_STRING_ASTRIK) && !remoteResult.Contains(ESA615Commands.RX_STRING_EXCLAMATION) && remoteResult.Contains("!00"));                   
                     // Over wireless, a NAK to REMOTE is accepted as well as ACK, but ANSURON needs
                     // an ACK. Over USB the rule is the other way round.
-                    if (remoteResult.Contains(ApplicationConstants.ACK) || remoteResult.Contains(ApplicationConstants.NAK))
+                    if (remoteResult.Contains(ESA615Commands.RX_STRING_ASTRIK) || remoteResult.Contains(ESA615Commands.RX_STRING_EXCLAMATION))
                     {
-                        remoteResult = _config.SendCommand(ApplicationConstants.ANSURON, _waitTime);
-                        if (remoteResult.Contains(ApplicationConstants.ACK))
+                        remoteResult = _config.SendCommand(ESA615Commands.TX_ANSURON, _waitTime);
+                        if (remoteResult.Contains(ESA615Commands.RX_STRING_ASTRIK))
                         {
                             return true;
                         }
@@ -467,12 +467,12 @@ namespace AnsurESA615Mini
                     // The input buffer is cleared before each command so stale bytes are not read
                     // as its reply.
                     _ftdiDevice.DiscardInputBuffer();
-                    remoteResult = _ftdiDevice.SwitchRemoteContext(ApplicationConstants.REMOTE, 1);
-                    if (remoteResult.Contains(ApplicationConstants.ACK))
+                    remoteResult = _ftdiDevice.SwitchRemoteContext(ESA615Commands.TX_REMOTE, 1);
+                    if (remoteResult.Contains(ESA615Commands.RX_STRING_ASTRIK))
                     {
                         _ftdiDevice.DiscardInputBuffer();
-                        remoteResult = _ftdiDevice.SendReceiveCommand(ApplicationConstants.ANSURON, 1);
-                        if (remoteResult.Contains(ApplicationConstants.ACK) || remoteResult.Contains(ApplicationConstants.NAK))
+                        remoteResult = _ftdiDevice.SendReceiveCommand(ESA615Commands.TX_ANSURON, 1);
+                        if (remoteResult.Contains(ESA615Commands.RX_STRING_ASTRIK) || remoteResult.Contains(ESA615Commands.RX_STRING_EXCLAMATION))
                         {
                             return true;
                         }
@@ -497,11 +497,11 @@ namespace AnsurESA615Mini
                 if (_ftdiDevice != null && _boolESA615Connected && !_isWireless)
                 {
                     _ftdiDevice.DiscardInputBuffer();
-                    remoteResult = _ftdiDevice.SendReceiveCommand(ApplicationConstants.ANSUROFF, 1);
-                    if (remoteResult.Contains(ApplicationConstants.ACK) || remoteResult.Contains(ApplicationConstants.NAK))
+                    remoteResult = _ftdiDevice.SendReceiveCommand(ESA615Commands.TX_ANSUROFF, 1);
+                    if (remoteResult.Contains(ESA615Commands.RX_STRING_ASTRIK) || remoteResult.Contains(ESA615Commands.RX_STRING_EXCLAMATION))
                     {
                         _ftdiDevice.DiscardInputBuffer();
-                        remoteResult = _ftdiDevice.SendReceiveCommand(ApplicationConstants.LOCAL, 1);
+                        remoteResult = _ftdiDevice.SendReceiveCommand(ESA615Commands.TX_LOCAL, 1);
                         // Gives the instrument 2 s to return to local mode before anything else is
                         // sent over USB.
                         Thread.Sleep(2000);
@@ -510,10 +510,10 @@ namespace AnsurESA615Mini
                 }
                 if (_isWireless && _boolESA615Connected)
                 {
-                    remoteResult = _config.SendCommand(ApplicationConstants.ANSUROFF, _waitTime);
-                    if (remoteResult.Contains(ApplicationConstants.ACK) || remoteResult.Contains(ApplicationConstants.NAK))
+                    remoteResult = _config.SendCommand(ESA615Commands.TX_ANSUROFF, _waitTime);
+                    if (remoteResult.Contains(ESA615Commands.RX_STRING_ASTRIK) || remoteResult.Contains(ESA615Commands.RX_STRING_EXCLAMATION))
                     {
-                        remoteResult = _config.SendCommand(ApplicationConstants.LOCAL, _waitTime);
+                        remoteResult = _config.SendCommand(ESA615Commands.TX_LOCAL, _waitTime);
                     }
                 }
             }
@@ -521,13 +521,13 @@ namespace AnsurESA615Mini
             {
                 if (_isWireless)
                 {
-                    remoteResult = _config.SendCommand(ApplicationConstants.LOCAL, _waitTime);
+                    remoteResult = _config.SendCommand(ESA615Commands.TX_LOCAL, _waitTime);
                 }
 
                 else
                 {
 
-                    remoteResult = _ftdiDevice.SendReceiveCommand(ApplicationConstants.LOCAL, 1);
+                    remoteResult = _ftdiDevice.SendReceiveCommand(ESA615Commands.TX_LOCAL, 1);
                 }
             }
 
@@ -622,15 +622,15 @@ namespace AnsurESA615Mini
                 if (_isWireless)
                 {
                     // Opening a file over wireless gets 100 more than the usual wait time.
-                    remoteMode = _config.SendCommand(ApplicationConstants.OPENFILE + strFileName, _waitTime + 100);
+                    remoteMode = _config.SendCommand(ESA615Commands.TX_OPENFILE + strFileName, _waitTime + 100);
 
-                    if (remoteMode.Contains(ApplicationConstants.ACK))
+                    if (remoteMode.Contains(ESA615Commands.RX_STRING_ASTRIK))
                         status = true;
                 }
                 else
                 {
-                    remoteMode = _ftdiDevice.SendReceiveCommand(ApplicationConstants.OPENFILE + strFileName, 1);
-                    if (!remoteMode.Contains(ApplicationConstants.ACK))
+                    remoteMode = _ftdiDevice.SendReceiveCommand(ESA615Commands.TX_OPENFILE + strFileName, 1);
+                    if (!remoteMode.Contains(ESA615Commands.RX_STRING_ASTRIK))
                         return false;
                     _ftdiDevice.DiscardInputBuffer();
 
@@ -638,7 +638,7 @@ namespace AnsurESA615Mini
                     // all three fail, status stays false and nothing is read.
                     for (int cmdCount = 0; cmdCount < 3; cmdCount++)
                     {
-                        status = _ftdiDevice.SendData(ApplicationConstants.GETFILE + ApplicationConstants.CR + ApplicationConstants.LF);
+                        status = _ftdiDevice.SendData(ESA615Commands.TX_GETFILE + ESA615Commands.EOC);
                         if (status)
                             break;
                     }
@@ -658,7 +658,7 @@ namespace AnsurESA615Mini
                             // Wireless: each chunk is asked for with its own GETFILE, 500 ms
                             // apart. Three empty replies in a row stop the loop.
                             Thread.Sleep(500);
-                            getResponse = _config.SendCommand(ApplicationConstants.GETFILE, _waitTime);
+                            getResponse = _config.SendCommand(ESA615Commands.TX_GETFILE, _waitTime);
                             if (!string.IsNullOrEmpty(getResponse))
                             {
                                 opendFileData += getResponse;
@@ -678,7 +678,7 @@ namespace AnsurESA615Mini
                         }
                         // The ACK check is made on everything received so far, so an ACK sequence
                         // inside the file data would also end the read.
-                        if (opendFileData.Contains(ApplicationConstants.ACK))
+                        if (opendFileData.Contains(ESA615Commands.RX_STRING_ASTRIK))
                         {
                             break;
                         }
@@ -686,12 +686,12 @@ namespace AnsurESA615Mini
                         {
                             if (!_isWireless)
                             {
-                                _ftdiDevice.SendData(ApplicationConstants.GETFILE + ApplicationConstants.CR + ApplicationConstants.LF);
+                                _ftdiDevice.SendData(ESA615Commands.TX_GETFILE + ESA615Commands.EOC);
                                 // A read with data resets the miss count unless the data starts
                                 // with "!03" or NAK. Each miss adds another 1.5 s, so three misses
                                 // come to 4.5 s of extra waiting, which is the figure the log line
                                 // gives.
-                                if (bufferBytes > 0 && !opendFileData.StartsWith("!03") && !opendFileData.StartsWith(ApplicationConstants.NAK))
+                                if (bufferBytes > 0 && !opendFileData.StartsWith("!03") && !opendFileData.StartsWith(ESA615Commands.RX_STRING_EXCLAMATION))
                                 {
                                     count = 0;
                                 }
@@ -729,9 +729,9 @@ namespace AnsurESA615Mini
                 {
                     // A reply that starts with ACK carries no file data, so it counts as a failure
                     // the same as NAK.
-                    if (!opendFileData.StartsWith(ApplicationConstants.NAK) && !(opendFileData.StartsWith(ApplicationConstants.ACK)) && opendFileData != string.Empty)
+                    if (!opendFileData.StartsWith(ESA615Commands.RX_STRING_EXCLAMATION) && !(opendFileData.StartsWith(ESA615Commands.RX_STRING_ASTRIK)) && opendFileData != string.Empty)
                     {
-                        opendFileData = opendFileData.Replace(ApplicationConstants.CR + ApplicationConstants.LF, string.Empty);//Removing CR+LF character   
+                        opendFileData = opendFileData.Replace(ESA615Commands.EOC, string.Empty);//Removing CR+LF character   
                         //Check wheter header is exits or not in the getfile data
                         ValideFileFromDevice(opendFileData);
                         if (_itdTemplateInfo != null)
@@ -760,11 +760,11 @@ namespace AnsurESA615Mini
                 if (_isWireless)
                 {
                     // CLOSEFILE is sent even when the open failed. Its reply is ignored.
-                    _config.SendCommand(ApplicationConstants.CLOSEFILE, _waitTime);
+                    _config.SendCommand(ESA615Commands.TX_CLOSEFILE, _waitTime);
                 }
                 else
                 {
-                    _ftdiDevice.SendReceiveCommand(ApplicationConstants.CLOSEFILE, 1);
+                    _ftdiDevice.SendReceiveCommand(ESA615Commands.TX_CLOSEFILE, 1);
                 }
             }
             return false;
@@ -779,23 +779,23 @@ namespace AnsurESA615Mini
             {
                 StringBuilder stDatatoLog = new StringBuilder();
                 StringBuilder result = new StringBuilder();
-                if (strData.Contains(ApplicationConstants.HEADER) && strData.Contains(ApplicationConstants.CLOSE_HEADER))
+                if (strData.Contains(ESA615Commands.RX_HEADER) && strData.Contains(ESA615Commands.RX_CLOSE_HEADER))
                 {
                     // The length used is IndexOf(BODY) minus IndexOf(HEADER), counted from
                     // position 0. This only covers the whole header when HEADER is at the start of
                     // the data.
-                    string strHeaderData = strData.Substring(0, strData.IndexOf(ApplicationConstants.BODY) - strData.IndexOf(ApplicationConstants.HEADER));
+                    string strHeaderData = strData.Substring(0, strData.IndexOf(ESA615Commands.RX_BODY) - strData.IndexOf(ESA615Commands.RX_HEADER));
                     StringReader strRead = new StringReader(strHeaderData);
                     string data = string.Empty;
                     // The loop ends at a line equal to CLOSE_HEADER. If that line is never
                     // reached, ReadLine returns null and data.Contains throws, and the error is
                     // swallowed by the catch.
-                    while ((data = strRead.ReadLine()) != ApplicationConstants.CLOSE_HEADER)
+                    while ((data = strRead.ReadLine()) != ESA615Commands.RX_CLOSE_HEADER)
                     {
-                        if (data.Contains(ApplicationConstants.EQUL))
+                        if (data.Contains(ANSURSTATICVARIABLES.strEqualSign))
                         {
                             int length = data.Length;
-                            int value = data.IndexOf(ApplicationConstants.EQUL);
+                            int value = data.IndexOf(ANSURSTATICVARIABLES.strEqualSign);
                             int sub = length - value;
                             // sub is the length from '=' to the end of the line. A value below 2
                             // means nothing follows '='. Example: "Name=" gives 5 − 4 = 1.

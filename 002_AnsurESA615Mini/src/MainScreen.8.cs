@@ -1,4 +1,3 @@
-using AnsurESA615Mini.Properties;
 using FTD2XX_NET;
 using System;
 using System.IO;

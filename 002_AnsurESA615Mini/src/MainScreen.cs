@@ -1,5 +1,5 @@
 using System;
-using AnsurESA615Mini.Framework.Application;
+using static AnsurESA615Mini.Framework.Application;
 using System.Windows.Forms;
 
 namespace AnsurESA615Mini

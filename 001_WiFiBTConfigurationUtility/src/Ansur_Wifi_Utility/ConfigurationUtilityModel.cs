@@ -13,7 +13,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
 using System.Text.RegularExpressions;
-using System.Windows.Input;
 using FTD2XX_NET;
 using System.Diagnostics;
 
@@ -431,7 +430,7 @@ namespace Ansur_Wifi_Utility
                 // logged in either case.
                 if (!_isRetrieved)
                 {
-                    System.Windows.MessageBox.Show("Failed to establish a connection with " + _selectedDeviceName, "WIFI connection Failed", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk, System.Windows.MessageBoxResult.None, System.Windows.MessageBoxOptions.DefaultDesktopOnly);
+                    MessageBox.Show("Failed to establish a connection with " + _selectedDeviceName, "WIFI connection Failed", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
                 }
                 WriteLog(_strException + ex.Message);
                 WriteLog(_strException + ex.StackTrace);
@@ -460,7 +459,7 @@ namespace Ansur_Wifi_Utility
             }
             catch (IOException ex)
             {
-                System.Windows.MessageBox.Show("Please check whether the WIFI connector is powered ON and connected", "WIFI connector error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk, System.Windows.MessageBoxResult.None, System.Windows.MessageBoxOptions.DefaultDesktopOnly);
+                MessageBox.Show("Please check whether the WIFI connector is powered ON and connected", "WIFI connector error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
                 WriteLog("  Exception : " + ex.Message);
                 WriteLog("  Exception : " + ex.StackTrace);
                 DisconnectWireless();
@@ -515,7 +514,7 @@ namespace Ansur_Wifi_Utility
             }
             catch (IOException ex)
             {
-                System.Windows.MessageBox.Show("Please check whether the WIFI connector is powered ON and connected", "WIFI connector error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk, System.Windows.MessageBoxResult.None, System.Windows.MessageBoxOptions.DefaultDesktopOnly);
+                MessageBox.Show("Please check whether the WIFI connector is powered ON and connected", "WIFI connector error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
                 WriteLog("  Exception : " + ex.Message);
                 WriteLog("  Exception : " + ex.StackTrace);
                 DisconnectWireless();
@@ -594,7 +593,7 @@ namespace Ansur_Wifi_Utility
             }
             catch (Exception ex)
             {
-                System.Windows.MessageBox.Show(ex.StackTrace);
+                MessageBox.Show(ex.StackTrace);
             }
             return version;
         }
@@ -769,7 +768,7 @@ namespace Ansur_Wifi_Utility
             {
                 if (!_isRetrieved)
                 {
-                    System.Windows.MessageBox.Show("Failed to establish a connection with " + _selectedDeviceName, "802.15.1 Connection Failed", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk, System.Windows.MessageBoxResult.None, System.Windows.MessageBoxOptions.DefaultDesktopOnly);
+                    MessageBox.Show("Failed to establish a connection with " + _selectedDeviceName, "802.15.1 Connection Failed", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
                 }
                 throw ex;
             }
@@ -791,7 +790,7 @@ namespace Ansur_Wifi_Utility
             }
             catch (IOException ex)
             {
-                System.Windows.MessageBox.Show("Please check whether the WIFI connector is powered ON and connected", "WIFI connector error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk, System.Windows.MessageBoxResult.None, System.Windows.MessageBoxOptions.DefaultDesktopOnly);
+                MessageBox.Show("Please check whether the WIFI connector is powered ON and connected", "WIFI connector error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
                 WriteLog("  Exception  :: " + ex.Message);
                 WriteLog("  Exception  :: " + ex.StackTrace);
                 DisconnectWireless();
@@ -878,7 +877,7 @@ namespace Ansur_Wifi_Utility
             }
             catch (IOException ex)
             {
-                System.Windows.MessageBox.Show("Please check whether the WIFI connector is powered ON and connected", "WIFI connector error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk, System.Windows.MessageBoxResult.None, System.Windows.MessageBoxOptions.DefaultDesktopOnly);
+                MessageBox.Show("Please check whether the WIFI connector is powered ON and connected", "WIFI connector error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
                 WriteLog("  Exception  :: " + ex.Message);
                 WriteLog("  Exception  :: " + ex.StackTrace);
                 DisconnectWireless();
@@ -1090,7 +1089,7 @@ namespace Ansur_Wifi_Utility
             // with no exception thrown.
             if (!_isConnected)
             {
-                System.Windows.MessageBox.Show("Please check whether the WIFI connector is powered ON and connected", "WIFI connector error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk, System.Windows.MessageBoxResult.None, System.Windows.MessageBoxOptions.DefaultDesktopOnly);
+                MessageBox.Show("Please check whether the WIFI connector is powered ON and connected", "WIFI connector error", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
                 return false;
             }
             if (string.IsNullOrEmpty(deviceFTI))
@@ -1626,7 +1625,7 @@ namespace Ansur_Wifi_Utility
                             }
                             else
                             {
-                                System.Windows.MessageBox.Show(deviceFTI + " is not responding. Please check whether " + deviceFTI + " is connected and powered ON", "Instrument not found", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk, System.Windows.MessageBoxResult.None, System.Windows.MessageBoxOptions.DefaultDesktopOnly);
+                                MessageBox.Show(deviceFTI + " is not responding. Please check whether " + deviceFTI + " is connected and powered ON", "Instrument not found", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
                                 throw new Exception("FTI not found");
                             }
                         }
@@ -2423,7 +2422,7 @@ namespace Ansur_Wifi_Utility
                             }
                             else
                             {
-                                System.Windows.MessageBox.Show(deviceFTI + " is not responding. Please check whether " + deviceFTI + " is connected and powered ON", "FTI not responding", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk, System.Windows.MessageBoxResult.None, System.Windows.MessageBoxOptions.DefaultDesktopOnly);
+                                MessageBox.Show(deviceFTI + " is not responding. Please check whether " + deviceFTI + " is connected and powered ON", "FTI not responding", MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
                                 throw new Exception("FTI not found");
                             }
                         }
@@ -2567,7 +2566,7 @@ namespace Ansur_Wifi_Utility
         {
             if (_dWave)
             {
-                System.Windows.MessageBox.Show("Test cannot be aborted while generating waveform. Please try later...", "Warning", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Warning, System.Windows.MessageBoxResult.None, System.Windows.MessageBoxOptions.DefaultDesktopOnly);
+                MessageBox.Show("Test cannot be aborted while generating waveform. Please try later...", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
             }
             return _dWave;
         }
@@ -4422,7 +4421,7 @@ namespace Ansur_Wifi_Utility
         /// <summary>
         /// Provides the cursor
         /// </summary>
-        private System.Windows.Input.Cursor _previousCursor;
+        private Cursor _previousCursor;
 
         FTDI.FT_DEVICE_INFO_NODE[] _ftdiDeviceList;
         FTDI _ftdiDeviceClass;

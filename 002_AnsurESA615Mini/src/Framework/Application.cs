@@ -535,25 +535,24 @@ namespace AnsurESA615Mini.Framework
 
         /// <summary>
         /// Builds the host exe path by dropping the last two folders from the startup path. For
-        /// example C:\A\B\Plugins\X gives C:\A\B\ and then C:\A\B\\ansur.exe. The doubled separator
-        /// is still read as a valid path.
+        /// example C:\A\B\Plugins\X gives C:\A\B\Ansur.exe (and /A/B/Ansur.exe off Windows).
         /// </summary>
         private static string GetAnsurversion()
         {
             string strExePath = System.Windows.Forms.Application.StartupPath;
-            string[] strExeDirs = strExePath.Split('\\');
+            string[] strExeDirs = strExePath.Split('\\', '/');
 
             string strAnsurPath = string.Empty;
             // intCount is Length minus 2. A path with two or fewer segments gives zero or fewer
-            // passes, so the path becomes only "\\ansur.exe".
+            // passes, so the path becomes only "Ansur.exe".
             for (int intCount = strExeDirs.Length - 2, intIndex = 0; intIndex < intCount; intIndex++)
             {
-                strAnsurPath = strAnsurPath + strExeDirs[intIndex] + "\\";
+                strAnsurPath = strAnsurPath + strExeDirs[intIndex] + System.IO.Path.DirectorySeparatorChar;
             }
 
             // Throws FileNotFoundException if the file is missing. That exception is not caught
             // here, so it goes back to OnApplicationStart.
-            System.Diagnostics.FileVersionInfo v = System.Diagnostics.FileVersionInfo.GetVersionInfo(strAnsurPath + "\\ansur.exe");
+            System.Diagnostics.FileVersionInfo v = System.Diagnostics.FileVersionInfo.GetVersionInfo(strAnsurPath + "Ansur.exe");
             string strAnsurVersion = string.Format("{0}.{1}.{2}", v.FileMajorPart, v.FileMinorPart, v.FilePrivatePart);
 
             return strAnsurVersion;

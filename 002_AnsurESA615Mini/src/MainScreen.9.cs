@@ -1,0 +1,179 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using CoolPrintPreview;
+
+namespace AnsurESA615Mini
+{
+    /// <summary>
+    /// The form's constructor, its state and the connection and help-window helpers that the
+    /// other parts of MainScreen share.
+    /// </summary>
+    public partial class MainScreen : Form
+    {
+        #region Constants
+
+        /// <summary>
+        /// Extensions of the instrument's files (test results, test sequences, job orders).
+        /// </summary>
+        private const string DTA = ESA615Constants.FILE_DATA;
+        private const string TEM = ESA615Constants.FILE_TEMPLATE;
+        private const string JBO = ESA615Constants.FILE_JOBORDER;
+
+        /// <summary>
+        /// Header keys the send jobs overwrite in the rows ReaderXMLData builds.
+        /// </summary>
+        private const string XTAG_STANDARD = ANSURSTATICVARIABLES.strCUSTOMINFOSTANDARD;
+        private const string XTAG_TMODE = "TMODE";
+        private const string XTAG_TSPEED = "TSPEED";
+
+        /// <summary>
+        /// The plug-in's folder for the files it saves and browses.
+        /// </summary>
+        private static readonly string ESA615_HOME_DIRECTORY = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Ansur\ESA615\";
+
+        #endregion
+
+        #region Connection state
+
+        private FTDIDevice _ftdiDevice;
+        private Ansur_Wifi_Utility.ConfigurationUtilityModel _config;
+        private bool _isWireless;
+        private bool _boolESA615Connected;
+        private bool _boolIsESA615;
+        private string _strInstrumentInfo = string.Empty;
+
+        /// <summary>
+        /// Milliseconds the wireless link waits for a reply to a command.
+        /// </summary>
+        private int _waitTime = 1000;
+
+        private InstrumentTemplateData _itdTemplateInfo;
+
+        #endregion
+
+        #region Form state
+
+        private bool _boolInit;
+        private bool _boolProgress;
+        private bool fUpdate;
+        private TabPage SelectedTabPage;
+        private Form _frmHelpWindow;
+
+        #endregion
+
+        #region Print state
+
+        private StringReader _srStringFileReader;
+        private string[] _strFilesToPrint;
+        private string _strPrintFileName = string.Empty;
+        private bool _printList;
+        private int _intCounter;
+        private int _intFilesCounter;
+        private bool _boolView;
+        private bool _boolSamePage;
+        private bool _boolPrintHeader;
+        private bool _boolPrintHeaderResults;
+        private bool _boolDate;
+        private bool _boolPLDate;
+        private bool _boolTestResults;
+        private bool _boolPrintResults;
+        private bool _boolPrintTemplate;
+        private bool _boolPrintJobOrder;
+        private bool _boolStartDrawLine;
+        private CoolPrintPreviewDialog _cppdPrintDialog;
+
+        #endregion
+
+        #region Host program
+
+        private static System.Diagnostics.Process ProcAnsur;
+
+        [DllImport("user32.dll")]
+        private static extern bool SetForegroundWindow(IntPtr hWnd);
+
+        #endregion
+
+        public MainScreen()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Connects to the instrument when not connected: over USB, where the choice dialog
+        /// appears when several instruments answer.
+        /// </summary>
+        private void ConnectWithDevice()
+        {
+            if (!_boolESA615Connected)
+            {
+                _boolESA615Connected = _ftdiDevice.Connect(true);
+                _boolIsESA615 = _boolESA615Connected;
+                _strInstrumentInfo = _ftdiDevice.GetTheSerialNumber;
+            }
+        }
+
+        /// <summary>
+        /// Shows the small "please wait" window with the message, or hides it.
+        /// </summary>
+        private void DisplayHelpWindow(string strMessage, bool boolShow)
+        {
+            if (_frmHelpWindow == null)
+            {
+                _frmHelpWindow = new Form();
+                _frmHelpWindow.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+                _frmHelpWindow.ControlBox = false;
+                _frmHelpWindow.ShowInTaskbar = false;
+                _frmHelpWindow.StartPosition = FormStartPosition.CenterParent;
+                _frmHelpWindow.Size = new System.Drawing.Size(360, 90);
+                _frmHelpWindow.Text = Text;
+                Label lblMessage = new Label();
+                lblMessage.Dock = DockStyle.Fill;
+                lblMessage.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+                _frmHelpWindow.Controls.Add(lblMessage);
+            }
+            if (boolShow)
+            {
+                _frmHelpWindow.Controls[0].Text = strMessage;
+                if (!_frmHelpWindow.Visible)
+                {
+                    _frmHelpWindow.Show(this);
+                    _frmHelpWindow.Location = new System.Drawing.Point(Left + (Width - _frmHelpWindow.Width) / 2, Top + (Height - _frmHelpWindow.Height) / 2);
+                }
+                _frmHelpWindow.Refresh();
+                Application.DoEvents();
+            }
+            else
+            {
+                _frmHelpWindow.Hide();
+            }
+        }
+
+        /// <summary>
+        /// True when the host's full ESA615 plug-in is installed: its folder in the host's
+        /// Plugins folder, found as StartProcess finds the host.
+        /// </summary>
+        private bool CheckESA615FullPlugInExists()
+        {
+            return Directory.Exists(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(Path.GetDirectoryName(Application.ExecutablePath)))) + @"\Ansur\Plugins\ESA615");
+        }
+
+        /// <summary>
+        /// The print title kept in the plug-in's registry key.
+        /// </summary>
+        private string ReadPrintHeader()
+        {
+            return ReadFromRegistry("PrintHeader");
+        }
+
+        private void WritePrintHeader()
+        {
+            WriteIntoRegistry("PrintHeader", txtPrintTittle.Text);
+        }
+
+        private void btnGetTR_Click(object sender, EventArgs e)
+        {
+        }
+    }
+}
