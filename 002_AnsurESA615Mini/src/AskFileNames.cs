@@ -34,20 +34,24 @@ namespace AnsurESA615Mini
             _boolOption = boolOption;
             _intStartIndex = intStartIndex;
             InitializeComponent();
-            this.Text = GTranslate2.Translate(this.Text); GTranslate2.TranslateCtrls(this.Controls);
-            this.btnOK.Text = "&OK";   // no translation key exists for OK
-            for (int i = 0; i < _listNames.Count; i++)
+            // Translated one by one: TranslateCtrls would also descend into pnlRows and pass the
+            // sequence names through the dictionary. "&OK" has no key and stays as it is.
+            this.Text = Caption(this.Text);
+            this.lblName.Text = Caption(this.lblName.Text);
+            this.lblFileName.Text = Caption(this.lblFileName.Text);
+            this.btnCancel.Text = Caption(this.btnCancel.Text);
+        }
+
+        /// <summary>Translated text, or the English part of the key when no translation comes back.</summary>
+        private static string Caption(string key)
+        {
+            string text = GTranslate2.Translate(key);
+            if (string.IsNullOrEmpty(text))
             {
-                Label lbl = new Label { AutoEllipsis = true, Text = _listNames[i], Location = new Point(0, i * 28 + 3), Size = new Size(170, 20) };
-                TextBox txt = new TextBox { Text = _listNames[i], Location = new Point(180, i * 28), Size = new Size(250, 20), MaxLength = 50, TabIndex = i };
-                pnlRows.Controls.Add(lbl);
-                pnlRows.Controls.Add(txt);
-                _textBoxes.Add(txt);
+                int pos = key.IndexOf("::", StringComparison.Ordinal);
+                text = pos >= 0 ? key.Substring(pos + 2) : key;
             }
-            int rowsHeight = Math.Min(Math.Max(_listNames.Count, 1), 10) * 28;
-            pnlRows.Height = rowsHeight;
-            btnOK.Top = btnCancel.Top = pnlRows.Bottom + 12;
-            this.ClientSize = new Size(this.ClientSize.Width, btnOK.Bottom + 12);
+            return text;
         }
         #endregion
 
@@ -82,9 +86,9 @@ namespace AnsurESA615Mini
             {
                 string msg = null;
                 if (txt.Text.Trim().Length == 0)
-                    msg = GTranslate2.Translate("27160::Name cannot be blank");
+                    msg = Caption("27160::Name cannot be blank");
                 else if (txt.Text.IndexOfAny(InvalidChars) >= 0)
-                    msg = GTranslate2.Translate("22151::File name cannot contain any of the following characters : \\ / : * ? < > | ");
+                    msg = Caption("22151::File name cannot contain any of the following characters : \\ / : * ? < > | ");
                 if (msg != null)
                 {
                     MessageBox.Show(this, msg, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -142,11 +146,31 @@ namespace AnsurESA615Mini
             //
             this.pnlRows.AutoScroll = true;
             this.pnlRows.Location = new Point(12, 34);
-            this.pnlRows.Size = new Size(455, 28);
+            this.pnlRows.Size = new Size(455, Math.Min(Math.Max(_listNames.Count, 1), 10) * 28);
+            this.pnlRows.TabIndex = 0;
+            // One row per name: the sequence name and its editable file name. The rows are added
+            // here, before ResumeLayout, so that they are auto-scaled together with the form.
+            for (int i = 0; i < _listNames.Count; i++)
+            {
+                Label lbl = new Label();
+                lbl.AutoEllipsis = true;
+                lbl.Location = new Point(0, i * 28 + 3);
+                lbl.Size = new Size(170, 20);
+                lbl.Text = _listNames[i];
+                TextBox txt = new TextBox();
+                txt.Location = new Point(180, i * 28);
+                txt.MaxLength = 50;
+                txt.Size = new Size(250, 20);
+                txt.TabIndex = i;
+                txt.Text = _listNames[i];
+                this.pnlRows.Controls.Add(lbl);
+                this.pnlRows.Controls.Add(txt);
+                _textBoxes.Add(txt);
+            }
             //
             // btnOK
             //
-            this.btnOK.Location = new Point(311, 74);
+            this.btnOK.Location = new Point(311, this.pnlRows.Bottom + 12);
             this.btnOK.Size = new Size(75, 23);
             this.btnOK.TabIndex = 100;
             this.btnOK.Text = "&OK";
@@ -155,7 +179,7 @@ namespace AnsurESA615Mini
             //
             // btnCancel
             //
-            this.btnCancel.Location = new Point(392, 74);
+            this.btnCancel.Location = new Point(392, this.pnlRows.Bottom + 12);
             this.btnCancel.Size = new Size(75, 23);
             this.btnCancel.TabIndex = 101;
             this.btnCancel.Text = "21053::&Cancel";
@@ -168,7 +192,7 @@ namespace AnsurESA615Mini
             this.CancelButton = this.btnCancel;
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new Size(479, 109);
+            this.ClientSize = new Size(479, this.pnlRows.Bottom + 47);
             this.Controls.Add(this.lblName);
             this.Controls.Add(this.lblFileName);
             this.Controls.Add(this.pnlRows);

@@ -488,11 +488,10 @@ namespace AnsurESA615Mini
                 }
                 SelectedTabPage = tabJoborder;
 
-                // With any command-line argument, the tab pages are removed from the tab control
-                // and the title changes to the job-order title.
+                // With any command-line argument, the other tab pages are removed from the tab
+                // control, leaving the job orders, and the title changes to the job-order title.
                 if (Environment.GetCommandLineArgs().Length > 1)
                 {
-                    tabESA615MiniPlugIn.Controls.Remove(tabJoborder);
                     tabESA615MiniPlugIn.Controls.Remove(tabtestresults);
                     tabESA615MiniPlugIn.Controls.Remove(tabtestseq);
                     tabESA615MiniPlugIn.Controls.Remove(tabUploadFW);

@@ -64,7 +64,7 @@ namespace CoolPrintPreview
         protected override void OnShown(EventArgs e)
         {
             base.OnShown(e);
-            Application.DoEvents();   // let the maximized window paint before the pages are rendered
+            Update();   // paint the empty window before the (possibly slow) rendering
             RenderPages();
         }
 
@@ -190,7 +190,7 @@ namespace CoolPrintPreview
                     Cursor = oldCursor;
                 }
             }
-            _lblPages.Text = _pages.Count.ToString();
+            _lblPages.Text = "Pages: " + _pages.Count;
             _btnPrint.Enabled = _doc != null;
             _panel.AutoScrollPosition = Point.Empty;
             LayoutPages();
@@ -221,13 +221,16 @@ namespace CoolPrintPreview
                 maxH = Math.Max(maxH, s.Height * dpiY / 100f);
             }
             int columns = _zoomMode == ZoomMode.TwoPages && _pages.Count > 1 ? 2 : 1;
+            int rows = (_pages.Count + columns - 1) / columns;
             float availW = _panel.ClientSize.Width - (columns + 1) * PageGap;
             float availH = _panel.ClientSize.Height - 2 * PageGap;
+            if (rows > 1 || _zoomMode == ZoomMode.PageWidth)   // leave room for the vertical scroll bar
+                availW -= SystemInformation.VerticalScrollBarWidth;
             float zoom;
             switch (_zoomMode)
             {
                 case ZoomMode.PageWidth:
-                    zoom = (availW - SystemInformation.VerticalScrollBarWidth) / maxW;
+                    zoom = availW / maxW;
                     break;
                 case ZoomMode.ActualSize:
                 case ZoomMode.Custom:
@@ -242,7 +245,6 @@ namespace CoolPrintPreview
             int cellW = (int)(maxW * zoom), cellH = (int)(maxH * zoom);
             int contentW = columns * cellW + (columns + 1) * PageGap;
             int left = Math.Max(0, (_panel.ClientSize.Width - contentW) / 2);
-            int rows = (_pages.Count + columns - 1) / columns;
             for (int i = 0; i < _pages.Count; i++)
             {
                 int w = (int)(_pageSizes[i].Width * dpiX / 100f * zoom);
