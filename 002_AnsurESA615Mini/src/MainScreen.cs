@@ -790,11 +790,11 @@ namespace AnsurESA615Mini
                 {
                     // Four GetDirectoryName calls climb from the executable's path. For example,
                     // X\a\b\c\app.exe gives X, so the target is X\AnsurMLC\AnsurMLC.exe.
-                    ProcAnsur.StartInfo.FileName = System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(Application.ExecutablePath)))) + "\\AnsurMLC\\" + "AnsurMLC.exe";
+                    ProcAnsur.StartInfo.FileName = System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(Application.ExecutablePath)))) + "/AnsurMLC/" + "AnsurMLC.exe";
                 }
                 else
                 {
-                    ProcAnsur.StartInfo.FileName = System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(Application.ExecutablePath)))) + "\\Ansur\\" + "Ansur.exe";
+                    ProcAnsur.StartInfo.FileName = System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(Application.ExecutablePath)))) + "/Ansur/" + "Ansur.exe";
                 }
                 if (sFilename.Length == 0)
                 {
