@@ -149,6 +149,7 @@ namespace AnsurESA615Mini
             this.tabESA615MiniPlugIn.Size = new System.Drawing.Size(564, 386);
             this.tabESA615MiniPlugIn.TabIndex = 0;
             this.tabESA615MiniPlugIn.SelectedIndexChanged += new System.EventHandler(this.tabESA615MiniPlugIn_SelectedIndexChanged);
+            this.tabESA615MiniPlugIn.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tabESA615MiniPlugIn_KeyDown);
             // 
             // tabtestresults
             // 
@@ -889,6 +890,7 @@ namespace AnsurESA615Mini
             this.txtJO1.ReadOnly = true;
             this.txtJO1.Size = new System.Drawing.Size(424, 20);
             this.txtJO1.TabIndex = 0;
+            this.txtJO1.TextChanged += new System.EventHandler(this.txtJO1_TextChanged);
             // 
             // grpJOF
             // 
@@ -1166,6 +1168,7 @@ namespace AnsurESA615Mini
             this.Name = "MainScreen";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Load += new System.EventHandler(this.MainScreen_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainScreen_FormClosing);
             this.tabESA615MiniPlugIn.ResumeLayout(false);
             this.tabtestresults.ResumeLayout(false);
             this.groupBox4.ResumeLayout(false);
