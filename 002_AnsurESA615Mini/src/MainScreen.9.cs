@@ -102,7 +102,9 @@ namespace AnsurESA615Mini
 
         /// <summary>
         /// Connects to the instrument when not connected: over USB, where the choice dialog
-        /// appears when several instruments answer.
+        /// appears when several instruments answer, else over the wireless link (its window of
+        /// access points when the link is not open yet), finding the ESA615 on the adapter's
+        /// ports; the port kept in the registry is tried first.
         /// </summary>
         private void ConnectWithDevice()
         {
@@ -111,6 +113,11 @@ namespace AnsurESA615Mini
                 _boolESA615Connected = _ftdiDevice.Connect(true);
                 _boolIsESA615 = _boolESA615Connected;
                 _strInstrumentInfo = _ftdiDevice.GetTheSerialNumber;
+                if (!_boolESA615Connected && !_ftdiDevice.IsCanceled && (_config.IsWirelessConnected() || _config.ConnectWireless()))
+                {
+                    _config.SetPort = ReadFromRegistry(GeneralConstants.REGISTRY_VALUE_NAME);
+                    _isWireless = _boolESA615Connected = _boolIsESA615 = _config.ScanPort(ESA615Commands.TX_IDENT, ESA615Commands.RX_MODEL, 108, 56, 78, 78, 49);
+                }
             }
         }
 

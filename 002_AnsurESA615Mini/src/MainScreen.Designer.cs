@@ -325,6 +325,7 @@ namespace AnsurESA615Mini
             this.disconnectToolStripMenuItem3.Name = "disconnectToolStripMenuItem3";
             this.disconnectToolStripMenuItem3.Size = new System.Drawing.Size(194, 22);
             this.disconnectToolStripMenuItem3.Text = "Disconnect instrument";
+            this.disconnectToolStripMenuItem3.Click += new System.EventHandler(DisconnectMenu_Click);
             // 
             // pictureBox2
             // 

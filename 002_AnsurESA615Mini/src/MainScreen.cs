@@ -378,6 +378,7 @@ namespace AnsurESA615Mini
                 {
                     _config = new Ansur_Wifi_Utility.ConfigurationUtilityModel(true);
                     _config.SetLogPath = "ESA615MiniDataLog_WIFI_Connector.txt";
+                    _config.SetRegistryPath = "ESA615Mini";
                     _config.MonitorData = true;
                     // The wireless model is configured not to throw exceptions, so failures show
                     // up through return values such as the SendCommand reply.

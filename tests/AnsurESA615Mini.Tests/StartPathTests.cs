@@ -58,10 +58,18 @@ namespace AnsurESA615Mini.Tests
         [Fact]
         public void LanguageFileTranslatesKeysAndFallsBackToEnglish()
         {
-            Assert.Equal(0, LoadLanguage("German", "22080::Testergebnis\n27135::ESA615 Mini Zusatzmodul\n"));
-            Assert.Equal("Testergebnis", GTranslate2.Translate("22080::Test Result"));
-            Assert.Equal("Update Firmware", GTranslate2.Translate("27186::Update Firmware"));
-            Assert.Equal("...", GTranslate2.Translate("..."));
+            try
+            {
+                Assert.Equal(0, LoadLanguage("German", "22080::Testergebnis\n27135::ESA615 Mini Zusatzmodul\n"));
+                Assert.Equal("Testergebnis", GTranslate2.Translate("22080::Test Result"));
+                Assert.Equal("Update Firmware", GTranslate2.Translate("27186::Update Firmware"));
+                Assert.Equal("...", GTranslate2.Translate("..."));
+            }
+            finally
+            {
+                TestPlugIn.SetMachineValue(RegistryConstants.RegistryParentKey, RegistryConstants.SelectedLanguageKey, null);
+                LoadLanguage(null, null);
+            }
         }
 
         [Fact]

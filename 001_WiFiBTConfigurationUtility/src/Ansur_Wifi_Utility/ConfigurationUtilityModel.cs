@@ -167,14 +167,16 @@ namespace Ansur_Wifi_Utility
         }
 
         /// <summary>
-        /// Resets the wireless connection status
+        /// Shows the window of access points and connects to the device picked there
         /// </summary>
         /// <returns>connection status</returns>
         public bool ConnectWireless()
         {
-            // Only clears the flag. Connect() is what sets it again after a device has been
-            // picked.
+            // The flag is cleared first, so closing the window without picking a device
+            // reports no connection.
             _isConnected = false;
+            DisplayAccessPoints();
+            Connect();
             return _isConnected;
         }
 
@@ -411,8 +413,8 @@ namespace Ansur_Wifi_Utility
                         {
                             _tcpclnt = new TcpClient();
                             Application.DoEvents();
-                            //Defualt IP and Port
-                            _tcpclnt.Connect("192.168.100.76", 5001);
+                            // The adapter's address and port: the CLIENT_IP and CLIENT_PORT setting.
+                            _tcpclnt.Connect(_clientIP, _clientPort);
                             // This flag is what ReceiveFrame uses to pick the Wi-Fi path. It is
                             // set only after the TCP connect has returned without throwing.
                             _isWiFiConnected = true;
