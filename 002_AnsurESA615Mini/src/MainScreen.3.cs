@@ -1016,7 +1016,7 @@ namespace AnsurESA615Mini
                     }
                     else
                     {
-                        System.Windows.Forms.MessageBox.Show(Translate("27119::No Test Sequence(s) are selected to delete"), Translate("22080::Test Result"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information, System.Windows.Forms.MessageBoxDefaultButton.Button1, System.Windows.Forms.MessageBoxOptions.DefaultDesktopOnly);
+                        System.Windows.Forms.MessageBox.Show(Translate("27109::No Test Result(s) are selected. Please select Test Result(s) and try again."), Translate("22080::Test Result"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information, System.Windows.Forms.MessageBoxDefaultButton.Button1, System.Windows.Forms.MessageBoxOptions.DefaultDesktopOnly);
                     }
                 }
                 else if (!_boolESA615Connected || !_boolIsESA615)
@@ -1025,7 +1025,7 @@ namespace AnsurESA615Mini
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show(Translate("27120::No Test Sequence(s) are available to delete"), Translate("22080::Test Result"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information, System.Windows.Forms.MessageBoxDefaultButton.Button1, System.Windows.Forms.MessageBoxOptions.DefaultDesktopOnly);
+                    System.Windows.Forms.MessageBox.Show(Translate("22207::No Test Result files found in the instrument"), Translate("22080::Test Result"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information, System.Windows.Forms.MessageBoxDefaultButton.Button1, System.Windows.Forms.MessageBoxOptions.DefaultDesktopOnly);
                 }
             }
             catch (Exception exp)

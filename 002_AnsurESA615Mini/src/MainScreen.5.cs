@@ -67,9 +67,9 @@ namespace AnsurESA615Mini
 
                     strFileName = FilePath(_strPrintFileName);
                     // Line breaks in the name list become pipe separators, so each line becomes
-                    // one entry in the list of files to print.
-                    _strPrintFileName = _strPrintFileName.Replace("\r\n", "|");
-                    _strFilesToPrint = _strPrintFileName.Split('|');
+                    // one entry in the list of files to print. The text itself is kept, so a
+                    // second rendering (view change, Print) writes the same list again.
+                    _strFilesToPrint = _strPrintFileName.Replace("\r\n", "|").Split('|');
                 }
 
 

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using AnsurESA615Mini.Framework.CustomException;
 using CoolPrintPreview;
 
 namespace AnsurESA615Mini
@@ -172,8 +173,116 @@ namespace AnsurESA615Mini
             WriteIntoRegistry("PrintHeader", txtPrintTittle.Text);
         }
 
+        /// <summary>
+        /// Gets each checked test result from the instrument and saves it as a .csv report in the
+        /// home folder, and also as a .mtr record when "Also in MTR format" is checked. The saved
+        /// .csv files are put in the print box, ready for Print.
+        /// </summary>
         private void btnGetTR_Click(object sender, EventArgs e)
         {
+            bool boolRemoteONOK = false;
+            tabESA615MiniPlugIn.Enabled = false;
+            try
+            {
+                string sLfSaveTR = string.Empty, sLfFailCaption = string.Empty, strCSVFiles = string.Empty;
+
+                btnGetTR.Enabled = false;
+                ConnectWithDevice();
+                if ((_boolESA615Connected == true) && (_boolIsESA615 == true) && (this.lvwtestResName.CheckedItems.Count > 0))
+                {
+                    DisplayHelpWindow(Translate("27153::Getting Test Result(s) from ESA615, please wait..."), true);
+                    if (RemoteON())
+                    {
+                        boolRemoteONOK = true;
+                        foreach (ListViewItem lvwItem in this.lvwtestResName.CheckedItems)
+                        {
+                            try
+                            {
+                                if (!GetFile(lvwItem.Text + DTA + ",R"))
+                                {
+                                    throw new FrameWorkException(1);
+                                }
+                                SaveToCSV(_itdTemplateInfo, ESA615_HOME_DIRECTORY + lvwItem.Text + ".csv", 0);
+                                if (chkMTRFormat.Checked)
+                                {
+                                    SaveToMTR(_itdTemplateInfo, ESA615_HOME_DIRECTORY + lvwItem.Text + ".mtr");
+                                }
+                                // The print box takes the folder on the first name only, e.g.
+                                // "<home>\a.csv;b.csv", as btnPrintTR_Click reads it.
+                                strCSVFiles = strCSVFiles + (strCSVFiles.Length > 0 ? ";" : ESA615_HOME_DIRECTORY) + lvwItem.Text + ".csv";
+                                sLfSaveTR = sLfSaveTR + "'" + lvwItem.Text + "', ";
+                            }
+                            catch (FrameWorkException)
+                            {
+                                // A result that cannot be read or turned into a report is listed
+                                // as failed, and the others are still saved.
+                                sLfFailCaption = sLfFailCaption + lvwItem.Text + ", ";
+                            }
+                        }
+
+                        string sFinalMsg = string.Empty;
+                        if (sLfSaveTR.Length > 0)
+                        {
+                            txtPrintFileName.Text = strCSVFiles;
+                            sFinalMsg = Translate("27103::Test Result(s) are downloaded at the location ") + ESA615_HOME_DIRECTORY
+                                + Environment.NewLine + Environment.NewLine + Translate("27108::Click on 'Print' to print the Test Result(s)");
+                        }
+                        if (sLfFailCaption.Length > 0)
+                        {
+                            sLfFailCaption = sLfFailCaption.Substring(0, sLfFailCaption.Length - 2);
+                            if (sFinalMsg.Length > 0)
+                            {
+                                sFinalMsg = sFinalMsg + Environment.NewLine + Environment.NewLine;
+                            }
+                            sFinalMsg = sFinalMsg + Translate("27102::Failed to download the Test Result(s) ") + sLfFailCaption;
+                            if (sLfFailCaption.Contains(","))
+                            {
+                                sFinalMsg = sFinalMsg + ".";
+                            }
+                        }
+                        DisplayHelpWindow(string.Empty, false);
+                        MessageBox.Show(sFinalMsg, Translate("22080::Test Result"), MessageBoxButtons.OK,
+                            (sLfFailCaption.Length > 0) ? MessageBoxIcon.Stop : MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+                    }
+                    else
+                    {
+                        MessageBox.Show(Translate("27102::Failed to download the Test Result(s) "), Translate("22080::Test Result"),
+                            MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+                    }
+                }
+                else if ((_boolESA615Connected == false) || (_boolIsESA615 == false))
+                {
+                    if (!_ftdiDevice.IsCanceled)
+                    {
+                        MessageBox.Show(Translate("27136::Instrument not found. Please check that ESA615 is connected and powered ON."), Translate("22080::Test Result"), MessageBoxButtons.OK,
+                               MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+                    }
+                }
+                else
+                {
+                    MessageBox.Show(Translate("27109::No Test Result(s) are selected. Please select Test Result(s) and try again."), Translate("22080::Test Result"), MessageBoxButtons.OK,
+                        MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+                }
+            }
+            catch (Exception ex)
+            {
+                Framework.Application.LogData.WriteLog("  Exception :: " + ex.Message);
+                if (ex.InnerException == null || !ex.InnerException.Message.Contains("404"))
+                {
+                    MessageBox.Show(Translate("27102::Failed to download the Test Result(s) "), Translate("22080::Test Result"),
+                        MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+                }
+            }
+            finally
+            {
+                DisplayHelpWindow(string.Empty, false);
+                btnGetTR.Enabled = lvwtestResName.CheckedItems.Count > 0;
+                tabESA615MiniPlugIn.Enabled = true;
+                if (boolRemoteONOK)
+                {
+                    RemoteOFF();
+                }
+            }
         }
     }
 }
