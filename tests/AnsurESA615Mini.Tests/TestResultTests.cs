@@ -23,7 +23,7 @@ namespace AnsurESA615Mini.Tests
         /// <summary>
         /// A test result with one protective earth and one insulation test, both passed.
         /// </summary>
-        internal const string Dta = "<HEADER>\nESA615SN=1234567\nESA615OPID=OP7\nDATEOFTEST=05/06/2024\nTIMEOFTEST=10:20\n" +
+        private const string Dta = "<HEADER>\nESA615SN=1234567\nESA615OPID=OP7\nDATEOFTEST=05/06/2024\nTIMEOFTEST=10:20\n" +
             "DUTEQUIPNUM=EQ42\nDUTSN=DUT99\nMASTERFILE=seq1\nSTANDARD=IEC60601-1-3rd Ed\nAPTYPE=BF,,,,\nNUMAP=1,,,,\nAPNAME=ECG,,,,\n<\\HEADER>\n" +
             "<BODY>\n<TEST=PERE>\n0.200,-,O0.152,P\n<\\TEST>\n<TESTAP=INSM-PE>\n-,-,2,M500.0,P\n<\\TESTAP>\n<\\BODY>\n";
 
