@@ -24,7 +24,7 @@ using Esa615Stub;
 
 namespace FtiAdapter
 {
-    public class FtiAdapterServer : IDisposable
+    public class FtiAdapterServer
     {
         private const int MaxPayload = 65534;
         private static readonly Encoding Latin1 = Encoding.GetEncoding(28591);
@@ -56,11 +56,6 @@ namespace FtiAdapter
             listener.Start();
             thread = new Thread(Serve) { IsBackground = true, Name = "FtiAdapterServer" };
             thread.Start();
-        }
-
-        public void Dispose()
-        {
-            Stop();
         }
 
         public void Stop()

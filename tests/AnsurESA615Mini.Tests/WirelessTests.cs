@@ -13,15 +13,27 @@ namespace AnsurESA615Mini.Tests
     {
         /// <summary>
         /// The wireless adapter stand-in on a free loopback port, with instrument folders behind
-        /// its ports ("" leaves a port empty), and the Bluetooth stand-in pointed at it.
+        /// its ports ("" leaves a port empty), and the Bluetooth stand-in pointed at it until
+        /// disposed.
         /// </summary>
-        private static FtiAdapterServer StartAdapter(params string[] folders)
+        private class Adapter : IDisposable
         {
-            FtiAdapterServer adapter = new FtiAdapterServer(0, folders);
-            adapter.Start();
-            Environment.SetEnvironmentVariable("ESA615_SIM_ADAPTER_PORT", adapter.Port.ToString());
-            Environment.SetEnvironmentVariable("ESA615_SIM_BT", "FTI_BT_1");
-            return adapter;
+            private readonly FtiAdapterServer _server;
+
+            public Adapter(params string[] folders)
+            {
+                _server = new FtiAdapterServer(0, folders);
+                _server.Start();
+                Environment.SetEnvironmentVariable("ESA615_SIM_ADAPTER_PORT", _server.Port.ToString());
+                Environment.SetEnvironmentVariable("ESA615_SIM_BT", "FTI_BT_1");
+            }
+
+            public void Dispose()
+            {
+                _server.Stop();
+                Environment.SetEnvironmentVariable("ESA615_SIM_ADAPTER_PORT", null);
+                Environment.SetEnvironmentVariable("ESA615_SIM_BT", null);
+            }
         }
 
         private static string Folder(string serial, params string[] files)
@@ -55,7 +67,7 @@ namespace AnsurESA615Mini.Tests
         public static void JobsOverTheLink()
         {
             string port1 = Folder("7777777", "jo1.jbo", "seq1.tem", "res1.dta");
-            using (StartAdapter(port1))
+            using (new Adapter(port1))
             using (var w = new PlugInWindow(new string[0], Pick(0)))
             {
                 Assert.True(w.Get<bool>("_isWireless"));
@@ -86,7 +98,7 @@ namespace AnsurESA615Mini.Tests
         [Fact]
         public void DetectedDevicesListsTheInstrumentsOnTheAdaptersPortsAndTheChosenOneIsUsed()
         {
-            using (StartAdapter(Folder("1111111", "one.jbo"), "", Folder("3333333", "three.jbo")))
+            using (new Adapter(Folder("1111111", "one.jbo"), "", Folder("3333333", "three.jbo")))
             using (var w = new PlugInWindow(new string[0], Pick(1)))
             {
                 Assert.Equal(new[] { "three" }, w.Names("lvwJOName"));
@@ -97,7 +109,7 @@ namespace AnsurESA615Mini.Tests
         [Fact]
         public void AnEmptyReplyMakesTheLinkRescanForTheInstrument()
         {
-            using (StartAdapter(Folder("1111111")))
+            using (new Adapter(Folder("1111111")))
             using (var w = new PlugInWindow(new string[0], Pick(0)))
             {
                 ConfigurationUtilityModel config = w.Get<ConfigurationUtilityModel>("_config");

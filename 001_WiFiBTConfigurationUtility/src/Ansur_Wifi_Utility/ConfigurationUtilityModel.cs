@@ -567,9 +567,10 @@ namespace Ansur_Wifi_Utility
             {
 
                 OperatingSystem os = Environment.OSVersion;
-                // Only major versions 5 and 6 are mapped. Every 6.x minor above 0 reports "7", and
-                // any other major version gives an empty string.
-                switch (os.Version.Major)
+                // Only Windows major versions 5 and 6 are mapped. Every 6.x minor above 0 reports
+                // "7", and any other version, or another system's (where Windows' services are
+                // not), gives an empty string.
+                switch (os.Platform == PlatformID.Win32NT ? os.Version.Major : 0)
                 {
                     case 5:
                         if (os.Version.Minor == 0)
