@@ -493,6 +493,7 @@ namespace AnsurESA615Mini
                 // control, leaving the job orders, and the title changes to the job-order title.
                 if (Environment.GetCommandLineArgs().Length > 1)
                 {
+                    tabESA615MiniPlugIn.SelectedTab = tabJoborder;
                     tabESA615MiniPlugIn.Controls.Remove(tabtestresults);
                     tabESA615MiniPlugIn.Controls.Remove(tabtestseq);
                     tabESA615MiniPlugIn.Controls.Remove(tabUploadFW);
