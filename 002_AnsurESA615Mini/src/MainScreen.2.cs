@@ -849,14 +849,15 @@ namespace AnsurESA615Mini
                                                               1);
                                 }
 
-                                // A failed open for writing records the name and returns at once,
-                                // so no later file in the batch is attempted, and the finally
-                                // block still turns remote mode off.
+                                // A failed open for writing records the name and leaves the loop
+                                // at once, so no later file in the batch is attempted; the failure
+                                // summary below names it, and the finally block still turns remote
+                                // mode off.
                                 if (!strMessage.Contains("*"))
                                 {
                                     strFileNameFail = strFileNameFail + strFileName[i] + ",";
                                     strFileNamePass = "Fail";
-                                    return;
+                                    break;
                                 }
 
                                 int iCount = 0;
@@ -967,7 +968,7 @@ namespace AnsurESA615Mini
                 if (strFileNamePass == "Fail")
                 {
                     DisplayHelpWindow("", false);
-                    MessageBox.Show(strFileNamePassAll + Translate("27134::Failed to send Job Order to ESA615"),
+                    MessageBox.Show(strFileNameFail + Translate("27134::Failed to send Job Order to ESA615"),
                                                                          Translate("22107::Job Order"),
                                                                         MessageBoxButtons.OK,
                                                                         MessageBoxIcon.Error,
