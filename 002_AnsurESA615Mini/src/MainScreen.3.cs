@@ -743,6 +743,7 @@ namespace AnsurESA615Mini
                         {
                             System.Windows.Forms.MessageBox.Show(Translate("27189::File name exceeded 50 characters. Failed to send the ") + Translate("22094::Test Sequence") + largefilefail.Substring(0, largefilefail.Length - 1), Translate("22094::Test Sequence"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand, System.Windows.Forms.MessageBoxDefaultButton.Button1, System.Windows.Forms.MessageBoxOptions.DefaultDesktopOnly);
                             strOpenFileName = null;
+                            return;
                         }
                     }
                     // A missing or empty file, or an error reading its details, stops the whole

@@ -802,7 +802,9 @@ namespace AnsurESA615Mini
                 }
                 else
                 {
-                    ProcAnsur.StartInfo.Arguments = sArg + " " + sFilename;
+                    // The file's path goes with the system's separator: Mono reads a backslash in
+                    // the argument string as an escape and drops it.
+                    ProcAnsur.StartInfo.Arguments = sArg + " " + sFilename.Replace('\\', System.IO.Path.DirectorySeparatorChar);
                 }
                 ProcAnsur.EnableRaisingEvents = true;
 

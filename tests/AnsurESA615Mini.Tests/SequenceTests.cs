@@ -1,0 +1,341 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using System.Xml;
+using CoolPrintPreview;
+using Xunit;
+
+namespace AnsurESA615Mini.Tests
+{
+    public class SequenceTests
+    {
+        /// <summary>
+        /// A test sequence as the instrument keeps it: header keys, then one protective earth
+        /// resistance test with its high limit.
+        /// </summary>
+        private const string Sequence = "<HEADER>\nNAME=seq1\nSTANDARD=NFPA99\nCLASSIFICATION=I\nAPNAME=,,,,\nNUMAP=,,,,\nAPTYPE=,,,,\n<\\HEADER>\n<BODY>\n<TEST=PERE>\n0.200,-\n<\\TEST>\n<\\BODY>\n";
+
+        /// <summary>
+        /// A test sequence as the host saves it (.mtt): the ESA615 autosequence holding the same
+        /// protective earth resistance test.
+        /// </summary>
+        private const string Mtt = "<METRONFile Type=\"Template\"><Template><TemplateData><TestElement ID=\"1\"><PlugIn Name=\"ESA615\" TestID=\"100\" />"
+            + "<Info><Procedure Format=\"2\">Standard=NFPA99</Procedure></Info><PlugInData PlugIn=\"ESA615\"><TestElement ID=\"2\"><PlugIn Name=\"ESA615\" TestID=\"300\" />"
+            + "<ExpectedResult><Standard><Limit Key=\"::ST\"><Value Type=\"High\">0.200</Value></Limit></Standard></ExpectedResult></TestElement></PlugInData></TestElement></TemplateData></Template></METRONFile>";
+
+        /// <summary>The folder the program saves sequences in (HOME/Ansur/ESA615).</summary>
+        private static readonly string Home = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Ansur/ESA615/";
+
+        private static string Unique(string name)
+        {
+            return name + Guid.NewGuid().ToString("N").Substring(0, 6);
+        }
+
+        private static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in All(c))
+                    yield return child;
+            }
+        }
+
+        /// <summary>
+        /// Answers the file-name dialog with the given names, or with Cancel when there are none.
+        /// </summary>
+        private static Func<Form, bool> NameAs(params string[] names)
+        {
+            return f =>
+            {
+                if (!(f is AskFileNames))
+                    return false;
+                int i = 0;
+                foreach (Control c in All(f))
+                {
+                    if (c is TextBox && i < names.Length)
+                        c.Text = names[i++];
+                }
+                ((Button)(names.Length > 0 ? f.AcceptButton : f.CancelButton)).PerformClick();
+                return true;
+            };
+        }
+
+        /// <summary>
+        /// Picks the file in the Open dialog (it starts in the program's folder).
+        /// </summary>
+        private static Func<Form, bool> Pick(string fileName)
+        {
+            return f =>
+            {
+                if (f.Text != "Open")
+                    return false;
+                foreach (Control c in All(f))
+                {
+                    if (c is ComboBox && c.Text == string.Empty)
+                        c.Text = fileName;
+                }
+                foreach (Control c in All(f))
+                {
+                    if (c is Button && c.Text == "Open")
+                        ((Button)c).PerformClick();
+                }
+                return true;
+            };
+        }
+
+        [Fact]
+        public void GetSavesTheCheckedSequencesUnderTheNamesGivenAndCancelSavesNothing()
+        {
+            string first = Unique("get"), second = Unique("get");
+            using (var w = new PlugInWindow(new[] { "1234567" }, NameAs(first, second + ".mtt"), "seq1.tem", "seq2.tem"))
+            {
+                try
+                {
+                    File.WriteAllText(Path.Combine(w.Instruments[0], "seq1.tem"), Sequence);
+                    w.CheckAll("lvwtestseqName");
+                    w.Call("btngetTS_Click", null, null);
+                    Assert.Contains("Test Sequence(s) are downloaded at the location", w.Messages[0]);
+                    Assert.Contains("<Template Name=\"" + first + ".mtt\">", File.ReadAllText(Home + first + ".mtt"));
+                    Assert.Contains("<Template Name=\"" + second + ".mtt\">", File.ReadAllText(Home + second + ".mtt"));
+
+                    int saved = Directory.GetFiles(Home).Length;
+                    w.OnDialog = NameAs();
+                    w.Call("btngetTS_Click", null, null);
+                    Assert.Equal(saved, Directory.GetFiles(Home).Length);
+                    Assert.Single(w.Messages);
+                }
+                finally
+                {
+                    File.Delete(Home + first + ".mtt");
+                    File.Delete(Home + second + ".mtt");
+                }
+            }
+        }
+
+        [Fact]
+        public void DeleteRemovesTheCheckedSequenceFromTheInstrument()
+        {
+            using (var w = new PlugInWindow(new[] { "1234567" }, null, "seq1.tem", "seq2.tem"))
+            {
+                w.Get<ListView>("lvwtestseqName").Items[0].Checked = true;
+                w.Call("btndeleteTS_Click", null, null);
+                Assert.False(File.Exists(Path.Combine(w.Instruments[0], "seq1.tem")));
+                Assert.Equal(new[] { "seq2" }, w.Names("lvwtestseqName"));
+                Assert.Contains("Test Sequence(s) deleted successfully", w.Messages[1]);
+            }
+        }
+
+        /// <summary>
+        /// Checks every sequence, runs the print handler and returns what read took from the
+        /// window while the preview was shown (the first file holds the sequence above).
+        /// </summary>
+        private static string Print(string handler, Func<PlugInWindow, string> read, params string[] files)
+        {
+            PlugInWindow w = null;
+            string printed = null;
+            Func<Form, bool> preview = f =>
+            {
+                if (!(f is CoolPrintPreviewDialog))
+                    return false;
+                printed = read(w);
+                f.Close();
+                return true;
+            };
+            using (w = new PlugInWindow(new[] { "1234567" }, preview, files))
+            {
+                File.WriteAllText(Path.Combine(w.Instruments[0], files[0]), Sequence);
+                w.CheckAll("lvwtestseqName");
+                w.Call(handler, null, null);
+            }
+            return printed;
+        }
+
+        [Fact]
+        public void PrintPreviewsEachCheckedSequence()
+        {
+            string printed = Print("btnprintTS_Click", w => File.ReadAllText(w.Get<string[]>("_strFilesToPrint")[0]), "seq1.tem");
+            Assert.Contains("Standard :,,NFPA99", printed);
+            Assert.Contains("\r\nProtective Earth Resistance,,,,,,0.200,-,", printed);
+        }
+
+        [Fact]
+        public void PrintListPreviewsTheSequenceNames()
+        {
+            string printed = Print("btnPLTS_Click", w => w.Get<string>("_strPrintFileName"), "seq1.tem", "seq2.tem");
+            Assert.Contains("Test Sequences in ESA615\r\n\r\n1.  seq1\r\n2.  seq2\r\n", printed);
+        }
+
+        [Fact]
+        public void BrowseSetsTheStandardAndSendPutsTheSequenceOnTheInstrumentAskingBeforeReplacing()
+        {
+            string name = Unique("send");
+            File.WriteAllText(Home + name + ".mtt", Mtt);
+            using (var w = new PlugInWindow(new[] { "1234567" }, Pick(name + ".mtt")))
+            {
+                try
+                {
+                    w.Call("btnBrowseTS_Click", null, null);
+                    Assert.Equal("NFPA99", w.Get<ComboBox>("cboSeqStandard").Text);
+                    Assert.EndsWith(name + ".mtt", w.Get<TextBox>("txtTS").Text);
+
+                    w.Call("btnuploadTS_Click", null, null);
+                    string sent = File.ReadAllText(Path.Combine(w.Instruments[0], name + ".tem"));
+                    Assert.StartsWith("<HEADER>\nNAME=" + name + "\nSTANDARD=CUSTOM\n", sent);
+                    Assert.Contains("\nTSPEED=NORMAL\nTMODE=AUTO\n", sent);
+                    Assert.Contains("\n<TEST=PERE>\n0.200,-\n<\\TEST>\n", sent);
+                    Assert.Equal(new[] { name }, w.Names("lvwtestseqName"));
+                    Assert.Contains("Test Sequence(s) sent successfully to ESA615", w.Messages[0]);
+
+                    w.Call("btnuploadTS_Click", null, null);
+                    Assert.Equal(name + ".tem already exists. Would you like to replace the existing file?", w.Messages[1]);
+                    Assert.Contains("sent successfully", w.Messages[2]);
+                    Assert.Equal(sent, File.ReadAllText(Path.Combine(w.Instruments[0], name + ".tem")));
+                }
+                finally
+                {
+                    File.Delete(Home + name + ".mtt");
+                }
+            }
+        }
+
+        [Fact]
+        public void SendRefusesANameOverFiftyCharacters()
+        {
+            using (var w = new PlugInWindow(new[] { "1234567" }))
+            {
+                w.Get<TextBox>("txtTS").Text = Home + new string('a', 51) + ".mtt";
+                w.Call("btnuploadTS_Click", null, null);
+                Assert.StartsWith("File name exceeded 50 characters.", w.Messages[0]);
+                Assert.Single(w.Messages);
+                Assert.Empty(Directory.GetFiles(w.Instruments[0]));
+            }
+        }
+
+        public static void Play()
+        {
+            string name = Unique("play");
+            using (var w = new PlugInWindow(new[] { "1234567" }, null, name + ".tem", "seq2.tem"))
+            {
+                w.CheckAll("lvwtestseqName");
+                w.Call("btnplayTS_Click", null, null);
+                Assert.Equal("More than one Test Sequence cannot execute", w.Messages[0]);
+
+                w.Get<ListView>("lvwtestseqName").Items[1].Checked = false;
+                w.Call("btnplayTS_Click", null, null);
+                Assert.Single(w.Messages);
+                Assert.True(w.Form.Visible);
+                // The link was given back and taken again.
+                Assert.True((bool)w.Call("RemoteON"));
+                w.Call("RemoteOFF");
+            }
+        }
+
+        [Fact]
+        public void PlaySavesTheSequenceAndRunsItInTheHost()
+        {
+            string log = HostRun.Run("SequenceTests.Play", "Ansur");
+            Match m = Regex.Match(log, @"^Ansur\.exe /\$ESA615:AVPI-200,500 /r (" + Home + @"play\w{6}_\d\d_\d\d_\d{4}_\d\d_\d\d_\d\d\.mtt) /h\s*$");
+            Assert.True(m.Success, log);
+            Assert.Contains("<METRONFile Type=\"Template\"", File.ReadAllText(m.Groups[1].Value));
+            File.Delete(m.Groups[1].Value);
+        }
+
+        public static void Create()
+        {
+            using (var w = new PlugInWindow(new[] { "1234567" }, null, "seq1.tem"))
+            {
+                w.Call("btncreateTS_Click", null, null);
+                Assert.Empty(w.Messages);
+            }
+        }
+
+        public static void CreateWithoutTheFullPlugIn()
+        {
+            using (var w = new PlugInWindow(new[] { "1234567" }, null, "seq1.tem"))
+            {
+                w.Call("btncreateTS_Click", null, null);
+                Assert.Equal(new[] { "ESA615 Plug-In not found, please install and try again." }, w.Messages);
+            }
+        }
+
+        [Fact]
+        public void CreateStartsTheHostWithTheESA615PlugInOnlyWhenItIsInstalled()
+        {
+            Assert.Equal("Ansur.exe /$ESA615:AVPI-200,500", HostRun.Run("SequenceTests.Create", "Ansur").Trim());
+
+            string plugIn = Path.Combine(HostRun.RunFolder, "Ansur", "Plugins", "ESA615");
+            Directory.Delete(plugIn);
+            try
+            {
+                Assert.Empty(HostRun.Run("SequenceTests.CreateWithoutTheFullPlugIn", "Ansur"));
+            }
+            finally
+            {
+                Directory.CreateDirectory(plugIn);
+            }
+        }
+
+        public static void Modify()
+        {
+            string name = Environment.GetEnvironmentVariable("ESA615_TEST_NAME");
+            using (var w = new PlugInWindow(new[] { "1234567" }, NameAs(name), "seq1.tem"))
+            {
+                w.CheckAll("lvwtestseqName");
+                w.Call("btnmodifyTS_Click", null, null);
+                Assert.EndsWith(name + ".mtt", w.Get<TextBox>("txtTS").Text);
+                Assert.True(w.Get<Button>("btnuploadTS").Enabled);
+            }
+        }
+
+        [Fact]
+        public void ModifySavesTheSequenceAndOpensItInTheHostForSending()
+        {
+            string name = Unique("modify");
+            Environment.SetEnvironmentVariable("ESA615_TEST_NAME", name);
+            try
+            {
+                Assert.Equal("Ansur.exe /$ESA615:AVPI-200,500 /e" + Home + name + ".mtt", HostRun.Run("SequenceTests.Modify", "Ansur").Trim());
+            }
+            finally
+            {
+                File.Delete(Home + name + ".mtt");
+                Environment.SetEnvironmentVariable("ESA615_TEST_NAME", null);
+            }
+        }
+
+        [Fact]
+        public void DownloadedSequenceParsesIntoHeaderKeysAndNumberedTests()
+        {
+            InstrumentTemplateData itd = new InstrumentTemplateData(Sequence);
+            Assert.Equal(6, itd.Count(true));
+            Assert.Equal("NFPA99", itd.Item(true, "STANDARD"));
+            Assert.Equal(",,,,", itd.Item(true, "APTYPE"));
+            Assert.Equal(string.Empty, itd.Item(true, "TMODE"));
+            Assert.Equal(1, itd.Count(false));
+            Hashtable test = (Hashtable)itd.Item(false, "1");
+            Assert.Equal(new object[] { "TEST", "PERE", "0.200,-" }, new[] { test[1], test[2], test[3] });
+        }
+
+        [Fact]
+        public void MttOfADownloadedSequenceIsANamedTemplateWithItsStandardAndTests()
+        {
+            string file = Path.GetTempPath() + @"\" + Unique("seq") + ".mtt";
+            new XMLData(1).SaveToAnsurFile(new InstrumentTemplateData(Sequence), file, false);
+            XmlDocument doc = new XmlDocument();
+            doc.Load(file);
+            File.Delete(file);
+            Assert.Equal("Template", doc.DocumentElement.GetAttribute("Type"));
+            Assert.Equal(Path.GetFileName(file.Replace('\\', '/')), doc.SelectSingleNode("METRONFile/Template/@Name").Value);
+            XmlNode autosequence = doc.SelectSingleNode("METRONFile/Template/TemplateData/TestElement");
+            Assert.Equal("100", autosequence.SelectSingleNode("PlugIn/@TestID").Value);
+            Assert.Equal("Standard=NFPA99", autosequence.SelectSingleNode("Info/Procedure").InnerText);
+            XmlNode pere = autosequence.SelectSingleNode(".//TestElement[PlugIn/@TestID='300']");
+            Assert.Equal("Protective Earth Resistance", pere.SelectSingleNode("Info/Name").InnerText);
+            Assert.Equal("0.200", pere.SelectSingleNode(".//Value[@Type='High']").InnerText);
+        }
+    }
+}
