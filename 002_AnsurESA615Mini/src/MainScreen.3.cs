@@ -346,7 +346,7 @@ namespace AnsurESA615Mini
                 // only when the loop completed.
                 if (strResult == "Pass")
                 {
-                    DisplayHelpWindow("", true);
+                    DisplayHelpWindow("", false);
                     System.Windows.Forms.MessageBox.Show(Translate("27122::Test Sequence(s) sent successfully to ESA615"), Translate("22094::Test Sequence"), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk, System.Windows.Forms.MessageBoxDefaultButton.Button1, System.Windows.Forms.MessageBoxOptions.DefaultDesktopOnly);
                 }
                 if (strResult == "Fail")

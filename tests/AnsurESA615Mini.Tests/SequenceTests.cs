@@ -90,23 +90,22 @@ namespace AnsurESA615Mini.Tests
         [Fact]
         public void GetSavesTheCheckedSequencesUnderTheNamesGivenAndCancelSavesNothing()
         {
-            string first = Unique("get"), second = Unique("get");
-            using (var w = new PlugInWindow(new[] { "1234567" }, NameAs(first, second + ".mtt"), "seq1.tem", "seq2.tem"))
+            string onInstrument = Unique("get"), first = Unique("get"), second = Unique("get");
+            using (var w = new PlugInWindow(new[] { "1234567" }, NameAs(), onInstrument + ".tem", "seq2.tem"))
             {
                 try
                 {
-                    File.WriteAllText(Path.Combine(w.Instruments[0], "seq1.tem"), Sequence);
+                    File.WriteAllText(Path.Combine(w.Instruments[0], onInstrument + ".tem"), Sequence);
                     w.CheckAll("lvwtestseqName");
+                    w.Call("btngetTS_Click", null, null);
+                    Assert.False(File.Exists(Home + onInstrument + ".mtt"));
+                    Assert.Empty(w.Messages);
+
+                    w.OnDialog = NameAs(first, second + ".mtt");
                     w.Call("btngetTS_Click", null, null);
                     Assert.Contains("Test Sequence(s) are downloaded at the location", w.Messages[0]);
                     Assert.Contains("<Template Name=\"" + first + ".mtt\">", File.ReadAllText(Home + first + ".mtt"));
                     Assert.Contains("<Template Name=\"" + second + ".mtt\">", File.ReadAllText(Home + second + ".mtt"));
-
-                    int saved = Directory.GetFiles(Home).Length;
-                    w.OnDialog = NameAs();
-                    w.Call("btngetTS_Click", null, null);
-                    Assert.Equal(saved, Directory.GetFiles(Home).Length);
-                    Assert.Single(w.Messages);
                 }
                 finally
                 {
