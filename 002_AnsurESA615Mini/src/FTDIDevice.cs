@@ -385,7 +385,7 @@ namespace AnsurESA615Mini
                 uint numBytesRead = 0;
                 string strSerialNo = string.Empty;
                 System.Threading.Thread.Sleep(500);
-                strReceived = SendReceiveZBCommand("REMOTE");
+                strReceived = SendReceiveZBCommand("REMOTE" + Environment.NewLine);
                 if (strReceived.Contains("*") || strReceived.Contains("!"))
                 {
                     numBytesRead = 0;
@@ -1249,13 +1249,16 @@ namespace AnsurESA615Mini
                                         // ends.
                                         System.Threading.Thread.Sleep(3000);
                                         strReceived = ReadZigBeeData("ATND\r");
+                                        // The records are read six lines each (MY, SH, SL, DB, NI
+                                        // and the empty line ending a record) from the reply as it
+                                        // came, before the '%' marks join a name to the next line.
+                                        string[] strFoundSerial = strReceived.Split('\r');
                                         //Arranging the buffer value to identify the destination - number of devices.
                                         strReceived = strReceived.Replace("\r\r", "%");
                                         strReceived = strReceived.Replace("%\r", "%");
                                         if (strReceived.Length > 1)
                                         {
                                             bool boolFoundTheDest = false;
-                                            string[] strFoundSerial = strReceived.Split('\r');
                                             int i = 4;
                                             while (!boolFoundTheDest)
                                             {

@@ -886,9 +886,9 @@ namespace AnsurESA615Mini
                     pictureBox1.Left = lvwJOName.Left + lvwJOName.Width - pictureBox1.Width;
                     llbRefJO.Left = pictureBox1.Left - llbRefJO.Width;
                     pictureBox1.Visible = true;
-                    // Over the wireless link the wireless icons, whose menu disconnects, stand in
-                    // front of the connection icons.
-                    picbaZIG.Visible = picbbZIG.Visible = picbcZIG.Visible = _isWireless;
+                    // Over the wireless link or a ZigBee bridge ("Z" entry) the wireless icons,
+                    // whose menu disconnects, stand in front of the connection icons.
+                    picbaZIG.Visible = picbbZIG.Visible = picbcZIG.Visible = _isWireless || _strInstrumentInfo.Contains("|Z|");
                     if (lvwJOName.Items.Count == 0)
                     {
                         lblconnectmsg01.Visible = true;

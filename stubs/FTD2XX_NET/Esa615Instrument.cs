@@ -2,7 +2,8 @@
 // It answers the serial command protocol the plug-in speaks (IDENT, SN, REMOTE, LOCAL,
 // ANSURON/ANSUROFF, GETDIR, DELFILE, OPENFILE, GETFILE, SENDFILE, CLOSEFILE) and keeps its
 // "SD card" as the files of one folder. Text is Latin-1: one char per byte.
-// Used by the FTDI stand-in (FTDI.cs) and meant to be reused by a wireless stand-in.
+// Used by the FTDI stand-in (FTDI.cs), its ZigBee bridge (ZigBeeBridge.cs) and the wireless
+// adapter stand-in.
 
 using System;
 using System.Collections.Generic;
@@ -11,7 +12,7 @@ using System.Text;
 
 namespace Esa615Stub
 {
-    public class Esa615Instrument
+    public class Esa615Instrument : FTD2XX_NET.ISerialDevice
     {
         private static readonly Encoding Latin1 = Encoding.GetEncoding(28591);
 

@@ -2,8 +2,10 @@
 // Only the members the callers use are present. Instead of USB serial adapters it offers
 // one simulated ESA615 (Esa615Stub.Esa615Instrument) per folder named in the environment
 // variable ESA615_SIM_DIRS (folders separated by ';'). ESA615_SIM_DESC sets the device
-// description (default "FT232R USB UART"). Writes at 115200 baud go to the instrument and its
-// reply is queued at once; writes at any other baud rate are dropped.
+// description (default "FT232R USB UART"). When ESA615_SIM_ZIGBEE names instrument folders, a
+// ZigBee bridge that reaches them (ZigBeeBridge.cs) is listed after the instruments. Writes at
+// 115200 baud go to the device and its reply is queued at once; writes at any other baud rate
+// are dropped, except that the bridge also hears 9600 baud, its power-on rate.
 
 using System;
 using System.Collections.Generic;
@@ -44,13 +46,17 @@ namespace FTD2XX_NET
         private static readonly Dictionary<string, Esa615Instrument> Engines =
             new Dictionary<string, Esa615Instrument>();
 
+        // One bridge per ESA615_SIM_ZIGBEE value, kept as the instruments are.
+        private static readonly Dictionary<string, ZigBeeBridge> Bridges =
+            new Dictionary<string, ZigBeeBridge>();
+
         private readonly Queue<byte> rxQueue = new Queue<byte>();
-        private Esa615Instrument device;
+        private ISerialDevice device;
         private uint baudRate;
 
         public FT_STATUS GetNumberOfDevices(ref uint devcount)
         {
-            devcount = (uint)DeviceFolders().Count;
+            devcount = (uint)DeviceFolders("ESA615_SIM_DIRS").Count + (BridgeInReach() != null ? 1u : 0u);
             return FT_STATUS.FT_OK;
         }
 
@@ -58,7 +64,7 @@ namespace FTD2XX_NET
         {
             if (devicelist == null)
                 return FT_STATUS.FT_INVALID_PARAMETER;
-            List<string> folders = DeviceFolders();
+            List<string> folders = DeviceFolders("ESA615_SIM_DIRS");
             string description = Environment.GetEnvironmentVariable("ESA615_SIM_DESC");
             if (string.IsNullOrEmpty(description))
                 description = "FT232R USB UART";
@@ -70,15 +76,25 @@ namespace FTD2XX_NET
                 devicelist[i].SerialNumber = "FT" + EngineFor(folders[i]).SerialNumber;
                 devicelist[i].LocId = (uint)(i + 1);
             }
+            ZigBeeBridge bridge = BridgeInReach();
+            if (bridge != null && folders.Count < devicelist.Length)
+            {
+                if (devicelist[folders.Count] == null)
+                    devicelist[folders.Count] = new FT_DEVICE_INFO_NODE();
+                devicelist[folders.Count].Description = "FT231X USB UART";
+                devicelist[folders.Count].SerialNumber = bridge.SerialNumber;
+                devicelist[folders.Count].LocId = (uint)(folders.Count + 1);
+            }
             return FT_STATUS.FT_OK;
         }
 
         public FT_STATUS OpenByIndex(uint index)
         {
-            List<string> folders = DeviceFolders();
-            if (index >= folders.Count)
+            List<string> folders = DeviceFolders("ESA615_SIM_DIRS");
+            ISerialDevice opened = index < folders.Count ? EngineFor(folders[(int)index]) : index == folders.Count ? (ISerialDevice)BridgeInReach() : null;
+            if (opened == null)
                 return FT_STATUS.FT_DEVICE_NOT_FOUND;
-            device = EngineFor(folders[(int)index]);
+            device = opened;
             device.ResetInput();
             rxQueue.Clear();
             baudRate = 9600; // the chip's power-on default
@@ -129,12 +145,12 @@ namespace FTD2XX_NET
             for (int i = 0; i < count; i++)
                 text[i] = (char)dataBuffer[i];
             numBytesWritten = (uint)count;
-            if (baudRate == InstrumentBaudRate)
+            if (baudRate == InstrumentBaudRate || (baudRate == 9600 && device is ZigBeeBridge))
             {
                 foreach (char c in device.Feed(new string(text)))
                     rxQueue.Enqueue((byte)c);
             }
-            // At other baud rates the bytes are lost (reserved for a ZigBee bridge stand-in).
+            // At other baud rates the bytes are lost.
             return FT_STATUS.FT_OK;
         }
 
@@ -189,11 +205,12 @@ namespace FTD2XX_NET
             return FT_STATUS.FT_OK;
         }
 
-        // The folders named in ESA615_SIM_DIRS, as full paths, read afresh on every call.
-        private static List<string> DeviceFolders()
+        // The folders named in the variable (ESA615_SIM_DIRS or ESA615_SIM_ZIGBEE), as full
+        // paths, read afresh on every call.
+        private static List<string> DeviceFolders(string variable)
         {
             List<string> folders = new List<string>();
-            string value = Environment.GetEnvironmentVariable("ESA615_SIM_DIRS");
+            string value = Environment.GetEnvironmentVariable(variable);
             if (string.IsNullOrEmpty(value))
                 return folders;
             foreach (string part in value.Split(';'))
@@ -210,6 +227,24 @@ namespace FTD2XX_NET
             return folders;
         }
 
+        // The bridge reaching the instruments ESA615_SIM_ZIGBEE names, or null when it names none.
+        private static ZigBeeBridge BridgeInReach()
+        {
+            List<string> folders = DeviceFolders("ESA615_SIM_ZIGBEE");
+            if (folders.Count == 0)
+                return null;
+            lock (Bridges)
+            {
+                ZigBeeBridge bridge;
+                if (!Bridges.TryGetValue(string.Join(";", folders), out bridge))
+                {
+                    bridge = new ZigBeeBridge(folders.ConvertAll(EngineFor));
+                    Bridges.Add(string.Join(";", folders), bridge);
+                }
+                return bridge;
+            }
+        }
+
         // The instrument for a folder, made (and the folder created) on first use.
         private static Esa615Instrument EngineFor(string fullPath)
         {
@@ -224,5 +259,12 @@ namespace FTD2XX_NET
                 return engine;
             }
         }
+    }
+
+    // What is on the far side of the adapter: an instrument, or a ZigBee bridge.
+    internal interface ISerialDevice
+    {
+        string Feed(string text);
+        void ResetInput();
     }
 }
