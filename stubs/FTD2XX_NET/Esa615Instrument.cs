@@ -93,6 +93,13 @@ namespace Esa615Stub
                 case "SN":
                     return Line(argument != null ? "!03" : SerialNumber);
                 case "REMOTE":
+                    // ESA615_SIM_BUSY=N: the instrument is busy ("!00") for the next N REMOTEs.
+                    int busy;
+                    if (int.TryParse(Environment.GetEnvironmentVariable("ESA615_SIM_BUSY"), out busy) && busy > 0)
+                    {
+                        Environment.SetEnvironmentVariable("ESA615_SIM_BUSY", (busy - 1).ToString());
+                        return Line("!00");
+                    }
                     remote = true;
                     return Line("*");
                 case "LOCAL":

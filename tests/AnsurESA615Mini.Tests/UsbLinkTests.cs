@@ -75,7 +75,10 @@ namespace AnsurESA615Mini.Tests
             using (var w = new PlugInWindow(new[] { "1234567" }, null, "seq1.tem"))
             {
                 FTDIDevice device = w.Get<FTDIDevice>("_ftdiDevice");
+                // A busy instrument ("!00") is asked again until it accepts.
+                Environment.SetEnvironmentVariable("ESA615_SIM_BUSY", "2");
                 Assert.StartsWith("*", device.SwitchRemoteContext("REMOTE", 1));
+                Assert.Equal("0", Environment.GetEnvironmentVariable("ESA615_SIM_BUSY"));
                 // A missing file answers "!03" to OPENFILE at once; an unknown command is sent
                 // three times and its refusal returned.
                 Assert.StartsWith("!03", device.SendReceiveCommand("OPENFILE=none.tem,R", 1));
