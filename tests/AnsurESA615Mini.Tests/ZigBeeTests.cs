@@ -70,11 +70,11 @@ namespace AnsurESA615Mini.Tests
             {
                 Assert.Equal(new[] { "jo2222222" }, w.Names("lvwJOName"));
                 Assert.StartsWith("2222222|Z|", w.Get<string>("_strInstrumentInfo"));
-                Assert.True(w.Get<PictureBox>("picbaZIG").Visible);
+                Assert.True(w.Get<PictureBox>("picbcZIG").Visible);
 
                 w.Get<ToolStripMenuItem>("disconnectToolStripMenuItem3").PerformClick();
                 Assert.Empty(w.Names("lvwJOName"));
-                Assert.False(w.Get<PictureBox>("picbaZIG").Visible);
+                Assert.False(w.Get<PictureBox>("picbcZIG").Visible);
 
                 // The instrument no longer answers over the bridge; it had been paired with the
                 // bridge's own address.
