@@ -105,9 +105,10 @@ namespace AnsurESA615Mini
 						try
 						{
 								_boolConnect = true;
-								// Hides rather than closes, so the caller can still read IsConnect
-								// and the selection.
-								this.Hide();
+								// Closing a modal dialog only hides it, so the caller can still read
+								// IsConnect and the selection. (Ended by Hide, Mono leaves the
+								// program's window disabled.)
+								this.Close();
 						}
 						catch (Exception ex)
 						{
@@ -166,7 +167,7 @@ namespace AnsurESA615Mini
 				{
 						try
 						{
-								this.Hide();
+								this.Close();
 								_boolConnect =false;
 						}
 						catch (Exception ex)

@@ -96,6 +96,7 @@ namespace AnsurESA615Mini.Tests
             {
                 Assert.Equal(new[] { " ESA615  SN# 1111111", " ZigBee  SN# 2222222" }, _listed);
                 Assert.Equal(new[] { "jo2222222" }, w.Names("lvwJOName"));
+                Assert.True(w.Form.Enabled);
             }
         }
 
