@@ -289,6 +289,8 @@ namespace AnsurESA615Mini
                                             if (PairTheDevice(strZigbeeData[j].Split('\r')[1], strZigbeeData[j].Split('\r')[2], ref strModelType))
                                             {
                                                 connectedESA615Serial = strSerialNo;
+                                                // The bridge's entry names the paired instrument, so DisConnect unpairs it.
+                                                strUiSerialNumbers[Convert.ToUInt32(openBySerialNumber)] = strSerialNo;
                                                 strZigbeeData = null;
                                                 return true;
                                             }

@@ -192,6 +192,11 @@ namespace AnsurESA615Mini
         {
             if (e.Control == true)
             {
+                // In job-order mode only the Job Order tab is left, so the tab shortcuts do nothing.
+                if (tabESA615MiniPlugIn.TabCount == 1 && e.KeyCode != Keys.U)
+                {
+                    return;
+                }
                 if (e.KeyCode == Keys.T)
                 {
                     tabESA615MiniPlugIn.SelectTab(0);

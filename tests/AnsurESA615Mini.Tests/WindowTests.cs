@@ -52,6 +52,19 @@ namespace AnsurESA615Mini.Tests
         }
 
         [Fact]
+        public void InJobOrderModeShortcutsOfAbsentTabsDoNothing()
+        {
+            // The test host has arguments, so the window shows the Job Order tab only.
+            using (var w = new PlugInWindow(new[] { "1234567" }))
+            {
+                TabControl tab = w.Get<TabControl>("tabESA615MiniPlugIn");
+                Press(tab, Keys.Control | Keys.R);
+                Assert.Same(w.Get<TabPage>("tabJoborder"), tab.SelectedTab);
+                Assert.True(w.Form.Visible);
+            }
+        }
+
+        [Fact]
         public void ClosingReleasesTheInstrument()
         {
             using (var w = new PlugInWindow(new[] { "1234567" }, null, "seq1.tem"))

@@ -89,6 +89,26 @@ namespace AnsurESA615Mini.Tests
         }
 
         [Fact]
+        public void DisconnectUnpairsTheOneChosenOfSeveralInReach()
+        {
+            InReach("2222222", "3333333");
+            using (var w = new PlugInWindow(new string[0], Choose(1)))
+            {
+                Assert.Equal(new[] { "jo3333333" }, w.Names("lvwJOName"));
+                w.Get<ToolStripMenuItem>("disconnectToolStripMenuItem3").PerformClick();
+
+                // Unpaired, the instrument no longer answers the scan's IDENT through the bridge,
+                // so both are offered again and the other one can be used.
+                _listed = null;
+                w.OnDialog = Choose(0);
+                w.Call("llbRefJO_LinkClicked", null, null);
+                Assert.Equal(new[] { " ZigBee  SN# 2222222", " ZigBee  SN# 3333333" }, _listed);
+                Assert.Equal(new[] { "jo2222222" }, w.Names("lvwJOName"));
+                Assert.StartsWith("2222222|Z|", w.Get<string>("_strInstrumentInfo"));
+            }
+        }
+
+        [Fact]
         public void WithAUsbInstrumentAndABridgeTheDialogListsBothAndTheChosenOneIsUsed()
         {
             InReach("2222222");
