@@ -655,14 +655,28 @@ namespace AnsurESA615Mini
         {
             try
             {
-                // FileShare.ReadWrite lets the file be read while another handle still has it
-                // open. The whole content is buffered in a StringReader, so the file handle is
-                // released before any page is printed.
-                StreamReader srFileReader = new StreamReader(new FileStream(txtSelPrintFileName.Text, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
-                _srStringFileReader = new StringReader(srFileReader.ReadToEnd());
-                srFileReader.Close();
+                // Each pass, the preview's and then the printer's, starts afresh: from the first
+                // entry and the first row, with no page continued.
+                _intFilesCounter = 0;
+                _boolSamePage = false;
+                _intCounter = 0;
                 // Resets the line-drawing state so each print job starts fresh.
                 _boolStartDrawLine = false;
+                if (_strPrintFileName != string.Empty)
+                {
+                    // A single in-memory text is printed from the start of each pass.
+                    _srStringFileReader = new StringReader(_strPrintFileName);
+                    _boolPrintHeader = true;
+                }
+                else
+                {
+                    // FileShare.ReadWrite lets the file be read while another handle still has it
+                    // open. The whole content is buffered in a StringReader, so the file handle is
+                    // released before any page is printed.
+                    StreamReader srFileReader = new StreamReader(new FileStream(txtSelPrintFileName.Text, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+                    _srStringFileReader = new StringReader(srFileReader.ReadToEnd());
+                    srFileReader.Close();
+                }
             }
             catch (Exception ex)
             {

@@ -94,6 +94,8 @@ namespace AnsurESA615Mini
                                     if (!_printList)
                                     {
                                         srRead = new StreamReader(new System.IO.FileStream(_strFilesToPrint[intTempCount], FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+                                        // The file in print, which the split view reads again for each page.
+                                        txtSelPrintFileName.Text = _strFilesToPrint[intTempCount];
                                     }
                                     else
                                     {
@@ -134,13 +136,6 @@ namespace AnsurESA615Mini
                     }
 
                 }
-                else if (_strPrintFileName != string.Empty)
-                {
-                    // A single in-memory text is printed from the start each time this branch
-                    // runs.
-                    _srStringFileReader = new StringReader(_strPrintFileName);
-                    _boolPrintHeader = true;
-                }
 
                 bool boolTemp;
 
@@ -148,13 +143,12 @@ namespace AnsurESA615Mini
                 Font fontPrintHead = new Font(FontFamily.GenericSansSerif.Name, 12, FontStyle.Underline);
                 SolidBrush brush = new SolidBrush(Color.Black);
 
-                // The title is drawn when a new text has just started or a view pass was
-                // requested. Both flags are cleared here, so the following pages of the same text
-                // carry no title.
+                // The title is drawn when a new text has just started, and on every page of the
+                // split view (_boolView); in the combined view the following pages of the same
+                // text carry no title.
                 if (_boolPrintHeader || _boolView)
                 {
                     _boolPrintHeader = false;
-                    _boolView = false;
                     Font printHeaderFont = new Font(FontFamily.GenericSansSerif.Name, 16,
                         FontStyle.Bold);
                     string printHeader = ReadReportHeader();
@@ -904,6 +898,7 @@ namespace AnsurESA615Mini
                     // Index is zero-based, so the list is numbered from 1, as in "1.  name".
                     str += (lvi.Index + 1) + ".  " + lvi.Text + "\r\n";
                 }
+                _strPrintFileName = str;
                 _srStringFileReader = new StringReader(str);
                 // No separate date line is drawn here because the date is already part of the
                 // first row of the text.

@@ -72,7 +72,7 @@ namespace AnsurESA615Mini
         private bool _printList;
         private int _intCounter;
         private int _intFilesCounter;
-        private bool _boolView;
+        private bool _boolView = true;
         private bool _boolSamePage;
         private bool _boolPrintHeader;
         private bool _boolPrintHeaderResults;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CoolPrintPreview;
@@ -149,30 +150,88 @@ namespace AnsurESA615Mini.Tests
             }
         }
 
-        [Fact]
-        public void PrintListShowsTheDatedNumberedListOfJobOrders()
+        /// <summary>
+        /// Runs one print pass as a print controller runs it: BeginPrint, the pages, EndPrint.
+        /// Returns the page count; the lines read of a single text are added to lines.
+        /// </summary>
+        private static int Pass(PlugInWindow w, List<string> lines)
         {
-            List<string> lines = null;
-            PlugInWindow w = null;
-            Func<Form, bool> preview = f =>
+            PrintDocument doc = w.Get<PrintDocument>("prnDoc");
+            w.Call("prnDoc_BeginPrint", doc, new PrintEventArgs());
+            LineLog log = new LineLog(w.Get<StringReader>("_srStringFileReader"));
+            w.Set("_srStringFileReader", log);
+            int pages = 0;
+            PrintPageEventArgs e;
+            do
+            {
+                e = Page();
+                w.Call("prnDoc_PrintPage", doc, e);
+            } while (++pages < 10 && e.HasMorePages);
+            w.Call("prnDoc_EndPrint", doc, new PrintEventArgs());
+            lines.AddRange(log.Lines);
+            return pages;
+        }
+
+        /// <summary>
+        /// Runs the passes of the preview once it shows, the preview's and then the printer's,
+        /// keeping their page counts and the lines they read.
+        /// </summary>
+        private static Func<Form, bool> TwoPasses(Func<PlugInWindow> w, List<int> pages, List<string> lines)
+        {
+            Form shown = null;
+            return f =>
             {
                 if (!(f is CoolPrintPreviewDialog))
                     return false;
                 f.Close();
-                if (lines != null)
+                if (f == shown)   // still open on a later tick
                     return true;
-                LineLog log = new LineLog(w.Get<StringReader>("_srStringFileReader"));
-                w.Set("_srStringFileReader", log);
-                PrintPageEventArgs e = Page();
-                w.Call("prnDoc_PrintPage", null, e);
-                Assert.False(e.HasMorePages);
-                lines = log.Lines;
+                shown = f;
+                pages.Add(Pass(w(), lines));
+                pages.Add(Pass(w(), lines));
                 return true;
             };
-            using (w = new PlugInWindow(new[] { "1234567" }, preview, "jo1.jbo", "jo2.jbo"))
+        }
+
+        [Fact]
+        public void PrintListShowsTheDatedNumberedListOfJobOrders()
+        {
+            var pages = new List<int>();
+            var lines = new List<string>();
+            PlugInWindow w = null;
+            using (w = new PlugInWindow(new[] { "1234567" }, TwoPasses(() => w, pages, lines), "jo1.jbo", "jo2.jbo"))
             {
                 w.Call("btnPLJO_Click", null, null);
-                Assert.Equal(new[] { ",,,,,,,Date:" + DateTime.Today.ToShortDateString(), "Job Orders in ESA615", "", "1.  jo1", "2.  jo2" }, lines);
+                string[] list = { ",,,,,,,Date:" + DateTime.Today.ToShortDateString(), "Job Orders in ESA615", "", "1.  jo1", "2.  jo2" };
+                Assert.Equal(new[] { 1, 1 }, pages);
+                Assert.Equal(list.Concat(list), lines);
+            }
+        }
+
+        [Fact]
+        public void EachPrintPassStartsAfreshSoLongListsAndAJobOrderPrintAfterThemPrintWhole()
+        {
+            var files = new List<string> { "jo1.jbo", "jo2.jbo", "jo3.jbo" };
+            for (int i = 0; i < 130; i++)
+            {
+                files.Add("s" + i.ToString("000") + ".tem");
+                files.Add("r" + i.ToString("000") + ".dta");
+            }
+            var pages = new List<int>();
+            var lines = new List<string>();
+            PlugInWindow w = null;
+            using (w = new PlugInWindow(new[] { "1234567" }, TwoPasses(() => w, pages, lines), files.ToArray()))
+            {
+                w.Call("btnPLTS_Click", null, null);
+                w.Call("btnPLTR_Click", null, null);
+                w.CheckAll("lvwJOName");
+                w.Call("btnPrintJO_Click", null, null);
+
+                // Three pages of sequence names, three of result names, a page per job order;
+                // each pass of the sequence list reads every name once.
+                Assert.Equal(new[] { 3, 3, 3, 3, 3, 3 }, pages);
+                var names = Enumerable.Range(0, 130).Select(i => (i + 1) + ".  s" + i.ToString("000"));
+                Assert.Equal(names.Concat(names), lines.Where(l => l.Contains(".  s")));
             }
         }
 
