@@ -662,20 +662,12 @@ namespace AnsurESA615Mini
                 _intCounter = 0;
                 // Resets the line-drawing state so each print job starts fresh.
                 _boolStartDrawLine = false;
+                // A single in-memory text is printed from the start of each pass; files and job
+                // orders are read by PrintPage, which opens the first one on the pass's first page.
                 if (_strPrintFileName != string.Empty)
                 {
-                    // A single in-memory text is printed from the start of each pass.
                     _srStringFileReader = new StringReader(_strPrintFileName);
                     _boolPrintHeader = true;
-                }
-                else
-                {
-                    // FileShare.ReadWrite lets the file be read while another handle still has it
-                    // open. The whole content is buffered in a StringReader, so the file handle is
-                    // released before any page is printed.
-                    StreamReader srFileReader = new StreamReader(new FileStream(txtSelPrintFileName.Text, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
-                    _srStringFileReader = new StringReader(srFileReader.ReadToEnd());
-                    srFileReader.Close();
                 }
             }
             catch (Exception ex)
