@@ -122,6 +122,27 @@ namespace AnsurESA615Mini.Tests
         }
 
         [Fact]
+        public void ARawReplyWithALengthOf0x0100ComesWhole()
+        {
+            // 18 names of 12 characters and "*", a line each: 255 bytes, a frame length of 0x0100.
+            string[] files = new string[18];
+            string listing = string.Empty;
+            for (int i = 0; i < files.Length; i++)
+            {
+                files[i] = "job" + i.ToString("D5") + ".jbo";
+                listing += files[i] + "\r\n";
+            }
+            using (new Adapter(Folder("1111111", files)))
+            using (var w = new PlugInWindow(new string[0], Pick(0)))
+            {
+                ConfigurationUtilityModel config = w.Get<ConfigurationUtilityModel>("_config");
+                config.SendCommand("REMOTE", 200);
+                Assert.Equal(listing + "*\r\n", Encoding.ASCII.GetString(config.GetBytes("GETDIR", 200)));
+                config.DisconnectWireless();
+            }
+        }
+
+        [Fact]
         public void SeveralFramesInOneReplyAreJoined()
         {
             byte[] frames = Frame("jo1.jbo\r\n").Concat(Frame("*\r\n"));

@@ -2521,11 +2521,10 @@ namespace Ansur_Wifi_Utility
                         {
                             if (receivedData[nNext + 4] == 97)
                             {
-                                // The two length bytes are written as hex without padding before
-                                // they are parsed, so this only matches the high*256 + low value
-                                // when the low byte is 0x10 or more.
+                                // The two length bytes are written as hex, the low one padded to
+                                // two digits, before they are parsed, so this is high*256 + low.
                                 string strLength = receivedData[nNext + 2].ToString("X");
-                                strLength += receivedData[nNext + 3].ToString("X");
+                                strLength += receivedData[nNext + 3].ToString("X2");
                                 nCount = Convert.ToInt32(strLength, 16);
                                 count += nCount + 5;
                                 for (int nCntValue = nNext + 5; nCntValue <= receivedData.Count(); nCntValue++)
