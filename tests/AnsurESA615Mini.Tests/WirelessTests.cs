@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Ansur_Wifi_Utility;
 using FtiAdapter;
@@ -140,6 +141,39 @@ namespace AnsurESA615Mini.Tests
                 Assert.Equal(listing + "*\r\n", Encoding.ASCII.GetString(config.GetBytes("GETDIR", 200)));
                 config.DisconnectWireless();
             }
+        }
+
+        [Fact]
+        public void WaitsForAReplyThatNeverComesEnd()
+        {
+            using (new Adapter(Folder("1111111")))
+            using (var w = new PlugInWindow(new string[0], Pick(0)))
+            {
+                ConfigurationUtilityModel config = w.Get<ConfigurationUtilityModel>("_config");
+                // Nothing is pending on port '1': each flush gets an empty frame.
+                string flushed = null;
+                string[] data = null;
+                Assert.True(EndsWithin(20000, () => flushed = config.ReceiveFlushData()));
+                Assert.True(EndsWithin(20000, () => data = config.ReceiveIDAData(500)));
+                Assert.Equal(string.Empty, flushed);
+                Assert.Equal(new[] { string.Empty }, data);
+                config.DisconnectWireless();
+            }
+        }
+
+        /// <summary>
+        /// Runs the call on a thread of its own and tells whether it ended in time; one that has
+        /// not is aborted. An exception it throws leaves what it was to set unset.
+        /// </summary>
+        private static bool EndsWithin(int milliseconds, ThreadStart call)
+        {
+            Thread thread = new Thread(() => { try { call(); } catch (Exception) { } });
+            thread.Start();
+            if (thread.Join(milliseconds))
+                return true;
+            thread.Abort();
+            thread.Join();
+            return false;
         }
 
         [Fact]

@@ -3580,11 +3580,13 @@ namespace Ansur_Wifi_Utility
         public string ReceiveFlushData()
         {
             string convertedData = string.Empty;
-            // Loops until some data decodes. There is no timeout and no way to abort.
+            DateTime currentTime = System.DateTime.Now;
+            // Loops until some data decodes or _maxWaitTime ms have passed; nothing received
+            // gives an empty string.
             do
             {
                  convertedData = ConvertByteToString(FlushFrame(50, false), false);
-            } while (string.IsNullOrEmpty(convertedData));
+            } while (string.IsNullOrEmpty(convertedData) && System.DateTime.Now.Subtract(currentTime).TotalMilliseconds < _maxWaitTime);
 
             WriteLog(convertedData);
 
@@ -3697,14 +3699,15 @@ namespace Ansur_Wifi_Utility
             int difference = 0;
             string finalData = string.Empty;
             
-            // Keeps flushing for waitTime ms. While nothing has arrived, the continue skips the
-            // clock update, so the wait only starts counting after the first data.
+            // Keeps flushing for waitTime ms. While nothing has arrived, the continue skips
+            // only the message pumping; the clock is read before it.
             while (difference < waitTime)
             {
                
                     finalData += ConvertByteToString(FlushFrame(50, false), false);
                     if (string.IsNullOrEmpty(finalData))
                     {
+                        difference = (int)System.DateTime.Now.Subtract(currentTime).TotalMilliseconds;
                         continue;
                     }
                
