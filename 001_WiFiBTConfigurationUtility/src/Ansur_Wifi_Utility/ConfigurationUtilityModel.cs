@@ -509,7 +509,7 @@ namespace Ansur_Wifi_Utility
                         // comes back as a partial frame, and the callers collect the rest with
                         // flush frames.
                         bytes = new byte[_tcpclnt.Available];
-                        stream.Read(bytes, 0, _tcpclnt.Available);
+                        stream.Read(bytes, 0, bytes.Length);
                     }
                 }
                 return bytes;
