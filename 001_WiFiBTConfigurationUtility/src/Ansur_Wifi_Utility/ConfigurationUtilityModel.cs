@@ -3871,8 +3871,8 @@ namespace Ansur_Wifi_Utility
 
                 string receivedString = string.Empty;//holds the received string
 
-                // Appends a newline unless the command already starts with one.
-                if (!strCommand.StartsWith(Environment.NewLine))
+                // Appends a newline unless the command already ends with one.
+                if (!strCommand.EndsWith(Environment.NewLine))
                 {
                     strCommand = strCommand + Environment.NewLine;
                 }
