@@ -1525,7 +1525,7 @@ namespace Ansur_Wifi_Utility
             byte[] receivedFrame = new byte[1200];
             string receivedData = string.Empty;
             bool isRescanned = false;
-            _scanReAttempt = 0;
+            int scanReAttempt = 0;
             // Marks that the first scan is over, so scan errors from now on reach the caller.
             _isInitialScan = false;
             try
@@ -1616,8 +1616,8 @@ namespace Ansur_Wifi_Utility
 
                             _portNumber = 0;
 
-                            _scanReAttempt++;
-                            if (_scanReAttempt >= 2)
+                            scanReAttempt++;
+                            if (scanReAttempt >= 2)
                             {
                                 break;
                             }
@@ -2358,7 +2358,7 @@ namespace Ansur_Wifi_Utility
             List<byte> finalData = new List<byte>();
             byte dataPos = 0;
             bool isRescanned = false;
-            _scanReAttempt = 0;
+            int scanReAttempt = 0;
             try
             {
                 if (IsPortAvailable())
@@ -2413,8 +2413,8 @@ namespace Ansur_Wifi_Utility
 
                             _portNumber = 0;
 
-                            _scanReAttempt++;
-                            if (_scanReAttempt >= 2)
+                            scanReAttempt++;
+                            if (scanReAttempt >= 2)
                             {
                                 break;
                             }
@@ -4118,10 +4118,6 @@ namespace Ansur_Wifi_Utility
         /// scan parameter of the stopbits
         /// </summary>
         private static byte _stopBits = 49;
-        /// <summary>
-        /// command that saves the count of scanning port
-        /// </summary>
-        private static int _scanReAttempt = 0;
         /// <summary>
         /// flag if wifi device is selecte
         /// </summary>
