@@ -74,7 +74,8 @@ public static class Wlan
         }
     }
 
-    // The "native" handles and lists are GCHandles to managed objects; WlanFreeMemory frees them.
+    // The "native" handles and lists are GCHandles to managed objects; WlanFreeMemory and
+    // WlanCloseHandle free them.
     public static int WlanOpenHandle(uint clientVersion, IntPtr pReserved, out uint negotiatedVersion, out IntPtr clientHandle)
     {
         negotiatedVersion = clientVersion;
@@ -105,6 +106,12 @@ public static class Wlan
     {
         if (pMemory != IntPtr.Zero)
             GCHandle.FromIntPtr(pMemory).Free();
+    }
+
+    public static int WlanCloseHandle(IntPtr clientHandle, IntPtr pReserved)
+    {
+        GCHandle.FromIntPtr(clientHandle).Free();
+        return 0;
     }
 
     internal static string[] ListedNetworks()

@@ -322,6 +322,11 @@ namespace Ansur_Wifi_Utility
                     _tcpclnt.Close();
                 }
 
+                // The previous scan's handle is closed before a new one is opened.
+                if (_clientHandle != IntPtr.Zero)
+                {
+                    Wlan.WlanCloseHandle(_clientHandle, IntPtr.Zero);
+                }
                 Wlan.WlanOpenHandle(1, IntPtr.Zero, out NegotiatedVersion, out _clientHandle);
 
                 IntPtr ptrToInterfaceInfoList;
@@ -330,6 +335,7 @@ namespace Ansur_Wifi_Utility
                 if (retInterFaceList == 0)
                 {
                     Wlan.WLAN_INTERFACE_INFO_LIST _wlanInterfaceInfoList = new Wlan.WLAN_INTERFACE_INFO_LIST(ptrToInterfaceInfoList);
+                    Wlan.WlanFreeMemory(ptrToInterfaceInfoList);
                     // Only the first wireless interface is scanned. If the interface list is empty
                     // this index throws, and the handler below logs that as a missing Wi-Fi stack.
                     _interfaceGuid = _wlanInterfaceInfoList.InterfaceInfo[0].InterfaceGuid;
