@@ -3343,6 +3343,7 @@ namespace Ansur_Wifi_Utility
                     {
                         bStatus = true;
                     }
+                    regKey.Close();
                 }
                 return bStatus;
             }
