@@ -1089,6 +1089,7 @@ namespace AnsurESA615Mini
                     // treat the same as no reply.
                     if (ftStatus != FT_STATUS.FT_OK)
                     {
+                        StopTimer();
                         return String.Empty;
                     }
                     if (numBytesRead > 0)
@@ -1101,6 +1102,7 @@ namespace AnsurESA615Mini
                         }
                         if (ftStatus != FT_STATUS.FT_OK)
                         {
+                            StopTimer();
                             return String.Empty;
                         }
                         strResponse = strResponse + strReceived;

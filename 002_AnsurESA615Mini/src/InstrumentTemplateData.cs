@@ -110,7 +110,7 @@ namespace AnsurESA615Mini
                                 // When the line after the closing tag is a message or a pass/fail
                                 // check, no later blocks are gathered and the blocks keep their
                                 // file order.
-                                if (!arrString[index + 1].Contains("PE-MSGE") && !arrString[index + 1].Contains("PERE") &&
+                                if (index + 1 < arrString.Length && !arrString[index + 1].Contains("PE-MSGE") && !arrString[index + 1].Contains("PERE") &&
                                             !arrString[index + 1].Contains("USERMSG") && !arrString[index + 1].Contains("CHECKPF") && !arrString[index+1].Contains("CHECKPFNA"))
                                 {
                                     for (int kIndex = index; kIndex < arrString.Length; kIndex++)
@@ -149,6 +149,10 @@ namespace AnsurESA615Mini
                                         }
                                     }
                                 }
+                            }
+                            else if (arrString[index].Contains("<\\NOTE"))
+                            {
+                                boolIsTest = false;
                             }
                         }
 

@@ -419,8 +419,6 @@ namespace AnsurESA615Mini
                 openFile.CheckFileExists = true;
                 openFile.CheckPathExists = true;
                 openFile.DefaultExt = sFileFormat;
-                // This line always turns on Multiselect, whatever blnMultiSelect asks for.
-                openFile.Multiselect = true;
 
                 if (sFileFormat == "*.csv|*.dta")
                 {
@@ -871,9 +869,10 @@ namespace AnsurESA615Mini
                                 // hashT is read by integer index here, so CustomHashTable is
                                 // expected to keep an insertion order in which the keys
                                 // overwritten above stay in their original places.
-                                for (; iCount < hashT.Count; iCount++)
+                                bool boolDataSent = true;
+                                for (; iCount < hashT.Count && boolDataSent; iCount++)
                                 {
-                                    SendFileData(hashT[iCount].ToString());
+                                    boolDataSent = SendFileData(hashT[iCount].ToString());
                                 }
 
                                 hashT = null;
@@ -885,6 +884,11 @@ namespace AnsurESA615Mini
                                 else
                                 {
                                     strMessage = _ftdiDevice.SendReceiveCommand("CLOSEFILE", 1);
+                                }
+                                // A chunk not acknowledged fails the file.
+                                if (!boolDataSent)
+                                {
+                                    strMessage = string.Empty;
                                 }
                             }
 

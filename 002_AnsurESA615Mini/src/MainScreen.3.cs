@@ -262,13 +262,14 @@ namespace AnsurESA615Mini
                                 }
 
                                 int i = 0;
+                                bool boolDataSent = true;
                                 System.Threading.Thread.Sleep(100);
                                 // Each entry of the hashtable is sent in order as its own SENDFILE
                                 // chunks. The order of entries is the order of lines in the device
-                                // file.
-                                for (; i < objhsdata.Count; i++)
+                                // file; a chunk not acknowledged ends the file.
+                                for (; i < objhsdata.Count && boolDataSent; i++)
                                 {
-                                    SendFileData(objhsdata[i].ToString());
+                                    boolDataSent = SendFileData(objhsdata[i].ToString());
                                 }
                                 objhsdata = null;
 
@@ -282,10 +283,14 @@ namespace AnsurESA615Mini
                                     receivedData = _ftdiDevice.SendReceiveCommand("CLOSEFILE", 1);
 
                                 }
+                                if (!boolDataSent)
+                                {
+                                    receivedData = string.Empty;
+                                }
                             }
 
-                            // receivedData here is the CLOSEFILE reply, so success means the file
-                            // was written and closed.
+                            // receivedData here is the CLOSEFILE reply, emptied when a chunk was
+                            // not acknowledged, so success means the file was written and closed.
                             if (receivedData.Contains("*"))
                             {
                                 // The success list records the source name with ".mtt", not the
@@ -549,9 +554,9 @@ namespace AnsurESA615Mini
         /// <summary>
         /// Sends one line of file data as SENDFILE chunks of up to 100 characters. Each chunk is
         /// prefixed by its length in hex padded to two digits. For example 100 gives "64" and 10
-        /// gives "0A".
+        /// gives "0A". Returns false when a chunk was not acknowledged.
         /// </summary>
-        private void SendFileData(string strData)
+        private bool SendFileData(string strData)
         {
 
             string strRecdData = string.Empty;
@@ -562,7 +567,7 @@ namespace AnsurESA615Mini
 
             // Each chunk gets up to 3 tries, 500 ms apart, and the try count resets after every
             // acknowledged chunk. After a third failure the loop ends, the rest of this line is
-            // not sent, and the caller is not told.
+            // not sent, and false tells the caller.
             while (intPart <= strSplitData.Count && intAttempt <= 3)
             {
                 string strData1 = strSplitData[intPart];
@@ -587,6 +592,7 @@ namespace AnsurESA615Mini
                 }
                 System.Windows.Forms.Application.DoEvents();
             }
+            return intAttempt <= 3;
         }
         /// <summary>
         /// Counts characters with each CRLF pair left out. For example "ab\r\ncd" has 6 characters

@@ -718,10 +718,10 @@ namespace AnsurESA615Mini
                                 {
                                     strPacket = string.Empty;
                                     strSuccessDownload = strSuccessDownload + item.Text + ", ";
-                                    // The file name has one-second resolution. Two downloads
-                                    // within the same second get the same path, and the later one
-                                    // overwrites the earlier one in the print list.
-                                    string strSaveTofile= System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\Ansur\\ESA615\\ESA615_Results_" + DateTime.Now.Day.ToString("00") + "_" + DateTime.Now.Month.ToString("00") + "_" + DateTime.Now.Year.ToString("0000") + "_" + DateTime.Now.Hour.ToString("00") + "_" + DateTime.Now.Minute.ToString("00") + "_" + DateTime.Now.Second.ToString("00") + ".csv";
+                                    // The file name has one-second resolution; the sequence's
+                                    // place in the print list keeps two downloads within the same
+                                    // second apart.
+                                    string strSaveTofile= System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\Ansur\\ESA615\\ESA615_Results_" + DateTime.Now.Day.ToString("00") + "_" + DateTime.Now.Month.ToString("00") + "_" + DateTime.Now.Year.ToString("0000") + "_" + DateTime.Now.Hour.ToString("00") + "_" + DateTime.Now.Minute.ToString("00") + "_" + DateTime.Now.Second.ToString("00") + "_" + intPrintIndex + ".csv";
                                     SaveToCSV(_itdTemplateInfo, strSaveTofile, 1);
                                     strCreatedfileslist.Add(strSaveTofile);
                                 }

@@ -265,7 +265,7 @@ namespace AnsurESA615Mini
                     string printDate = ReadDate();
                     float stringWidth = e.Graphics.MeasureString(printDate, printDateFont).Width;
                     e.Graphics.DrawString(printDate, printDateFont, new SolidBrush(Color.Black),
-                        e.PageBounds.Width - this.Left / 2 - stringWidth / 2, topMargin, new StringFormat());
+                        e.PageBounds.Width - e.MarginBounds.Left / 2 - stringWidth / 2, topMargin, new StringFormat());
                     topMargin += printDateFont.GetHeight(e.Graphics) + 10;
                     // When the date is printed, the row count is recomputed from the date height
                     // alone, which replaces the value worked out from the title.
@@ -294,7 +294,7 @@ namespace AnsurESA615Mini
                         // comma split cut in two. It is rejoined with the next field, its quotes
                         // are blanked, the next field is emptied, and the loop skips past it. For
                         // example, "22/09,2011" arrives as two fields and leaves as one.
-                        if (strLine[intLineCount].Contains(cDelimiter.ToString()))
+                        if (strLine[intLineCount].Contains(cDelimiter.ToString()) && intLineCount + 1 < strLine.Length)
                         {
                             strLine[intLineCount] = strLine[intLineCount] + "," + strLine[intLineCount + 1];
                             strLine[intLineCount] = strLine[intLineCount].Replace('"', ' ');
@@ -370,7 +370,7 @@ namespace AnsurESA615Mini
                                     //To replace the saepares 22/09/20011
                                     for (int intLineCount = 0; intLineCount < strLine.Length; intLineCount++)
                                     {
-                                        if (strLine[intLineCount].Contains(cDelimiter.ToString()))
+                                        if (strLine[intLineCount].Contains(cDelimiter.ToString()) && intLineCount + 1 < strLine.Length)
                                         {
                                             strLine[intLineCount] = strLine[intLineCount] + "," + strLine[intLineCount + 1];
                                             strLine[intLineCount].Replace('"', ' ');
@@ -383,7 +383,7 @@ namespace AnsurESA615Mini
                                 //To replace the saepares 22/09/20011
                                 for (int intLineCount = 0; intLineCount < strLine.Length; intLineCount++)
                                 {
-                                    if (strLine[intLineCount].Contains(cDelimiter.ToString()))
+                                    if (strLine[intLineCount].Contains(cDelimiter.ToString()) && intLineCount + 1 < strLine.Length)
                                     {
                                         strLine[intLineCount] = strLine[intLineCount] + "," + strLine[intLineCount + 1];
                                         strLine[intLineCount].Replace('"', ' ');

@@ -243,16 +243,18 @@ namespace AnsurESA615Mini
                                 strResult2 = strResult2 + "," + Path.GetFileNameWithoutExtension(strns[file]) + ".mtr";
                                 strResult1 = strResult1 + ";" + Path.GetFileNameWithoutExtension(strns[file]) + ".dta";
                             }
-                            // Unlike the other two modes, type is set on each success without
-                            // checking failedFiles. The continue in the catch also leaves an
-                            // earlier "DTAtoMTR" in place, so a batch can report success even
-                            // though some files failed.
-                            type = "DTAtoMTR";
+                            // As in the other two modes, a failure on any earlier file keeps
+                            // type empty from then on.
+                            if (failedFiles.ToString().Length == 0)
+                            {
+                                type = "DTAtoMTR";
+                            }
 
                         }
                         catch (Exception exe)
                         {
                             failedFiles.Append(strns[file]);
+                            type = string.Empty;
                             continue;
                         }
                     }
@@ -396,14 +398,17 @@ namespace AnsurESA615Mini
         /// <returns>InstrumentTemplateData</returns>
         private InstrumentTemplateData ReadDataFromFile(string strFilePath)
         {
-            // Parses a whole .dta file into _itdTemplateInfo. On any error the field is left
-            // unchanged and its previous value, possibly null, is returned.
+            // Parses a whole .dta file into _itdTemplateInfo. An error goes back to the caller,
+            // which counts the file as failed.
             try
             {
                 // FileShare.ReadWrite lets the file be read while another process has it open for
-                // writing. The reader is never closed here.
-                var sr = new StreamReader(new FileStream(strFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
-                string strResult = sr.ReadToEnd();
+                // writing.
+                string strResult;
+                using (var sr = new StreamReader(new FileStream(strFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                {
+                    strResult = sr.ReadToEnd();
+                }
                 //Remove CLRF characters
                 strResult = strResult.Replace("\r\n", string.Empty);
 
@@ -418,9 +423,8 @@ namespace AnsurESA615Mini
             }
             catch (Exception exe)
             {
-
+                throw;
             }
-            return _itdTemplateInfo;
         }
         /// <summary>
         /// Switch the instrument to remote mode

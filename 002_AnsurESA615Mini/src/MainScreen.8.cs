@@ -115,10 +115,9 @@ namespace AnsurESA615Mini
                 RegistryKey regkey = Registry.LocalMachine.OpenSubKey(@"Software\Selmetra\Ansur\ESA615\ESA615_MiniPlugIn");
                 if (regkey != null)
                 {
-                    // If the value is missing, GetValue returns null and ToString throws. The
-                    // catch then returns an empty string, so a missing value and an empty value
-                    // look the same to callers.
-                    returnValue = regkey.GetValue(valueName).ToString();
+                    // A missing value gives an empty string, so a missing value and an empty
+                    // value look the same to callers.
+                    returnValue = Convert.ToString(regkey.GetValue(valueName));
                     regkey.Close();
                 }
 
@@ -165,7 +164,7 @@ namespace AnsurESA615Mini
                     {
                         blnResult = true;
                     }
-
+                    regkey.Close();
                 }
 
                 return blnResult;

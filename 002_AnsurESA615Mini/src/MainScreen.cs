@@ -103,7 +103,7 @@ namespace AnsurESA615Mini
                                                 if (sSucessfaildoc.Contains("*"))
                                                 {
                                                     sSuccess = sSuccess + lvdoc.Text + ", ";
-                                                    lvwtestseqName.Items.Remove(lvdoc);
+                                                    lvwJOName.Items.Remove(lvdoc);
                                                     break;
                                                 }
                                                 else
@@ -177,7 +177,7 @@ namespace AnsurESA615Mini
                                                     if (sSucessfaildoc.Contains("*"))
                                                     {
                                                         sSuccess = sSuccess + lvdoc.Text + ", ";
-                                                        lvwtestseqName.Items.Remove(lvdoc);
+                                                        lvwJOName.Items.Remove(lvdoc);
                                                         break;
                                                     }
                                                     else
@@ -1006,6 +1006,8 @@ namespace AnsurESA615Mini
             }
             catch (Exception)
             {
+                // A failed load ends the update, so the next tab change loads again.
+                fUpdate = false;
             }
             finally
             {

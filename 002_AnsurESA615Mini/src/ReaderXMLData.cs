@@ -250,7 +250,7 @@ namespace AnsurESA615Mini
                                                     break;
                                             }
                                             _boolIsPLConfiguration = true;
-                                            break;
+                                            continue;
                                         }
 
                                         // MAPPolarity is honoured only on elements whose TestID
@@ -2055,7 +2055,8 @@ namespace AnsurESA615Mini
                                                     // ReadFile on this same instance, so its custom
                                                     // information and test rows go into the same two
                                                     // tables that the job-order pass keeps filling. The
-                                                    // table the nested call returns is discarded.
+                                                    // nested call stops before the header and body are
+                                                    // built, and returns null.
                                                     ReadFile(_strTemplateFilePath + ANSURSTATICVARIABLES.strEscapeString + sTempFileName);
                                                     // The recursive read ran with the job-order file
                                                     // type set. The type is switched to TemplateFile
@@ -2085,6 +2086,13 @@ namespace AnsurESA615Mini
                 }
                 xmlReader.Close();
                 xmlReader = null;
+
+                // The template read nested in a job order's read ends here: the job order's own
+                // read, once its Setup is done, fills the header defaults and closes the body.
+                if (_boolIsJobOrderTemplateExists && _flType != FileType.TemplateFile)
+                {
+                    return null;
+                }
 
                 chtAnsurEstimator = new CustomHashTable();
                 chtTestOptimized = new CustomHashTable();

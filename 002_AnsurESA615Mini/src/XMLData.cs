@@ -171,10 +171,19 @@ namespace AnsurESA615Mini
             }
             finally
             {
-                // Runs even on the early-return path only once the writer exists. When the
-                // filename cannot be opened, xmlwWriter is still null here.
-                xmlwWriter.WriteEndDocument();
-                xmlwWriter.Close();
+                // Runs even on the early-return path once the writer exists. When the filename
+                // cannot be opened, xmlwWriter is still null here and there is nothing to close.
+                if (xmlwWriter != null)
+                {
+                    try
+                    {
+                        xmlwWriter.WriteEndDocument();
+                    }
+                    finally
+                    {
+                        xmlwWriter.Close();
+                    }
+                }
             }
         }
 
@@ -2889,7 +2898,7 @@ namespace AnsurESA615Mini
                 // the Month, Day, Year order read from the split below. A date it rejects keeps
                 // its own text, and that text is split on whichever of '/', '-' or ':' it
                 // contains, checked in that order.
-                strTempDate = tempTime.ToString("MM/dd/yyyy");
+                strTempDate = tempTime.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
             }
             catch (Exception)
             {

@@ -289,6 +289,23 @@ namespace AnsurESA615Mini.Tests
                 w.Get<TextBox>("txtJO1").Text = strJobs + "\\Held.mjo";
                 w.Call("btnUploadJO_Click", null, null);
                 Assert.Equal("held.jbo,Failed to send Job Order to ESA615", w.Messages[4]);
+
+                // The instrument stops taking the lines of cut.jbo (the file turns into a folder
+                // once opened): the send fails.
+                File.Copy(Path.Combine(strJobs, "Pump.mjo"), Path.Combine(strJobs, "Cut.mjo"));
+                string strCut = Path.Combine(w.Instruments[0], "cut.jbo");
+                System.Threading.Thread swap = new System.Threading.Thread(() =>
+                {
+                    while (!File.Exists(strCut))
+                        System.Threading.Thread.Sleep(1);
+                    File.Delete(strCut);
+                    Directory.CreateDirectory(strCut);
+                });
+                swap.Start();
+                w.Get<TextBox>("txtJO1").Text = strJobs + "\\Cut.mjo";
+                w.Call("btnUploadJO_Click", null, null);
+                swap.Join();
+                Assert.Equal("Failed to send Job Order to ESA615", w.Messages[5]);
             }
         }
 
@@ -311,6 +328,8 @@ namespace AnsurESA615Mini.Tests
                 "DUTEQUIPNUM=EQ-7", "DUTSN=SN-1", "DUTMANF=Acme", "DUTMODEL=P1", "DUTLOC=Ward 3", "OTHER=", "JOBORDERPATH=" + strJobs, "<\\HEADER>",
                 "<BODY>", "<TEST=LOAD601>", "I,-", "<\\TEST>", "<TEST=GFI10>", "I,-", "<\\TEST>", "<TEST=VOLTSLN>", "250,200", "<\\TEST>" }, lines.GetRange(0, 38));
             Assert.Equal(new[] { "<TEST=PWR-OFF-MSGE>", "I,-", "<\\TEST>", "<\\BODY>" }, lines.GetRange(lines.Count - 4, 4));
+            // The template's own read adds no closing prompts of its own.
+            Assert.Single(lines, line => line == "<TEST=PWR-OFF-MSGE>");
 
             // A job order whose template is missing is flagged, and its body has no tests.
             reader = new ReaderXMLData(1);

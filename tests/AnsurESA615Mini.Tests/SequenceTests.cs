@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
@@ -130,7 +131,8 @@ namespace AnsurESA615Mini.Tests
 
         /// <summary>
         /// Checks every sequence, runs the print handler and returns what read took from the
-        /// window while the preview was shown (the first file holds the sequence above).
+        /// window while the preview was shown (the first file holds the sequence above, the others
+        /// the same with the custom standard).
         /// </summary>
         private static string Print(string handler, Func<PlugInWindow, string> read, params string[] files)
         {
@@ -146,7 +148,8 @@ namespace AnsurESA615Mini.Tests
             };
             using (w = new PlugInWindow(new[] { "1234567" }, preview, files))
             {
-                File.WriteAllText(Path.Combine(w.Instruments[0], files[0]), Sequence);
+                for (int i = 0; i < files.Length; i++)
+                    File.WriteAllText(Path.Combine(w.Instruments[0], files[i]), i == 0 ? Sequence : Sequence.Replace("NFPA99", "CUSTOM"));
                 w.CheckAll("lvwtestseqName");
                 w.Call(handler, null, null);
             }
@@ -156,9 +159,11 @@ namespace AnsurESA615Mini.Tests
         [Fact]
         public void PrintPreviewsEachCheckedSequence()
         {
-            string printed = Print("btnprintTS_Click", w => File.ReadAllText(w.Get<string[]>("_strFilesToPrint")[0]), "seq1.tem");
-            Assert.Contains("Standard :,,NFPA99", printed);
-            Assert.Contains("\r\nProtective Earth Resistance,,,,,,0.200,-,", printed);
+            string[] printed = Print("btnprintTS_Click", w => string.Join("|", w.Get<string[]>("_strFilesToPrint").Select(File.ReadAllText)), "seq1.tem", "seq2.tem").Split('|');
+            Assert.Contains("Standard :,,NFPA99", printed[0]);
+            Assert.Contains("\r\nProtective Earth Resistance,,,,,,0.200,-,", printed[0]);
+            // Each sequence has its own file, though both come within the same second.
+            Assert.Contains("Standard :,,CUSTOM", printed[1]);
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using AnsurESA615Mini.Framework.CustomException;
 using AnsurESA615Mini.Framework.LanguageServer;
+using AnsurESA615Mini.Framework.Util;
 using Xunit;
 
 namespace AnsurESA615Mini.Tests
@@ -69,6 +70,25 @@ namespace AnsurESA615Mini.Tests
             {
                 TestPlugIn.SetMachineValue(RegistryConstants.RegistryParentKey, RegistryConstants.SelectedLanguageKey, null);
                 LoadLanguage(null, null);
+            }
+        }
+
+        [Fact]
+        public void RegistryValueIsWrittenUnderItsNameAlsoWhenItsKeyIsNew()
+        {
+            string strParent = @"Software\Selmetra\Ansur";
+            string strKey = "Test" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(strParent).Close();
+            try
+            {
+                Assert.True(RegistryHelper.WriteRegistryValue(strParent, strKey, "OP7", "pack1.zip"));
+                Assert.True(RegistryHelper.WriteRegistryValue(strParent, strKey, "OP8", "pack2.zip"));
+                Assert.Equal("pack1.zip", RegistryHelper.GetRegistryValue(strParent + "\\" + strKey, "OP7"));
+                Assert.Equal("pack2.zip", RegistryHelper.GetRegistryValue(strParent + "\\" + strKey, "OP8"));
+            }
+            finally
+            {
+                Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(strParent + "\\" + strKey, false);
             }
         }
 

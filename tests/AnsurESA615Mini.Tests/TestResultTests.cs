@@ -1,10 +1,13 @@
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using CoolPrintPreview;
@@ -195,7 +198,8 @@ namespace AnsurESA615Mini.Tests
         public void PrintPreviewsTheReportOfEachCsvInTurn()
         {
             string a = Unique("pra"), b = Unique("prb");
-            File.WriteAllText(Home + a + ".csv", Report());
+            // A quoted last field is printed like any other.
+            File.WriteAllText(Home + a + ".csv", Report().Replace("Equipment Number :,,EQ42", "Equipment Number :,,\"EQ42\""));
             File.WriteAllText(Home + b + ".csv", Report());
             string[] files = null;
             PrintPageEventArgs first = null, second = null;
@@ -264,6 +268,17 @@ namespace AnsurESA615Mini.Tests
                     w.Call("btnConvert_Click", null, null);
                     Assert.Contains("Failed to convert", w.Messages[5]);
                     Assert.False(File.Exists(Home + bad + ".csv"));
+
+                    // In a batch, a file that can't be read as a result (its note names a test
+                    // code the program doesn't know) fails the batch in either conversion.
+                    File.WriteAllText(Path.Combine(folder, bad + ".dta"), Dta.Replace("<\\BODY>", "<NOTE=XYZ>\nx\n<\\NOTE>\n<\\BODY>"));
+                    foreach (int conversion in new[] { 0, 1 })
+                    {
+                        box.Text = folder + "\\" + name + ".dta;" + bad + ".dta";
+                        w.Get<ComboBox>("cmbForDTAandCSVconverion").SelectedIndex = conversion;
+                        w.Call("btnConvert_Click", null, null);
+                        Assert.Contains("Failed to convert " + folder + "\\" + bad + ".dta", w.Messages.Last());
+                    }
                 }
                 finally
                 {
@@ -331,10 +346,38 @@ namespace AnsurESA615Mini.Tests
                 "Insulation Resistance,,,,,,,,P\r\n" +
                 ",Mains to Protective Earth,,,, 500.0 MOhm,-,2,P\r\n", csv);
 
+            // The record's date is read the same on a machine whose dates use dots.
             string mtr = Path.Combine(Path.GetTempPath(), Unique("record") + ".mtr");
-            new XMLData(0).SaveToAnsurFile(new InstrumentTemplateData(Dta), mtr, false);
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                new XMLData(0).SaveToAnsurFile(new InstrumentTemplateData(Dta), mtr, false);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
             Assert.Equal("Record Passed; Operator ID=OP7; Protective Earth Resistance=0.152 Ohm; Mains to Protective Earth=500.0 MOhm", Measurements(mtr));
+            XmlDocument doc = new XmlDocument();
+            doc.Load(mtr);
+            Assert.Equal("2024", ((XmlElement)doc.SelectSingleNode("//Date")).GetAttribute("Year"));
             File.Delete(mtr);
+        }
+
+        [Fact]
+        public void NotesAreReportedUnderTheRowOfTheirTest()
+        {
+            RuntimeHelpers.RunClassConstructor(typeof(PlugInWindow).TypeHandle);
+            foreach (var test in GlobalDataClass.TestNames)
+                Assert.True(Framework.Application._languageTranslator.ContainsKey(test.Value), test.Key);
+
+            // A note after its test, and a test after a note, which is read once.
+            string dta = Dta.Replace("<\\BODY>", "<TESTAP=INSAP-PE>\n-,-,2,M500.0,P\n<\\TESTAP>\n<NOTE=INSAP-PE>\nlead loose\n<\\NOTE>\n" +
+                "<NOTE=LMAP-GND-PNECNC>\nopen\n<\\NOTE>\n<TEST=VOLTSLN>\n250,200,V230.0,P\n<\\TEST>\n<\\BODY>");
+            string csv = new XMLData(0).SaveToCSVformat(new InstrumentTemplateData(dta), Path.Combine(Path.GetTempPath(), Unique("notes") + ".xml"), 0);
+            Assert.Contains(",Applied Parts to Protective Earth,,,, 500.0 MOhm,-,2,P\r\n,Note:lead loose", csv);
+            Assert.Single(Regex.Matches(csv, "Live to Neutral"));
         }
 
         [Fact]

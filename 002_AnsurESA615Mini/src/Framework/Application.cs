@@ -126,7 +126,7 @@ namespace AnsurESA615Mini.Framework
             dic.Add("EQUIP", "Equipment Current");
 
             dic.Add("INSM-PE", "Mains to Protective Earth");
-            dic.Add("INSAP-PE", "Applied parts to Protective Earth");
+            dic.Add("INSAP-PE", "Applied Parts to Protective Earth");
             dic.Add("INSM-AP", "Mains to Applied Parts");
             dic.Add("INSM-NE", "Mains to Non-Earth Accessible Conductive Part");
             dic.Add("INS-APNE", "Applied Parts to Non-Earth Accessible Conductive Part");
@@ -320,9 +320,7 @@ namespace AnsurESA615Mini.Framework
             dic.Add("LGND-PREONC", "Open Earth- Reversed Mains");
 
             dic.Add("LMAP-OPEN-PNECNC", "Single Fault Condition");
-            // This key ends with a trailing space, so only a lookup with that exact string finds
-            // it; the lookup is exact and does not trim.
-            dic.Add("LMAP-GND-PNECNC ", "Single Fault Condition");
+            dic.Add("LMAP-GND-PNECNC", "Single Fault Condition");
             dic.Add("LISO-PNECNC", "Single Fault Condition");
             dic.Add("LMAP-OPEN-PRECNC", "Single Fault Condition- Reversed Mains");
             dic.Add("LMAP-GND-PRECNC", "Single Fault Condition- Reversed Mains");
@@ -354,9 +352,7 @@ namespace AnsurESA615Mini.Framework
             dic.Add("LAUX-OPEN-AC-PRECNC", "Normal Condition- Reversed Mains");
             dic.Add("LAUX-OPEN-DC-PRECNC", "Normal Condition- Reversed Mains");
             dic.Add("LAUX-OPEN-ACDC-PRECNC", "Normal Condition- Reversed Mains");
-            // This value uses a comma, unlike the other Reversed Mains names, so it finds no
-            // matching key in the report dictionary.
-            dic.Add("LAUX-GND-AC-PRECNC", "Normal Condition, Reversed Mains");
+            dic.Add("LAUX-GND-AC-PRECNC", "Normal Condition- Reversed Mains");
             dic.Add("LAUX-GND-DC-PRECNC", "Normal Condition- Reversed Mains");
             dic.Add("LAUX-GND-ACDC-PRECNC", "Normal Condition- Reversed Mains");
             dic.Add("LDLK-PRECNC", "Normal Condition- Reversed Mains");

@@ -21,11 +21,12 @@ namespace AnsurESA615Mini.Framework.Util
             try
             {
                 RegistryKey rKey = Registry.LocalMachine;
-                RegistryKey sKey = rKey.OpenSubKey(KeyName);
-
-                // A missing subkey or value makes this throw, which is swallowed, so the method
-                // returns null rather than failing.
-                strValue = sKey.GetValue(ValueName).ToString();
+                using (RegistryKey sKey = rKey.OpenSubKey(KeyName))
+                {
+                    // A missing subkey or value makes this throw, which is swallowed, so the
+                    // method returns null rather than failing.
+                    strValue = sKey.GetValue(ValueName).ToString();
+                }
             }
             catch
             { }
@@ -47,19 +48,12 @@ namespace AnsurESA615Mini.Framework.Util
             {
                 // Opening for writing under LocalMachine may throw without elevated rights; any
                 // exception leaves the result false.
-                RegistryKey parentKey = Registry.LocalMachine.OpenSubKey(ParentKeyName, true);
-
-                // When the subkey is missing it is only created, no value is written, and false is
-                // returned; a second call is needed to store the value.
-                if (parentKey.OpenSubKey(KeyName) == null)
+                using (RegistryKey parentKey = Registry.LocalMachine.OpenSubKey(ParentKeyName, true))
+                // A missing subkey is created, and the value is written under it either way.
+                using (RegistryKey sKey = parentKey.OpenSubKey(KeyName, true) ?? parentKey.CreateSubKey(KeyName))
                 {
-                    parentKey.CreateSubKey(KeyName);
-                }
-                else
-                {
-                    RegistryKey sKey = parentKey.OpenSubKey(KeyName, true);
-                    // The file name is used as the registry value name and ValueName as its data.
-                    sKey.SetValue(strFilename, ValueName);
+                    // ValueName is the registry value name and the file name its data.
+                    sKey.SetValue(ValueName, strFilename);
 
                     bStatus = true;
                 }
