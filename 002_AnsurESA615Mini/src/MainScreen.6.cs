@@ -304,9 +304,8 @@ namespace AnsurESA615Mini
             {
                 btnmodifyTS.Enabled = false;
 
-                // Modify only works on exactly one checked sequence; any other count makes this
-                // whole branch skip and the click does nothing. The error branch below is reached
-                // only when RemoteON fails.
+                // Modify only works on exactly one checked sequence; any other count, or no
+                // instrument, shows its message in the else branch below.
                 if ((_boolESA615Connected == true) && (_boolIsESA615 == true) && (lvwtestseqName.CheckedItems.Count == 1))
                 {
                     bool boolGetFile = true;
@@ -413,29 +412,31 @@ namespace AnsurESA615Mini
                     }
                     else
                     {
-                        // The connection and selection checks below can only show their specific
-                        // messages when RemoteON failed, because the outer condition already needs
-                        // a connection and exactly one checked item.
-                        if ((_boolESA615Connected == false) || (_boolIsESA615 == false))
-                        {
-                            MessageBox.Show(Translate("27136::Instrument not found. Please check that ESA615 is connected and powered ON."), Translate("22094::Test Sequence"), MessageBoxButtons.OK,
-                                    MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
-                        }
-                        else if ((this.lvwtestseqName.Items.Count > 0) && (this.lvwtestseqName.CheckedItems.Count == 0))
-                        {
-                            MessageBox.Show(Translate("27125::No Test Sequence(s) are selected. Please select Test Sequence(s) and try again."), Translate("22094::Test Sequence"), MessageBoxButtons.OK,
-                                                                MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
-                        }
-                        else if ((this.lvwtestseqName.Items.Count > 0) && (this.lvwtestseqName.CheckedItems.Count > 1))
-                        {
-                            MessageBox.Show(Translate("27111::Please select only one Test Sequence for modification"), Translate("22094::Test Sequence"), MessageBoxButtons.OK,
-                                                                MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
-                        }
-                        else
-                        {
-                            MessageBox.Show(Translate("27114::Failed to download the Test Sequence(s) "), Translate("22094::Test Sequence"),
-                                MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
-                        }
+                        MessageBox.Show(Translate("27114::Failed to download the Test Sequence(s) "), Translate("22094::Test Sequence"),
+                            MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+                    }
+                }
+                else
+                {
+                    if ((_boolESA615Connected == false) || (_boolIsESA615 == false))
+                    {
+                        MessageBox.Show(Translate("27136::Instrument not found. Please check that ESA615 is connected and powered ON."), Translate("22094::Test Sequence"), MessageBoxButtons.OK,
+                                MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+                    }
+                    else if ((this.lvwtestseqName.Items.Count > 0) && (this.lvwtestseqName.CheckedItems.Count == 0))
+                    {
+                        MessageBox.Show(Translate("27125::No Test Sequence(s) are selected. Please select Test Sequence(s) and try again."), Translate("22094::Test Sequence"), MessageBoxButtons.OK,
+                                                            MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+                    }
+                    else if ((this.lvwtestseqName.Items.Count > 0) && (this.lvwtestseqName.CheckedItems.Count > 1))
+                    {
+                        MessageBox.Show(Translate("27111::Please select only one Test Sequence for modification"), Translate("22094::Test Sequence"), MessageBoxButtons.OK,
+                                                            MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+                    }
+                    else
+                    {
+                        MessageBox.Show(Translate("27114::Failed to download the Test Sequence(s) "), Translate("22094::Test Sequence"),
+                            MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
                     }
                 }
             }
@@ -486,8 +487,7 @@ namespace AnsurESA615Mini
 
                 btngetTS.Enabled = false;
                 // The method connects first, so Get works even before the user has connected by
-                // hand; with no connection the outer condition fails and the click does nothing
-                // more.
+                // hand; with no connection, or nothing checked, the else branch below says so.
                 ConnectWithDevice();                
                 if ((_boolESA615Connected == true) && (_boolIsESA615 == true) && (this.lvwtestseqName.CheckedItems.Count > 0))
                 {
@@ -617,28 +617,32 @@ namespace AnsurESA615Mini
                     }
                     else
                     {
-                        if ((_boolESA615Connected == false) || (_boolIsESA615 == false))
+                        MessageBox.Show(Translate("27114::Failed to download the Test Sequence(s) "), Translate("22094::Test Sequence"),
+                            MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+                    }
+                }
+                else
+                {
+                    if ((_boolESA615Connected == false) || (_boolIsESA615 == false))
+                    {
+                        // If the user cancelled the connection step, the "instrument not
+                        // found" message is left out. This needs _ftdiDevice to be non-null on
+                        // this path.
+                        if (!_ftdiDevice.IsCanceled)
                         {
-                            // If the user cancelled the connection step, the "instrument not
-                            // found" message is left out. This needs _ftdiDevice to be non-null on
-                            // this path.
-                            if (!_ftdiDevice.IsCanceled)
-                            {
-                                MessageBox.Show(Translate("27136::Instrument not found. Please check that ESA615 is connected and powered ON."), Translate("22094::Test Sequence"), MessageBoxButtons.OK,
-                                       MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
-                            }
+                            MessageBox.Show(Translate("27136::Instrument not found. Please check that ESA615 is connected and powered ON."), Translate("22094::Test Sequence"), MessageBoxButtons.OK,
+                                   MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
                         }
-                        else if ((this.lvwtestseqName.Items.Count > 0) && (this.lvwtestseqName.CheckedItems.Count == 0))
-                        {
-                            MessageBox.Show(Translate("27125::No Test Sequence(s) are selected. Please select Test Sequence(s) and try again."), Translate("22094::Test Sequence"), MessageBoxButtons.OK,
-                                                                MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
-                        }
-                        else
-                        {
-                            MessageBox.Show(Translate("27114::Failed to download the Test Sequence(s) "), Translate("22094::Test Sequence"),
-                                MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
-                        }
-
+                    }
+                    else if ((this.lvwtestseqName.Items.Count > 0) && (this.lvwtestseqName.CheckedItems.Count == 0))
+                    {
+                        MessageBox.Show(Translate("27125::No Test Sequence(s) are selected. Please select Test Sequence(s) and try again."), Translate("22094::Test Sequence"), MessageBoxButtons.OK,
+                                                            MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
+                    }
+                    else
+                    {
+                        MessageBox.Show(Translate("27114::Failed to download the Test Sequence(s) "), Translate("22094::Test Sequence"),
+                            MessageBoxButtons.OK, MessageBoxIcon.Stop, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
                     }
                 }
             }
@@ -701,7 +705,9 @@ namespace AnsurESA615Mini
             }
             catch (System.Exception)
             {
-                //Don't show message box or log error file because of Ansur code.
+                //Don't show message box or log error file because of Ansur code; the error is
+                //passed on so the caller does not go on as if the file were saved.
+                throw;
             }
             finally
             {
@@ -742,13 +748,19 @@ namespace AnsurESA615Mini
                 if (false == String.IsNullOrEmpty(strCSV))
                 {
                     System.IO.StreamWriter swWriter = new System.IO.StreamWriter(sFileName, false, Encoding.UTF8);
-                    swWriter.Write(strCSV);
-                    // The same CSV text is also loaded into the shared reader, so a later print
-                    // uses what was just converted without reading the file again.
-                    _srStringFileReader = new StringReader(strCSV);
-                    swWriter.Close();
-                    swWriter.Dispose();
-                    swWriter = null;
+                    try
+                    {
+                        swWriter.Write(strCSV);
+                        // The same CSV text is also loaded into the shared reader, so a later print
+                        // uses what was just converted without reading the file again.
+                        _srStringFileReader = new StringReader(strCSV);
+                    }
+                    finally
+                    {
+                        swWriter.Close();
+                        swWriter.Dispose();
+                        swWriter = null;
+                    }
                 }
                 else
                 {
@@ -874,7 +886,7 @@ namespace AnsurESA615Mini
                     txtPrintFileName.Text = sLdTstSqFile;
                     txtPrintFileName.Select(txtPrintFileName.Text.Length, 0);
                     // Choosing .csv and .dta files together is rejected and the box cleared, so
-                    // the checks below see empty text and change nothing.
+                    // the checks below see empty text and finally turns printing off.
                     if (txtPrintFileName.Text.Contains(".dta") && txtPrintFileName.Text.Contains(".csv"))
                     {
                         MessageBox.Show(Translate("27185::Please select *.csv or *.dta file(s)"), Translate("22080::Test Result"), MessageBoxButtons.OK, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1, MessageBoxOptions.DefaultDesktopOnly);
@@ -913,7 +925,7 @@ namespace AnsurESA615Mini
             }
             finally
             {
-                if (txtPrintFileName.Text.Length < 0)
+                if (txtPrintFileName.Text.Length == 0)
                 {
                     btnPrintTR.Enabled = false;
                     txtPrintTittle.Enabled = false;
