@@ -90,7 +90,7 @@ namespace AnsurESA615Mini
             }
             catch (Exception Ex)
             {
-
+                AnsurESA615Mini.Framework.Application.LogData.WriteLog("  Exception :: " + Ex.Message);
             }
             finally
             {
@@ -173,7 +173,7 @@ namespace AnsurESA615Mini
             }
             catch (Exception Ex)
             {
-
+                AnsurESA615Mini.Framework.Application.LogData.WriteLog("  Exception :: " + Ex.Message);
             }
             finally
             {
@@ -408,13 +408,14 @@ namespace AnsurESA615Mini
 
         private string BrowseFile(string sFileFormat, bool blnMultiSelect)
         {
+            OpenFileDialog openFile = null;
             try
             {
                 string[] sFileName;
                 string[] sSafeFileName = null;
                 string strFiles = string.Empty;
 
-                OpenFileDialog openFile = new OpenFileDialog();
+                openFile = new OpenFileDialog();
                 openFile.Multiselect = blnMultiSelect;
                 openFile.CheckFileExists = true;
                 openFile.CheckPathExists = true;
@@ -473,6 +474,13 @@ namespace AnsurESA615Mini
             catch (Exception Ex)
             {
                 return string.Empty;
+            }
+            finally
+            {
+                if (openFile != null)
+                {
+                    openFile.Dispose();
+                }
             }
         } // End BrowseFile
 
@@ -820,14 +828,14 @@ namespace AnsurESA615Mini
                                     }
                                     else
                                     {
-                                        // Declining to replace skips to the next file, but on the
-                                        // last file it returns, so the summary message below is
-                                        // not shown for files already sent earlier in this call.
+                                        // Declining to replace skips to the next file; on the
+                                        // last file it leaves the loop, so the summary message
+                                        // below still covers files already sent in this call.
                                         if (i != (strFileName.Length - 1))
                                         {
                                             continue;
                                         }
-                                        return;
+                                        break;
                                     }
                                 }
                             }

@@ -267,9 +267,9 @@ namespace AnsurESA615Mini
                     e.Graphics.DrawString(printDate, printDateFont, new SolidBrush(Color.Black),
                         e.PageBounds.Width - this.Left / 2 - stringWidth / 2, topMargin, new StringFormat());
                     topMargin += printDateFont.GetHeight(e.Graphics) + 10;
-                    // When the date is printed, the row count is recomputed from the date height
-                    // alone, which replaces the value worked out from the title.
-                    linesPerPage = ((e.MarginBounds.Height - printDateFont.GetHeight(e.Graphics) - 10)
+                    // When the date is printed, its height and spacing come off the row count
+                    // worked out above, which keeps the title and the reserved row.
+                    linesPerPage -= ((printDateFont.GetHeight(e.Graphics) + 10)
                         / fontPrint.GetHeight(e.Graphics));
                     printDateFont.Dispose();
                 }
@@ -373,7 +373,7 @@ namespace AnsurESA615Mini
                                         if (strLine[intLineCount].Contains(cDelimiter.ToString()))
                                         {
                                             strLine[intLineCount] = strLine[intLineCount] + "," + strLine[intLineCount + 1];
-                                            strLine[intLineCount].Replace('"', ' ');
+                                            strLine[intLineCount] = strLine[intLineCount].Replace('"', ' ');
                                             strLine[intLineCount + 1] = string.Empty;
                                             intLineCount++;
                                         }
@@ -386,7 +386,7 @@ namespace AnsurESA615Mini
                                     if (strLine[intLineCount].Contains(cDelimiter.ToString()))
                                     {
                                         strLine[intLineCount] = strLine[intLineCount] + "," + strLine[intLineCount + 1];
-                                        strLine[intLineCount].Replace('"', ' ');
+                                        strLine[intLineCount] = strLine[intLineCount].Replace('"', ' ');
                                         strLine[intLineCount + 1] = string.Empty;
                                         intLineCount++;
                                     }
@@ -628,8 +628,9 @@ namespace AnsurESA615Mini
             catch (Exception ex)
             {
                 // Any exception ends the page with whatever has been drawn so far. The exception
-                // is not reported.
+                // is logged.
                 string str = ex.Message;
+                Framework.Application.LogData.WriteLog("  Exception :: " + str);
             }
         }
 

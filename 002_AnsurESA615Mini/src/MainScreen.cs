@@ -507,8 +507,9 @@ namespace AnsurESA615Mini
                 // loads the data for the initial tab.
                 tabESA615MiniPlugIn_SelectedIndexChanged(null, EventArgs.Empty);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogData.WriteLog("  Exception :: " + ex.Message);
             }
         }
 
@@ -907,8 +908,9 @@ namespace AnsurESA615Mini
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogData.WriteLog("  Exception :: " + ex.Message);
             }
             finally
             {
