@@ -296,6 +296,7 @@ namespace AnsurESA615Mini
                                             }
                                             else
                                             {
+                                                ftdiDeviceClass.Close();
                                                 return false;
                                             }
                                         }

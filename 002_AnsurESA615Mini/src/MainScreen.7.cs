@@ -122,8 +122,8 @@ namespace AnsurESA615Mini
                 for (int file = 0; file < strns.Length; file++)
                 {
                     fileName = Path.GetFileNameWithoutExtension(strns[file]); ;
-                    // A new XMLData is made for every file. It is only disposed on the CSV-to-MTR
-                    // success path.
+                    // A new XMLData is made for every file. It is disposed once the CSV-to-MTR
+                    // step, the only one that uses it, is done.
                     XMLData objXmlData = new XMLData(2);
                     #region CSV to MTR
                     // The mode is matched on translated combo text, so these strings must stay the
@@ -160,7 +160,7 @@ namespace AnsurESA615Mini
                         }
                         catch (Exception exe)
                         {
-                            failedFiles.Append(strns[file]);
+                            failedFiles.Append((failedFiles.Length > 0 ? ", " : string.Empty) + strns[file]);
                         }
                         // A failure on any earlier file keeps type empty from then on, so one bad
                         // file replaces the success message with the failure message for the whole
@@ -206,7 +206,7 @@ namespace AnsurESA615Mini
                         }
                         catch (Exception exe)
                         {
-                            failedFiles.Append(strns[file]);
+                            failedFiles.Append((failedFiles.Length > 0 ? ", " : string.Empty) + strns[file]);
                         }
                         if (failedFiles.ToString().Length > 0)
                         {
@@ -218,6 +218,10 @@ namespace AnsurESA615Mini
                         }
                     }
                     #endregion
+                    if (objXmlData != null)
+                    {
+                        ((IDisposable)objXmlData).Dispose();
+                    }
                     #region DTA to MTR
                     if (cmbForDTAandCSVconverion.SelectedItem.ToString() == Translate("27182::Convert *.dta to Ansur format(*.mtr)") && strns[file].Contains(".dta"))
                     {
@@ -252,7 +256,7 @@ namespace AnsurESA615Mini
                         }
                         catch (Exception exe)
                         {
-                            failedFiles.Append(strns[file]);
+                            failedFiles.Append((failedFiles.Length > 0 ? ", " : string.Empty) + strns[file]);
                             continue;
                         }
                     }
@@ -553,13 +557,12 @@ namespace AnsurESA615Mini
                 lvwJOName.Clear();
                 for (int i = 0; i < tokenResult.Length; i++)
                 {
-                    // The length is tested on the trimmed text, but the substring below is cut
-                    // from the untrimmed token. Trailing spaces therefore shift the extension and
-                    // the name falls to default.
+                    // The length is tested on the trimmed text, and the extension is cut from
+                    // the same trimmed text, so spaces around a name do not shift it.
                     if (tokenResult[i].Trim().Length >= DTA.Length)
                     {
                         ListViewItem item = new ListViewItem();
-                        string extension = tokenResult[i].Trim().Substring(tokenResult[i].Length - DTA.Length).ToLower();
+                        string extension = tokenResult[i].Trim().Substring(tokenResult[i].Trim().Length - DTA.Length).ToLower();
                         switch (extension)
                         {
                             case DTA:
