@@ -1457,7 +1457,7 @@ namespace AnsurESA615Mini
             }
             catch
             {
-                
+                throw;
             }
             return sResult;
         }
@@ -1632,6 +1632,7 @@ namespace AnsurESA615Mini
             }
             catch
             {
+                throw;
             }
         }
         #endregion
@@ -1691,12 +1692,12 @@ namespace AnsurESA615Mini
                             break;
                     }
 
-                    // More than five parts are cut to the first four.
+                    // More than five parts are cut to the first five.
                     if (sAPType.Split(new Char[] { ',' }).Length > 6)
                     {
-                        sAPName = string.Join(ANSURSTATICVARIABLES.strComma, sAPName.Split(new Char[] { ',' }), 0, 4);
-                        sAPType = string.Join(ANSURSTATICVARIABLES.strComma, sAPType.Split(new Char[] { ',' }), 0, 4);
-                        sNumAP = string.Join(ANSURSTATICVARIABLES.strComma, sNumAP.Split(new Char[] { ',' }), 0, 4);
+                        sAPName = string.Join(ANSURSTATICVARIABLES.strComma, sAPName.Split(new Char[] { ',' }), 0, 5);
+                        sAPType = string.Join(ANSURSTATICVARIABLES.strComma, sAPType.Split(new Char[] { ',' }), 0, 5);
+                        sNumAP = string.Join(ANSURSTATICVARIABLES.strComma, sNumAP.Split(new Char[] { ',' }), 0, 5);
                     }
 
                     // Values are appended to what is already there, so a second ModuleSetup adds
@@ -1794,9 +1795,10 @@ namespace AnsurESA615Mini
         {
             foreach (XmlNode xmlNode in xmlNodeList)
             {
-                // An ungrouped module with Leads N gives N one-lead entries with the same name. A
-                // name already present throws.
-                if (xmlNode.Name.Equals(ANSURSTATICVARIABLES.strMODULE) && xmlNode.Attributes[ANSURSTATICVARIABLES.strGROUP] == null && xmlNode.HasChildNodes)
+                // An ungrouped module (no Group, or Group false) with Leads N gives N one-lead
+                // entries with the same name. A name already present throws.
+                if (xmlNode.Name.Equals(ANSURSTATICVARIABLES.strMODULE) && (xmlNode.Attributes[ANSURSTATICVARIABLES.strGROUP] == null ||
+                          !Convert.ToBoolean(xmlNode.Attributes[ANSURSTATICVARIABLES.strGROUP].Value)) && xmlNode.HasChildNodes)
                 {
                     XmlNode xmlMinNode = xmlNode.ChildNodes[0];
                     // int.Parse throws on a missing or non-numeric Leads value.
@@ -1999,10 +2001,11 @@ namespace AnsurESA615Mini
             string istr = ANSURSTATICVARIABLES.strXMLTestTag;
             string iend = ANSURSTATICVARIABLES.strXMLTestElenmentStartingTagend;
             string strEnd = ANSURSTATICVARIABLES.strXMLEndtag;
+            System.Xml.XmlReader xmlReader = null;
 
             try
             {
-                System.Xml.XmlReader xmlReader = System.Xml.XmlReader.Create(sFileName);
+                xmlReader = System.Xml.XmlReader.Create(sFileName);
 
                 while (xmlReader.Read())
                 {
@@ -2217,6 +2220,13 @@ namespace AnsurESA615Mini
             catch (Exception ex)
             {
                 throw ex;
+            }
+            finally
+            {
+                if (xmlReader != null)
+                {
+                    xmlReader.Close();
+                }
             }
             return chtAnsurEstimator;
         }

@@ -793,7 +793,7 @@ namespace AnsurESA615Mini
                                             _alRecordData.Add(htTestElement[intStart].ToString());
                                             if (!htMaxResHeight.Contains(strKeyOnEverIteration))
                                             {
-                                                htMaxResHeight.Add(strKeyBefore, intStart);
+                                                htMaxResHeight.Add(strKeyOnEverIteration, intStart);
                                             }
                                         }
                                         else if (!strKeyBefore.Equals(strKeyOnEverIteration) && !htMaxResHeight.Contains(strKeyBefore))
@@ -949,9 +949,10 @@ namespace AnsurESA615Mini
             }
             catch (Exception ex)
             {
-                // Errors are logged and swallowed. The rest of the file is still written, but
-                // elements may be left unbalanced.
+                // Errors are logged and passed on, so a file with elements left unbalanced is
+                // not taken as saved.
                 Framework.Application.LogData.WriteLog("  Exception :: " + ex.Message);
+                throw;
             }
         }
 
@@ -2925,11 +2926,12 @@ namespace AnsurESA615Mini
                 if (strTempTime.Contains("m") || strTempTime.Contains("M"))
                 {
                     int intTime = 0;
-                    if (strTempTime.Contains("pm"))
+                    if (strTempTime.ToLower().Contains("pm"))
                     {
-                        // A value whose time part contains "pm" gets 12 added to its hour, so
-                        // "3:15pm" writes Hour 15. Values marked "am" keep their hour as written.
-                        intTime = Convert.ToInt32(strTime[0]) + 12;
+                        // A value whose time part contains "pm", in either case, is moved to the
+                        // 24-hour clock, so "3:15pm" writes Hour 15 and "12:15pm" Hour 12. Values
+                        // marked "am" keep their hour as written.
+                        intTime = Convert.ToInt32(strTime[0]) % 12 + 12;
                     }
                     else
                         intTime = Convert.ToInt32(strTime[0]);
@@ -4672,11 +4674,11 @@ namespace AnsurESA615Mini
         /// <param name="strFileName"></param>
         internal string CovertCSVToMTR(string strFileName)
         {
+            // The reader is closed in finally on every path, so the CSV file is not left open.
+            StreamReader sr = null;
             try
             {
-                // The reader is never closed on any path, so the CSV file stays open until it is
-                // finalised.
-                StreamReader sr = new StreamReader(strFileName);
+                sr = new StreamReader(strFileName);
                 bool bStart = false;
                 bool bMultiPE = false;
                 ArrayList arList = null;
@@ -4879,6 +4881,13 @@ namespace AnsurESA615Mini
             catch (Exception ex)
             {
                 Framework.Application.LogData.WriteLog("  Exception :: " + ex.Message);
+            }
+            finally
+            {
+                if (sr != null)
+                {
+                    sr.Close();
+                }
             }
             return string.Empty;
         }
