@@ -325,6 +325,26 @@ namespace AnsurESA615Mini.Tests
         }
 
         [Fact]
+        public void MapPolarityIsReadBesideTheMultiResultOption()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Unique("map") + ".mtt");
+            File.WriteAllText(file, "<METRONFile Type=\"Template\"><Template><TemplateData><TestElement ID=\"1\"><PlugIn Name=\"ESA615\" TestID=\"100\" />"
+                + "<PlugInData PlugIn=\"ESA615\"><ModuleOptions><PlugInData PlugIn=\"ESA615\"><ModuleSetup><Module Class=\"2\" Leads=\"1\"><Name>ECG</Name></Module></ModuleSetup></PlugInData></ModuleOptions></PlugInData>"
+                + "<TestElement ID=\"2\"><PlugIn Name=\"ESA615\" TestID=\"1200\" /><PlugInData PlugIn=\"ESA615\"><TestOptions PLConfiguration=\"1\" MAPPolarity=\"1\"><Run /></TestOptions></PlugInData>"
+                + "<TestElement ID=\"3\"><PlugIn Name=\"ESA615\" TestID=\"1210\" /><ExpectedResult><Standard><Limit Key=\"::BF\"><Value Type=\"High\">50</Value></Limit></Standard></ExpectedResult></TestElement>"
+                + "</TestElement></TestElement></TemplateData></Template></METRONFile>");
+            ReaderXMLData reader = new ReaderXMLData(0);
+            reader.Standard = "IEC60601-1-3rd Ed";
+            CustomHashTable rows = reader.ReadFile(file);
+            File.Delete(file);
+            List<string> lines = new List<string>();
+            for (int i = 0; i < rows.Count; i++)
+                lines.Add((string)rows[i]);
+            Assert.Contains("MULTIRESSTORE=ALL", lines);
+            Assert.Contains("<TESTAP=LMAP-OPEN-PNECNC-MAPR>", lines);
+        }
+
+        [Fact]
         public void MttOfADownloadedSequenceIsANamedTemplateWithItsStandardAndTests()
         {
             string file = Path.GetTempPath() + @"\" + Unique("seq") + ".mtt";

@@ -229,6 +229,48 @@ namespace AnsurESA615Mini.Tests
         }
 
         [Fact]
+        public void PrintedDateStaysInPlaceWhereverTheWindowIs()
+        {
+            string a = Unique("prd");
+            File.WriteAllText(Home + a + ".csv", Report());
+            byte[] left = null, right = null;
+            PlugInWindow w = null;
+            // Renders the report's first page with its date, the window at the given place.
+            Func<int, byte[]> page = x =>
+            {
+                w.Form.Left = x;
+                PrintDocument doc = w.Get<PrintDocument>("prnDoc");
+                w.Call("prnDoc_BeginPrint", doc, new PrintEventArgs());
+                w.Set("_boolDate", true);
+                using (Bitmap bmp = new Bitmap(850, 1100))
+                using (MemoryStream png = new MemoryStream())
+                {
+                    using (Graphics g = Graphics.FromImage(bmp))
+                        w.Call("prnDoc_PrintPage", doc, new PrintPageEventArgs(g, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), new PageSettings()));
+                    bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                    return png.ToArray();
+                }
+            };
+            using (w = new PlugInWindow(new string[0], OnPreview(() =>
+            {
+                left = page(0);
+                right = page(400);
+            })))
+            {
+                try
+                {
+                    w.Get<TextBox>("txtPrintFileName").Text = Home + a + ".csv";
+                    w.Call("btnPrintTR_Click", null, null);
+                    Assert.Equal(left, right);
+                }
+                finally
+                {
+                    Delete(a, ".csv");
+                }
+            }
+        }
+
+        [Fact]
         public void ConvertWritesCsvOrMtrInTheHomeFolderAsksBeforeReplacingAndRefusesAFileWithoutMarkers()
         {
             string name = Unique("cv"), bad = Unique("cvbad");
