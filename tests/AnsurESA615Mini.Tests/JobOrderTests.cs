@@ -296,10 +296,23 @@ namespace AnsurESA615Mini.Tests
                 string strCut = Path.Combine(w.Instruments[0], "cut.jbo");
                 System.Threading.Thread swap = new System.Threading.Thread(() =>
                 {
-                    while (!File.Exists(strCut))
+                    // The instrument may write the file again between the two steps: then the
+                    // swap is tried anew.
+                    while (!Directory.Exists(strCut))
+                    {
+                        try
+                        {
+                            if (File.Exists(strCut))
+                            {
+                                File.Delete(strCut);
+                                Directory.CreateDirectory(strCut);
+                            }
+                        }
+                        catch (IOException)
+                        {
+                        }
                         System.Threading.Thread.Sleep(1);
-                    File.Delete(strCut);
-                    Directory.CreateDirectory(strCut);
+                    }
                 });
                 swap.Start();
                 w.Get<TextBox>("txtJO1").Text = strJobs + "\\Cut.mjo";
