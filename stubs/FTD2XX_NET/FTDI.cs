@@ -43,7 +43,7 @@ namespace FTD2XX_NET
 
         // One instrument per folder (by full path) for the life of the process, so its state
         // survives Close/Open and new FTDI objects.
-        private static readonly Dictionary<string, Esa615Instrument> Engines =
+        private static readonly Dictionary<string, Esa615Instrument> Instruments =
             new Dictionary<string, Esa615Instrument>();
 
         // One bridge per ESA615_SIM_ZIGBEE value, kept as the instruments are.
@@ -73,7 +73,7 @@ namespace FTD2XX_NET
                 if (devicelist[i] == null)
                     devicelist[i] = new FT_DEVICE_INFO_NODE();
                 devicelist[i].Description = description;
-                devicelist[i].SerialNumber = "FT" + EngineFor(folders[i]).SerialNumber;
+                devicelist[i].SerialNumber = "FT" + InstrumentFor(folders[i]).SerialNumber;
                 devicelist[i].LocId = (uint)(i + 1);
             }
             ZigBeeBridge bridge = BridgeInReach();
@@ -91,7 +91,7 @@ namespace FTD2XX_NET
         public FT_STATUS OpenByIndex(uint index)
         {
             List<string> folders = DeviceFolders("ESA615_SIM_DIRS");
-            ISerialDevice opened = index < folders.Count ? EngineFor(folders[(int)index]) : index == folders.Count ? (ISerialDevice)BridgeInReach() : null;
+            ISerialDevice opened = index < folders.Count ? InstrumentFor(folders[(int)index]) : index == folders.Count ? (ISerialDevice)BridgeInReach() : null;
             if (opened == null)
                 return FT_STATUS.FT_DEVICE_NOT_FOUND;
             device = opened;
@@ -238,7 +238,7 @@ namespace FTD2XX_NET
                 ZigBeeBridge bridge;
                 if (!Bridges.TryGetValue(string.Join(";", folders), out bridge))
                 {
-                    bridge = new ZigBeeBridge(folders.ConvertAll(EngineFor));
+                    bridge = new ZigBeeBridge(folders.ConvertAll(InstrumentFor));
                     Bridges.Add(string.Join(";", folders), bridge);
                 }
                 return bridge;
@@ -246,17 +246,17 @@ namespace FTD2XX_NET
         }
 
         // The instrument for a folder, made (and the folder created) on first use.
-        private static Esa615Instrument EngineFor(string fullPath)
+        private static Esa615Instrument InstrumentFor(string fullPath)
         {
-            lock (Engines)
+            lock (Instruments)
             {
-                Esa615Instrument engine;
-                if (!Engines.TryGetValue(fullPath, out engine))
+                Esa615Instrument instrument;
+                if (!Instruments.TryGetValue(fullPath, out instrument))
                 {
-                    engine = new Esa615Instrument(fullPath);
-                    Engines.Add(fullPath, engine);
+                    instrument = new Esa615Instrument(fullPath);
+                    Instruments.Add(fullPath, instrument);
                 }
-                return engine;
+                return instrument;
             }
         }
     }

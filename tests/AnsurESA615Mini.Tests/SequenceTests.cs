@@ -60,7 +60,7 @@ namespace AnsurESA615Mini.Tests
                     if (c is TextBox && i < names.Length)
                         c.Text = names[i++];
                 }
-                ((Button)(names.Length > 0 ? f.AcceptButton : f.CancelButton)).PerformClick();
+                (names.Length > 0 ? f.AcceptButton : f.CancelButton).PerformClick();
                 return true;
             };
         }

@@ -71,7 +71,6 @@ namespace Ansur_Wifi_Utility
             myWorker.DoWork += new DoWorkEventHandler(myWorker_DoWork);
             myWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(myWorker_RunWorkerCompleted);
 
-            AutoResetEvent autoEvent = new AutoResetEvent(false);
             // This field is static, so the flag given to the last constructed instance decides
             // which tooltip text every later instance shows.
             _IsMiniPlugIn = isMIniPlugIn;
@@ -90,7 +89,6 @@ namespace Ansur_Wifi_Utility
             myWorker.DoWork += new DoWorkEventHandler(myWorker_DoWork);
             myWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(myWorker_RunWorkerCompleted);
 
-            AutoResetEvent autoEvent = new AutoResetEvent(false);
             GenerateChildForm();
             GenerateChildFormDeviceList();
         }
@@ -359,7 +357,7 @@ namespace Ansur_Wifi_Utility
 
                         for (int i = 0; i < (Int64)networkList.dwNumberOfItems; i++)
                         {
-                            Wlan.WLAN_AVAILABLE_NETWORK wlanAvailableNetwork = (Wlan.WLAN_AVAILABLE_NETWORK)networkList.Networks[i];
+                            Wlan.WLAN_AVAILABLE_NETWORK wlanAvailableNetwork = networkList.Networks[i];
                             Application.DoEvents();
                             // Only networks that have a saved profile name are listed. WiFiConnect
                             // connects by profile, so a network without a profile could not be
@@ -685,7 +683,7 @@ namespace Ansur_Wifi_Utility
         {
             // Any Bluetooth client left from an earlier discovery is closed first, so only one is
             // ever open.
-            List<string> deviceNames = new List<string>(); ;
+            List<string> deviceNames = new List<string>();
 
             try
             {
@@ -1139,7 +1137,7 @@ namespace Ansur_Wifi_Utility
                     //create the scan command
                     scannedFrame.Add(0x30);
                     scannedFrame.Add(0x53);
-                    string strPayload = commandStr + _lineTerm; ;
+                    string strPayload = commandStr + _lineTerm;
                     // BitConverter returns the bytes in little-endian order on these platforms, so
                     // reversing them puts the high byte first. For "IDENT\r\n" (7 characters) this
                     // adds 0x00 0x07. Convert.ToInt16 throws above 32767 characters.
@@ -1148,10 +1146,9 @@ namespace Ansur_Wifi_Utility
                     byte[] payload = Encoding.ASCII.GetBytes(strPayload);
                     scannedFrame.AddRange(payload);
 
-                    string strResponse = responseStr;
-                    IEnumerable<byte> responseLength = BitConverter.GetBytes(Convert.ToInt16(strResponse.Length)).Reverse();
+                    IEnumerable<byte> responseLength = BitConverter.GetBytes(Convert.ToInt16(responseStr.Length)).Reverse();
                     scannedFrame.AddRange(responseLength);
-                    byte[] response = Encoding.ASCII.GetBytes(strResponse);
+                    byte[] response = Encoding.ASCII.GetBytes(responseStr);
                     scannedFrame.AddRange(response);
 
                     scannedFrame.Add(baudRate);
@@ -1173,7 +1170,7 @@ namespace Ansur_Wifi_Utility
                         // A valid scan reply repeats the two header bytes, has the length 0x0002
                         // and the success status. The byte after that is a bitmask with one bit
                         // per port.
-                        if (receivedFrame[0] == 0x30 && receivedFrame[1] == 0x53 && receivedFrame[2] == 0 && receivedFrame[3] == 2 && WirelessCommunicationError(receivedFrame[4]))
+                        if (receivedFrame[0] == 0x30 && receivedFrame[1] == 0x53 && receivedFrame[2] == 0 && receivedFrame[3] == 2 && IsWirelessCommunicationSuccess(receivedFrame[4]))
                         {
                             bSuccessfulScan = true;
                             break;
@@ -2159,8 +2156,7 @@ namespace Ansur_Wifi_Utility
                     else
                     {
                         currentLoopTime = System.DateTime.Now;
-                        TimeSpan span = currentLoopTime.Subtract(currentTime);
-                        difference = (int)span.TotalMilliseconds;
+                        difference = (int)currentLoopTime.Subtract(currentTime).TotalMilliseconds;
                         Application.DoEvents();
                         if (difference > waitTime)
                         {
@@ -2282,10 +2278,10 @@ namespace Ansur_Wifi_Utility
         }
 
         /// <summary>
-        /// Checks if the data received is having any error
+        /// Checks whether the frame status byte reports success
         /// </summary>
         /// <param name="data">data in bytes</param>
-        private bool WirelessCommunicationError(byte data)
+        private bool IsWirelessCommunicationSuccess(byte data)
         {
             string str = string.Empty;
             bool bConnectionSuccess = false;
@@ -2894,8 +2890,7 @@ namespace Ansur_Wifi_Utility
         {
             if (_linkRefresh.InvokeRequired)//invoke forefresh so it updates
             {
-                RefreshLinkAction like = new RefreshLinkAction(RefreshPoints);
-                _linkRefresh.Invoke(like);
+                _linkRefresh.Invoke(new RefreshLinkAction(RefreshPoints));
             }
             else
             {
@@ -3533,8 +3528,7 @@ namespace Ansur_Wifi_Utility
                 {
                     // Kills every process with that name. The flag is cleared after the first
                     // kill, so a later call does nothing until it is set again.
-                    Process[] processes = Process.GetProcessesByName("ansur");
-                    foreach (Process p in processes)
+                    foreach (Process p in Process.GetProcessesByName("ansur"))
                     {
                         p.Kill();
                         _killAnsurEnabled = false;
@@ -3726,8 +3720,7 @@ namespace Ansur_Wifi_Utility
             }
             WriteLog("  Received Data :: " + finalData);
             // Splits on CRLF. A trailing terminator leaves an empty last element.
-            string[] strSplit = finalData.Split(new string[] { _lineTerm }, StringSplitOptions.None);
-            return strSplit;
+            return finalData.Split(new string[] { _lineTerm }, StringSplitOptions.None);
         }
 
         /// <summary>
@@ -3777,7 +3770,7 @@ namespace Ansur_Wifi_Utility
             //Determine the number of FTDI Devices connected to the machine
             _ftdiDeviceClass.GetNumberOfDevices(ref uiNumDevs);
             //storing if the device is found
-            bool isJPrintFound = false;
+            bool isDeviceFound = false;
 
             //if at list 1 device is connected
             if (uiNumDevs > 0)
@@ -3799,9 +3792,9 @@ namespace Ansur_Wifi_Utility
                             {
                                 if (IdentifyDevice(deviceName))
                                 {
-                                    isJPrintFound = true;
+                                    isDeviceFound = true;
                                     _ftdiDeviceClass.Close();
-                                    return isJPrintFound;
+                                    return isDeviceFound;
                                 }
                                 _ftdiDeviceClass.Close();
                             }
@@ -3810,7 +3803,7 @@ namespace Ansur_Wifi_Utility
                 }
             }
             //returned to the main method to perform wireless operation if not found
-            return isJPrintFound;
+            return isDeviceFound;
         }
 
         /// <summary>
@@ -4059,8 +4052,7 @@ namespace Ansur_Wifi_Utility
         /// <returns></returns>
         private string GetAccessPointPath()
         {
-            string savePath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + @"\" + "AccessPoints.txt";
-            return savePath;
+            return System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) + @"\" + "AccessPoints.txt";
         }
 
         #endregion Private Methods
