@@ -54,8 +54,6 @@ namespace AnsurESA615Mini
 
                 xmlwWriter = XmlWriter.Create(strFilename, xmlSetings);
 
-                string strFileType = string.Empty;
-
                 xmlwWriter.WriteStartDocument();
                 xmlwWriter.WriteStartElement("METRONFile");
 
@@ -123,7 +121,7 @@ namespace AnsurESA615Mini
                 xmlwWriter.WriteEndElement();
                 xmlwWriter.WriteEndElement();
 
-                if ((int)_flType == (int)FileType.DataFile)
+                if (_flType == FileType.DataFile)
                 {
                     AddSetup(ref xmlwWriter);
                     //If _alRecord and _htRecordData has value they are from old autoseqence, add that value to _htRecordData
@@ -671,9 +669,9 @@ namespace AnsurESA615Mini
                                             // in fields 1 and 2 of the third entry instead of 0
                                             // and 1. The per-applied-part split is skipped for
                                             // them.
-                                            bool blnX25Test = intContainerID.Equals(820) || intContainerID.Equals(830) || intContainerID.Equals(850) ||
-                                                intContainerID.Equals(1510) || intContainerID.Equals(1520) || intContainerID.Equals(1610) || intContainerID.Equals(1620) || intContainerID.Equals(1630)
-                                                || intContainerID.Equals(1640) || intContainerID.Equals(1710) || intContainerID.Equals(1720) || intContainerID.Equals(1730) || intContainerID.Equals(1740);
+                                            bool blnX25Test = intContainerID.Equals(ESA615TestIDConstants.TID_IR_APPE) || intContainerID.Equals(ESA615TestIDConstants.TID_IR_MAP) || intContainerID.Equals(ESA615TestIDConstants.TID_IR_APACP) ||
+                                                intContainerID.Equals(ESA615TestIDConstants.TID_AEL_CE) || intContainerID.Equals(ESA615TestIDConstants.TID_AEL_OE) || intContainerID.Equals(ESA615TestIDConstants.TID_DL_NC) || intContainerID.Equals(ESA615TestIDConstants.TID_DL_OE) || intContainerID.Equals(ESA615TestIDConstants.TID_DL_NCRM)
+                                                || intContainerID.Equals(ESA615TestIDConstants.TID_DL_OERM) || intContainerID.Equals(ESA615TestIDConstants.TID_DEL_NC) || intContainerID.Equals(ESA615TestIDConstants.TID_DEL_OE) || intContainerID.Equals(ESA615TestIDConstants.TID_DEL_NCRM) || intContainerID.Equals(ESA615TestIDConstants.TID_DEL_OERM);
                                             if (htTestElement.Count > 2 && !blnX25Test)
                                             {
                                                 if (htTestElement[3].ToString().Split(',').Length > 2)
@@ -757,7 +755,6 @@ namespace AnsurESA615Mini
                                     intVarI == 0)
                                 {
                                     StringBuilder strCustomTest = new StringBuilder();
-                                    string strDataPoints = string.Empty;
                                     // The container's TestOptions string is built from the
                                     // optional flags as "flag4" or "flag4,flag5", so
                                     // AddTestOptions can pick out MEA, MAP and UAP settings.
@@ -825,13 +822,11 @@ namespace AnsurESA615Mini
                                                 int intIdValue = intVar;
                                                 for (int intFor = 3; intFor <= htTestElement.Count; intFor++)
                                                 {
-                                                    string strTempValue = htTestElement[intFor].ToString();
-                                                    string[] strData = strTempValue.Split(',');
+                                                    string[] strData = htTestElement[intFor].ToString().Split(',');
                                                     try
                                                     {
-                                                        string language = _fltLanguageTest.ToString();
                                                         string value;
-                                                        if (language.Contains(_strComma))
+                                                        if (_fltLanguageTest.ToString().Contains(_strComma))
                                                         {
                                                             value = strData[3];
                                                             value = value.Replace('.', ',');
@@ -904,13 +899,11 @@ namespace AnsurESA615Mini
                                             int intIdValue = 3;
                                             for (int intFor = 3; intFor <= htTestElement.Count; intFor++)
                                             {
-                                                string strTempValue = htTestElement[intFor].ToString();
-                                                string[] strData = strTempValue.Split(',');
+                                                string[] strData = htTestElement[intFor].ToString().Split(',');
                                                 try
                                                 {
-                                                    string language = _fltLanguageTest.ToString();
                                                     string value;
-                                                    if (language.Contains(_strComma))
+                                                    if (_fltLanguageTest.ToString().Contains(_strComma))
                                                     {
                                                         value = strData[3];
                                                         value = value.Replace('.', ',');
@@ -1025,8 +1018,7 @@ namespace AnsurESA615Mini
         /// <returns></returns>
         private Hashtable GetAppliedPartNames(string strAPName, string strAPType)
         {
-            string strAppliedPart = strAPName;
-            string[] strAppParrts = strAppliedPart.Split(',');
+            string[] strAppParrts = strAPName.Split(',');
             if (strAPType.Contains("Non Isol"))
             {
                 strAPType = strAPType.Replace("Non Isol", "B");
@@ -1092,100 +1084,100 @@ namespace AnsurESA615Mini
             {
                 switch (intTestID)
                 {
-                    case 210:
-                    case 220:
-                    case 230:
+                    case ESA615TestIDConstants.TID_MV_LTN:
+                    case ESA615TestIDConstants.TID_MV_NTE:
+                    case ESA615TestIDConstants.TID_MV_LTE:
                         alTestElementData.Add("AP-N");
-                        alTestElementData.Add(200);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_MV);
                         alTestElementData.Add("Mains Voltage");
                         break;
-                    case 810:
-                    case 820:
-                    case 830:
-                    case 840:
-                    case 850:
+                    case ESA615TestIDConstants.TID_IR_MPE:
+                    case ESA615TestIDConstants.TID_IR_APPE:
+                    case ESA615TestIDConstants.TID_IR_MAP:
+                    case ESA615TestIDConstants.TID_IR_MACP:
+                    case ESA615TestIDConstants.TID_IR_APACP:
                         alTestElementData.Add("AP-Y");
-                        alTestElementData.Add(800);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_IR);
                         alTestElementData.Add("Insulation Resistance");
                         alTestElementData.Add("UAP-N");
                         alTestElementData.Add("MEA-N");
                         break;
-                    case 910:
-                    case 920:
-                    case 930:
-                    case 940:
+                    case ESA615TestIDConstants.TID_ELC_NC:
+                    case ESA615TestIDConstants.TID_ELC_ON:
+                    case ESA615TestIDConstants.TID_ELC_NCRM:
+                    case ESA615TestIDConstants.TID_ELC_ONRM:
                         alTestElementData.Add("AP-N");
-                        alTestElementData.Add(900);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_ELC);
                         alTestElementData.Add("Earth Leakage Current");
                         break;
-                    case 1010:
-                    case 1020:
-                    case 1030:
-                    case 1040:
-                    case 1050:
-                    case 1060:
+                    case ESA615TestIDConstants.TID_ENLC_NC:
+                    case ESA615TestIDConstants.TID_ENLC_ON:
+                    case ESA615TestIDConstants.TID_ENLC_OE:
+                    case ESA615TestIDConstants.TID_ENLC_NCRM:
+                    case ESA615TestIDConstants.TID_ENLC_ONRM:
+                    case ESA615TestIDConstants.TID_ENLC_OERM:
                         alTestElementData.Add("AP-N");
-                        alTestElementData.Add(1000);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_ENLC);
                         alTestElementData.Add("Enclosure Leakage Current");
                         break;
-                    case 1110:
-                    case 1120:
-                    case 1130:
-                    case 1140:
-                    case 1150:
-                    case 1160:
+                    case ESA615TestIDConstants.TID_PLC_NC:
+                    case ESA615TestIDConstants.TID_PLC_ON:
+                    case ESA615TestIDConstants.TID_PLC_OE:
+                    case ESA615TestIDConstants.TID_PLC_NCRM:
+                    case ESA615TestIDConstants.TID_PLC_ONRM:
+                    case ESA615TestIDConstants.TID_PLC_OERM:
                         alTestElementData.Add("AP-Y");
-                        alTestElementData.Add(1100);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_PLC);
                         alTestElementData.Add("Patient Leakage Current");
                         break;
-                    case 1210:
-                    case 1220:
+                    case ESA615TestIDConstants.TID_MOAP_SFC:
+                    case ESA615TestIDConstants.TID_MOAP_SFRM:
                         alTestElementData.Add("AP-Y");
-                        alTestElementData.Add(1200);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_MOAP);
                         alTestElementData.Add("Mains on Applied Parts");
                         break;
-                    case 1310:
-                    case 1320:
-                    case 1330:
-                    case 1340:
-                    case 1350:
-                    case 1360:
+                    case ESA615TestIDConstants.TID_PAC_NC:
+                    case ESA615TestIDConstants.TID_PAC_ON:
+                    case ESA615TestIDConstants.TID_PAC_OE:
+                    case ESA615TestIDConstants.TID_PAC_NCRM:
+                    case ESA615TestIDConstants.TID_PAC_ONRM:
+                    case ESA615TestIDConstants.TID_PAC_OERM:
                         alTestElementData.Add("AP-Y");
-                        alTestElementData.Add(1300);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_PAC);
                         alTestElementData.Add("Patient Auxiliary Current");
                         break;
-                    case 1410:
+                    case ESA615TestIDConstants.TID_AAPL_SM:
                         alTestElementData.Add("AP-Y");
-                        alTestElementData.Add(1400);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_AAPL);
                         alTestElementData.Add("Alternative Applied Part Leakage");
                         break;
-                    case 1510:
-                    case 1520:
+                    case ESA615TestIDConstants.TID_AEL_CE:
+                    case ESA615TestIDConstants.TID_AEL_OE:
                         alTestElementData.Add("AP-N");
-                        alTestElementData.Add(1500);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_AEL);
                         alTestElementData.Add("Alternative Equipment Leakage");
                         break;
-                    case 1610:
-                    case 1620:
-                    case 1630:
-                    case 1640:
+                    case ESA615TestIDConstants.TID_DL_NC:
+                    case ESA615TestIDConstants.TID_DL_OE:
+                    case ESA615TestIDConstants.TID_DL_NCRM:
+                    case ESA615TestIDConstants.TID_DL_OERM:
                         alTestElementData.Add("AP-N");
-                        alTestElementData.Add(1600);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_DL);
                         alTestElementData.Add("Differential Leakage");
                         break;
 
-                    case 1710:
-                    case 1720:
-                    case 1730:
-                    case 1740:
+                    case ESA615TestIDConstants.TID_DEL_NC:
+                    case ESA615TestIDConstants.TID_DEL_OE:
+                    case ESA615TestIDConstants.TID_DEL_NCRM:
+                    case ESA615TestIDConstants.TID_DEL_OERM:
                         alTestElementData.Add("AP-N");
-                        alTestElementData.Add(1700);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_DEL);
                         alTestElementData.Add("Direct Equipment Leakage");
                         break;
-                    case 1810:
-                    case 1820:
+                    case ESA615TestIDConstants.TID_DAPL_NC:
+                    case ESA615TestIDConstants.TID_DAPL_NCRM:
                         alTestElementData.Add("AP-Y");
-                        alTestElementData.Add(1800);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_DAPL);
                         alTestElementData.Add("Direct Applied Part Leakage");
                         break;
                     default:
@@ -1227,45 +1219,45 @@ namespace AnsurESA615Mini
 
                     #region Continuty
                     case "VOLTSLN":
-                        alTestElementData.Add(210);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_MV_LTN);
                         alTestElementData.Add("Live to Neutral");
                         break;
                     case "VOLTSNE":
-                        alTestElementData.Add(220);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_MV_NTE);
                         alTestElementData.Add("Neutral to Earth");
                         break;
                     case "VOLTSLE":
-                        alTestElementData.Add(230);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_MV_LTE);
                         alTestElementData.Add("Live to Earth");
                         break;
                     case "PERE":
                     case "GWRE":
-                        alTestElementData.Add(300);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_PER);
                         alTestElementData.Add("Protective Earth Resistance");
                         break;
                     case "EQUIP":
-                        alTestElementData.Add(400);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_EC);
                         alTestElementData.Add("Equipment Current");
                         break;
 
                     case "INSM-PE":
-                        alTestElementData.Add(810);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_IR_MPE);
                         alTestElementData.Add("Mains to Protective Earth");
                         break;
                     case "INSAP-PE":
-                        alTestElementData.Add(820);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_IR_APPE);
                         alTestElementData.Add("Applied Parts to Protective Earth");
                         break;
                     case "INSM-AP":
-                        alTestElementData.Add(830);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_IR_MAP);
                         alTestElementData.Add("Mains to Applied Parts");
                         break;
                     case "INSM-NE":
-                        alTestElementData.Add(840);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_IR_MACP);
                         alTestElementData.Add("Mains to Non-Earth Accessible Conductive Part");
                         break;
                     case "INS-APNE":
-                        alTestElementData.Add(850);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_IR_APACP);
                         alTestElementData.Add("Applied Parts to Non-Earth Accessible Conductive Part");
                         break;
                     #endregion
@@ -1283,7 +1275,7 @@ namespace AnsurESA615Mini
                     case "LE-OPEN-PNNC":
                     case "LE-GND-PNNC":
                     case "GWL-PNNC":
-                        alTestElementData.Add(910);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_ELC_NC);
                         alTestElementData.Add("Normal Condition");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1318,7 +1310,7 @@ namespace AnsurESA615Mini
                     case "LE-OPEN-PNNO":
                     case "LE-GND-PNNO":
                     case "GWL-PNNO":
-                        alTestElementData.Add(920);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_ELC_ON);
                         alTestElementData.Add("Open Neutral");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1353,7 +1345,7 @@ namespace AnsurESA615Mini
                     case "LE-OPEN-PRNC":
                     case "LE-GND-PRNC":
                     case "GWL-PRNC":
-                        alTestElementData.Add(930);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_ELC_NCRM);
                         alTestElementData.Add("Normal Condition- Reversed Mains");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1388,7 +1380,7 @@ namespace AnsurESA615Mini
                     case "LE-OPEN-PRNO":
                     case "LE-GND-PRNO":
                     case "GWL-PRNO":
-                        alTestElementData.Add(940);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_ELC_ONRM);
                         alTestElementData.Add("Open Neutral- Reversed Mains");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1434,7 +1426,7 @@ namespace AnsurESA615Mini
                     case "TENC-OPEN-PNECNC":
                     case "TENC-GND-PNECNC":
                     case "CHAL-PNECNC":
-                        alTestElementData.Add(1010);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_ENLC_NC);
                         alTestElementData.Add("Normal Condition");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1477,7 +1469,7 @@ namespace AnsurESA615Mini
                     case "TENC-OPEN-PNECNO":
                     case "TENC-GND-PNECNO":
                     case "CHAL-PNECNO":
-                        alTestElementData.Add(1020);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_ENLC_ON);
                         alTestElementData.Add("Open Neutral");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1520,7 +1512,7 @@ namespace AnsurESA615Mini
                     case "TENC-OPEN-PNEONC":
                     case "TENC-GND-PNEONC":
                     case "CHAL-PNEONC":
-                        alTestElementData.Add(1030);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_ENLC_OE);
                         alTestElementData.Add("Open Earth");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1563,7 +1555,7 @@ namespace AnsurESA615Mini
                     case "TENC-OPEN-PRECNC":
                     case "TENC-GND-PRECNC":
                     case "CHAL-PRECNC":
-                        alTestElementData.Add(1040);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_ENLC_NCRM);
                         alTestElementData.Add("Normal Condition- Reversed Mains");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1606,7 +1598,7 @@ namespace AnsurESA615Mini
                     case "TENC-OPEN-PRECNO":
                     case "TENC-GND-PRECNO":
                     case "CHAL-PRECNO":
-                        alTestElementData.Add(1050);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_ENLC_ONRM);
                         alTestElementData.Add("Open Neutral- Reversed Mains");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1649,7 +1641,7 @@ namespace AnsurESA615Mini
                     case "TENC-OPEN-PREONC":
                     case "TENC-GND-PREONC":
                     case "CHAL-PREONC":
-                        alTestElementData.Add(1060);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_ENLC_OERM);
                         alTestElementData.Add("Open Earth- Reversed Mains");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1682,7 +1674,7 @@ namespace AnsurESA615Mini
                     case "LPAT-GND-DC-PNECNC":
                     case "LPAT-GND-ACDC-PNECNC":
                     case "LGND-PNECNC":
-                        alTestElementData.Add(1110);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_PLC_NC);
                         alTestElementData.Add("Normal Condition");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1712,7 +1704,7 @@ namespace AnsurESA615Mini
                     case "LPAT-GND-DC-PNECNO":
                     case "LPAT-GND-ACDC-PNECNO":
                     case "LGND-PNECNO":
-                        alTestElementData.Add(1120);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_PLC_ON);
                         alTestElementData.Add("Open Neutral");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1742,7 +1734,7 @@ namespace AnsurESA615Mini
                     case "LPAT-GND-DC-PNEONC":
                     case "LPAT-GND-ACDC-PNEONC":
                     case "LGND-PNEONC":
-                        alTestElementData.Add(1130);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_PLC_OE);
                         alTestElementData.Add("Open Earth");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1772,7 +1764,7 @@ namespace AnsurESA615Mini
                     case "LPAT-GND-DC-PRECNC":
                     case "LPAT-GND-ACDC-PRECNC":
                     case "LGND-PRECNC":
-                        alTestElementData.Add(1140);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_PLC_NCRM);
                         alTestElementData.Add("Normal Condition- Reversed Mains");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1802,7 +1794,7 @@ namespace AnsurESA615Mini
                     case "LPAT-GND-DC-PRECNO":
                     case "LPAT-GND-ACDC-PRECNO":
                     case "LGND-PRECNO":
-                        alTestElementData.Add(1150);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_PLC_ONRM);
                         alTestElementData.Add("Open Neutral- Reversed Mains");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1832,7 +1824,7 @@ namespace AnsurESA615Mini
                     case "LPAT-GND-DC-PREONC":
                     case "LPAT-GND-ACDC-PREONC":
                     case "LGND-PREONC":
-                        alTestElementData.Add(1160);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_PLC_OERM);
                         alTestElementData.Add("Open Earth- Reversed Mains");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1867,7 +1859,7 @@ namespace AnsurESA615Mini
                     case "LMAP-OPEN-PNECNC":
                     case "LMAP-GND-PNECNC":
                     case "LISO-PNECNC":
-                        alTestElementData.Add(1210);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_MOAP_SFC);
                         alTestElementData.Add("Single Fault Condition");
                         if (strTest.Contains("GND"))
                         {
@@ -1895,7 +1887,7 @@ namespace AnsurESA615Mini
                     case "LMAP-OPEN-PRECNC":
                     case "LMAP-GND-PRECNC":
                     case "LISO-PRECNC":
-                        alTestElementData.Add(1220);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_MOAP_SFRM);
                         alTestElementData.Add("Single Fault Condition- Reversed Mains");
                         if (strTest.Contains("GND"))
                         {
@@ -1924,7 +1916,7 @@ namespace AnsurESA615Mini
                     case "LAUX-OPEN-ACDC-PNECNC":
                     case "LAUX-GND-ACDC-PNECNC":
                     case "LDLK-PNECNC":
-                        alTestElementData.Add(1310);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_PAC_NC);
                         alTestElementData.Add("Normal Condition");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1954,7 +1946,7 @@ namespace AnsurESA615Mini
                     case "LAUX-OPEN-ACDC-PNECNO":
                     case "LAUX-GND-ACDC-PNECNO":
                     case "LDLK-PNECNO":
-                        alTestElementData.Add(1320);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_PAC_ON);
                         alTestElementData.Add("Open Neutral");
                         if (strTest.Contains("-AC-"))
                         {
@@ -1984,7 +1976,7 @@ namespace AnsurESA615Mini
                     case "LAUX-OPEN-ACDC-PNEONC":
                     case "LAUX-GND-ACDC-PNEONC":
                     case "LDLK-PNEONC":
-                        alTestElementData.Add(1330);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_PAC_OE);
                         alTestElementData.Add("Open Earth");
                         if (strTest.Contains("-AC-"))
                         {
@@ -2014,7 +2006,7 @@ namespace AnsurESA615Mini
                     case "LAUX-OPEN-ACDC-PRECNC":
                     case "LAUX-GND-ACDC-PRECNC":
                     case "LDLK-PRECNC":
-                        alTestElementData.Add(1340);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_PAC_NCRM);
                         alTestElementData.Add("Normal Condition- Reversed Mains");
                         if (strTest.Contains("-AC-"))
                         {
@@ -2044,7 +2036,7 @@ namespace AnsurESA615Mini
                     case "LAUX-OPEN-ACDC-PRECNO":
                     case "LAUX-GND-ACDC-PRECNO":
                     case "LDLK-PRECNO":
-                        alTestElementData.Add(1350);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_PAC_ONRM);
                         alTestElementData.Add("Open Neutral- Reversed Mains");
                         if (strTest.Contains("-AC-"))
                         {
@@ -2074,7 +2066,7 @@ namespace AnsurESA615Mini
                     case "LAUX-OPEN-ACDC-PREONC":
                     case "LAUX-GND-ACDC-PREONC":
                     case "LDLK-PREONC":
-                        alTestElementData.Add(1360);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_PAC_OERM);
                         alTestElementData.Add("Open Earth- Reversed Mains");
                         if (strTest.Contains("-AC-"))
                         {
@@ -2104,7 +2096,7 @@ namespace AnsurESA615Mini
                     case "SPAT-DC-ECNC":
                     case "SPAT-ACDC-ECNC":
                     case "SPAT-ECNC":
-                        alTestElementData.Add(1410);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_AAPL_SM);
                         alTestElementData.Add("Shorted Mains");
                         if (strTest.Contains("-AC-"))
                         {
@@ -2126,7 +2118,7 @@ namespace AnsurESA615Mini
                     case "LSAF-DC-AEC":
                     case "LSAF-ACDC-AEC":
                     case "LSAF-AEC":
-                        alTestElementData.Add(1510);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_AEL_CE);
                         alTestElementData.Add("Closed Earth");
                         if (strTest.Contains("-AC-"))
                         {
@@ -2145,7 +2137,7 @@ namespace AnsurESA615Mini
                     case "LSAF-DC-AEO":
                     case "LSAF-ACDC-AEO":
                     case "LSAF-AEO":
-                        alTestElementData.Add(1520);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_AEL_OE);
                         alTestElementData.Add("Open Earth");
                         if (strTest.Contains("-AC-"))
                         {
@@ -2164,19 +2156,19 @@ namespace AnsurESA615Mini
 
                     #region Differential Leakage
                     case "DIFF-PNECNC":
-                        alTestElementData.Add(1610);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_DL_NC);
                         alTestElementData.Add("Normal Condition");
                         break;
                     case "DIFF-PNEONC":
-                        alTestElementData.Add(1620);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_DL_OE);
                         alTestElementData.Add("Open Earth");
                         break;
                     case "DIFF-PRECNC":
-                        alTestElementData.Add(1630);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_DL_NCRM);
                         alTestElementData.Add("Normal Condition- Reversed Mains");
                         break;
                     case "DIFF-PREONC":
-                        alTestElementData.Add(1640);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_DL_OERM);
                         alTestElementData.Add("Open Earth- Reversed Mains");
                         break;
                     #endregion
@@ -2186,7 +2178,7 @@ namespace AnsurESA615Mini
                     case "DIRL-DC-PNECNC":
                     case "DIRL-ACDC-PNECNC":
                     case "DIRL-PNECNC":
-                        alTestElementData.Add(1710);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_DEL_NC);
                         alTestElementData.Add("Normal Condition");
                         if (strTest.Contains("-AC-"))
                         {
@@ -2205,7 +2197,7 @@ namespace AnsurESA615Mini
                     case "DIRL-DC-PNEONC":
                     case "DIRL-ACDC-PNEONC":
                     case "DIRL-PNEONC":
-                        alTestElementData.Add(1720);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_DEL_OE);
                         alTestElementData.Add("Open Earth");
                         if (strTest.Contains("-AC-"))
                         {
@@ -2224,7 +2216,7 @@ namespace AnsurESA615Mini
                     case "DIRL-DC-PRECNC":
                     case "DIRL-ACDC-PRECNC":
                     case "DIRL-PRECNC":
-                        alTestElementData.Add(1730);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_DEL_NCRM);
                         alTestElementData.Add("Normal Condition- Reversed Mains");
                         if (strTest.Contains("-AC-"))
                         {
@@ -2243,7 +2235,7 @@ namespace AnsurESA615Mini
                     case "DIRL-DC-PREONC":
                     case "DIRL-ACDC-PREONC":
                     case "DIRL-PREONC":
-                        alTestElementData.Add(1740);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_DEL_OERM);
                         alTestElementData.Add("Open Earth- Reversed Mains");
                         if (strTest.Contains("-AC-"))
                         {
@@ -2265,7 +2257,7 @@ namespace AnsurESA615Mini
                     case "DMAP-DC-PNECNC":
                     case "DMAP-ACDC-PNECNC":
                     case "DMAP-PNECNC":
-                        alTestElementData.Add(1810);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_DAPL_NC);
                         alTestElementData.Add("Normal Condition");
                         if (strTest.Contains("-AC-"))
                         {
@@ -2284,7 +2276,7 @@ namespace AnsurESA615Mini
                     case "DMAP-DC-PRECNC":
                     case "DMAP-ACDC-PRECNC":
                     case "DMAP-PRECNC":
-                        alTestElementData.Add(1820);
+                        alTestElementData.Add(ESA615TestIDConstants.TID_DAPL_NCRM);
                         alTestElementData.Add("Normal Condition- Reversed Mains");
                         if (strTest.Contains("-AC-"))
                         {
@@ -2304,12 +2296,12 @@ namespace AnsurESA615Mini
                     case "CHECKPFNA":
                     case "Checklist":
                         alTestElementData[0] = "AVPI";
-                        alTestElementData.Add(200);
+                        alTestElementData.Add(ESA615TestIDConstants.AVPI_TID_CHKLST);
                         alTestElementData.Add("Checklist");
                         break;
                     case "USERMSG":
                         alTestElementData[0] = "AVPI";
-                        alTestElementData.Add(500);
+                        alTestElementData.Add(ESA615TestIDConstants.AVPI_TID_UM);
                         alTestElementData.Add("User message");
                         break;
 
@@ -2445,7 +2437,6 @@ namespace AnsurESA615Mini
                 WriteAtt(xmlwWriter, "Caption", "A.P.Name");
                 WriteAtt(xmlwWriter, "Required", "True");
                 WriteAtt(xmlwWriter, "Key", "True");
-                string strtoPrint = ((string)strAPName);
                 xmlwWriter.WriteString(strAPName);
                 xmlwWriter.WriteEndElement();
                 xmlwWriter.WriteStartElement("Item");
@@ -2574,7 +2565,6 @@ namespace AnsurESA615Mini
             {
                 xmlwWriter.WriteStartElement("ExpectedResult");
                 xmlwWriter.WriteStartElement("Standard");
-                string strTemp1 = string.Empty;
                 string strTemp = (string)_itdInstrumentData.Item(true, "STANDARD");
                 WriteAtt(xmlwWriter, "AlphaName", "Ansur");
                 WriteAtt(xmlwWriter, "CompleteName", "User defined");
@@ -2671,102 +2661,102 @@ namespace AnsurESA615Mini
             string strTemp = string.Empty;
             switch (intTestId)
             {
-                case 200:
-                case 210:
-                case 220:
-                case 230:
+                case ESA615TestIDConstants.TID_MV:
+                case ESA615TestIDConstants.TID_MV_LTN:
+                case ESA615TestIDConstants.TID_MV_NTE:
+                case ESA615TestIDConstants.TID_MV_LTE:
                     strTemp = "V";
                     break;
-                case 300:
+                case ESA615TestIDConstants.TID_PER:
                     strTemp = "Ohm";
                     break;
-                case 400:
+                case ESA615TestIDConstants.TID_EC:
                     strTemp = "A";
                     break;
-                case 500:
+                case ESA615TestIDConstants.TID_PPV:
                     strTemp = "V";
                     break;
-                case 600:
+                case ESA615TestIDConstants.TID_PPR:
                     strTemp = "Ohm";
                     break;
-                case 700:
+                case ESA615TestIDConstants.TID_PPL:
                     strTemp = "uA";
                     break;
 
-                case 800:
-                case 810:
-                case 820:
-                case 830:
-                case 840:
-                case 850:
+                case ESA615TestIDConstants.TID_IR:
+                case ESA615TestIDConstants.TID_IR_MPE:
+                case ESA615TestIDConstants.TID_IR_APPE:
+                case ESA615TestIDConstants.TID_IR_MAP:
+                case ESA615TestIDConstants.TID_IR_MACP:
+                case ESA615TestIDConstants.TID_IR_APACP:
                     strTemp = "MOhm";
                     break;
 
-                case 900:
-                case 910:
-                case 920:
-                case 930:
-                case 940:
+                case ESA615TestIDConstants.TID_ELC:
+                case ESA615TestIDConstants.TID_ELC_NC:
+                case ESA615TestIDConstants.TID_ELC_ON:
+                case ESA615TestIDConstants.TID_ELC_NCRM:
+                case ESA615TestIDConstants.TID_ELC_ONRM:
                     strTemp = "uA";
                     break;
-                case 1000:
-                case 1010:
-                case 1020:
-                case 1030:
-                case 1040:
-                case 1050:
-                case 1060:
+                case ESA615TestIDConstants.TID_ENLC:
+                case ESA615TestIDConstants.TID_ENLC_NC:
+                case ESA615TestIDConstants.TID_ENLC_ON:
+                case ESA615TestIDConstants.TID_ENLC_OE:
+                case ESA615TestIDConstants.TID_ENLC_NCRM:
+                case ESA615TestIDConstants.TID_ENLC_ONRM:
+                case ESA615TestIDConstants.TID_ENLC_OERM:
                     strTemp = "uA";
                     break;
-                case 1100:
-                case 1110:
-                case 1120:
-                case 1130:
-                case 1140:
-                case 1150:
-                case 1160:
+                case ESA615TestIDConstants.TID_PLC:
+                case ESA615TestIDConstants.TID_PLC_NC:
+                case ESA615TestIDConstants.TID_PLC_ON:
+                case ESA615TestIDConstants.TID_PLC_OE:
+                case ESA615TestIDConstants.TID_PLC_NCRM:
+                case ESA615TestIDConstants.TID_PLC_ONRM:
+                case ESA615TestIDConstants.TID_PLC_OERM:
                     strTemp = "uA";
                     break;
-                case 1200:
-                case 1210:
-                case 1220:
+                case ESA615TestIDConstants.TID_MOAP:
+                case ESA615TestIDConstants.TID_MOAP_SFC:
+                case ESA615TestIDConstants.TID_MOAP_SFRM:
                     strTemp = "uA";
                     break;
-                case 1300:
-                case 1310:
-                case 1320:
-                case 1330:
-                case 1340:
-                case 1350:
-                case 1360:
+                case ESA615TestIDConstants.TID_PAC:
+                case ESA615TestIDConstants.TID_PAC_NC:
+                case ESA615TestIDConstants.TID_PAC_ON:
+                case ESA615TestIDConstants.TID_PAC_OE:
+                case ESA615TestIDConstants.TID_PAC_NCRM:
+                case ESA615TestIDConstants.TID_PAC_ONRM:
+                case ESA615TestIDConstants.TID_PAC_OERM:
                     strTemp = "uA";
                     break;
-                case 1400:
-                case 1410:
+                case ESA615TestIDConstants.TID_AAPL:
+                case ESA615TestIDConstants.TID_AAPL_SM:
                     strTemp = "uA";
                     break;
-                case 1500:
-                case 1510:
-                case 1520:
+                case ESA615TestIDConstants.TID_AEL:
+                case ESA615TestIDConstants.TID_AEL_CE:
+                case ESA615TestIDConstants.TID_AEL_OE:
                     strTemp = "uA";
                     break;
-                case 1600:
-                case 1610:
-                case 1620:
-                case 1630:
-                case 1640:
+                case ESA615TestIDConstants.TID_DL:
+                case ESA615TestIDConstants.TID_DL_NC:
+                case ESA615TestIDConstants.TID_DL_OE:
+                case ESA615TestIDConstants.TID_DL_NCRM:
+                case ESA615TestIDConstants.TID_DL_OERM:
                     strTemp = "uA";
                     break;
-                case 1700:
-                case 1710:
-                case 1720:
-                case 1730:
-                case 1740:
+                case ESA615TestIDConstants.TID_DEL:
+                case ESA615TestIDConstants.TID_DEL_NC:
+                case ESA615TestIDConstants.TID_DEL_OE:
+                case ESA615TestIDConstants.TID_DEL_NCRM:
+                case ESA615TestIDConstants.TID_DEL_OERM:
                     strTemp = "uA";
                     break;
-                case 1800:
-                case 1810:
-                case 1820:
+                case ESA615TestIDConstants.TID_DAPL:
+                case ESA615TestIDConstants.TID_DAPL_NC:
+                case ESA615TestIDConstants.TID_DAPL_NCRM:
                     strTemp = "uA";
                     break;
                 default:
@@ -2867,7 +2857,7 @@ namespace AnsurESA615Mini
             xmlwWriter.WriteStartElement("TestData");
             xmlwWriter.WriteStartElement("Status");
 
-            switch ((TestStatus)_tsOverallStatus)
+            switch (_tsOverallStatus)
             {
                 case TestStatus.NotApplicable:
                     xmlwWriter.WriteString("NA");
@@ -2893,13 +2883,11 @@ namespace AnsurESA615Mini
             char chDivider = '/';
             try
             {
-                DateTime tempTime;
-                tempTime = DateTime.Parse(strTempDate);
                 // A date that DateTime.Parse accepts is rewritten as month/day/year, which matches
                 // the Month, Day, Year order read from the split below. A date it rejects keeps
                 // its own text, and that text is split on whichever of '/', '-' or ':' it
                 // contains, checked in that order.
-                strTempDate = tempTime.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+                strTempDate = DateTime.Parse(strTempDate).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
             }
             catch (Exception)
             {
@@ -2952,9 +2940,7 @@ namespace AnsurESA615Mini
                 }
                 else
                 {
-                    int intTime = 0;
-                    intTime = Convert.ToInt32(strTime[0]);
-                    WriteAtt(xmlwWriter, "Hour", intTime.ToString());
+                    WriteAtt(xmlwWriter, "Hour", Convert.ToInt32(strTime[0]).ToString());
                     WriteAtt(xmlwWriter, "Min", strTime[1].ToString());
                 }
             }
@@ -3522,8 +3508,7 @@ namespace AnsurESA615Mini
 
         private string GetUniqueAppliedPartsInTheSameSequence(string strAPName, string strAPType, string strIgnoreAPType)
         {
-            string strAppliedPart = strAPName;
-            string[] strAppParrts = strAppliedPart.Split(',');
+            string[] strAppParrts = strAPName.Split(',');
             if (strAPType.Contains("Non Isol"))
             {
                 strAPType = strAPType.Replace("Non Isol", "B");
@@ -3650,8 +3635,8 @@ namespace AnsurESA615Mini
                 {
                     AddInfoTestEle(ref xmlwWriter, false, "Autosequence", "Autosequence", string.Empty);
                 }
-                AddExpectedResult(ref xmlwWriter, string.Empty, string.Empty, true, string.Empty, 100);
-                AddPlugInDataTestCont(ref xmlwWriter, string.Empty, true, 100);// AutoSeq
+                AddExpectedResult(ref xmlwWriter, string.Empty, string.Empty, true, string.Empty, ESA615TestIDConstants.TID_AUS);
+                AddPlugInDataTestCont(ref xmlwWriter, string.Empty, true, ESA615TestIDConstants.TID_AUS);// AutoSeq
             }
             catch
             {
@@ -3758,7 +3743,7 @@ namespace AnsurESA615Mini
                 WriteAtt(xmlwWriter, "ElementID", "1");
                 xmlwWriter.WriteStartElement("Status");
 
-                switch ((TestStatus)_tsOverallStatus)
+                switch (_tsOverallStatus)
                 {
                     case TestStatus.NotApplicable:
                         xmlwWriter.WriteString("NA");
@@ -3839,7 +3824,7 @@ namespace AnsurESA615Mini
 
                     //Use Test Guide
                     xmlwWriter.WriteStartElement("ModuleSetup");
-                    if (intTestElementID == 100)
+                    if (intTestElementID == ESA615TestIDConstants.TID_AUS)
                     {
                         if ( _itdInstrumentData.Item(true, "APTYPE").ToString().Contains("Isol") || _itdInstrumentData.Item(true, "APTYPE").ToString().Contains("Non Isol"))
                         {
@@ -3898,7 +3883,7 @@ namespace AnsurESA615Mini
                     WriteAtt(xmlwWriter, "Type", "1");
                     WriteAtt(xmlwWriter, "Required", "True");
                     xmlwWriter.WriteStartElement("Description");
-                    if ((int)_flType == (int)FileType.DataFile)
+                    if (_flType == FileType.DataFile)
                     {
                         xmlwWriter.WriteString(strCheckListData.Split('~')[intVarCount].Split(',')[1]);
                     }
@@ -4097,8 +4082,6 @@ namespace AnsurESA615Mini
                 string strMinuteString = string.Empty;
 
                 string strTemp = string.Empty;
-                string strConvertedString = string.Empty;
-                string strTempSpace = string.Empty;
                 string strHighLimit = string.Empty;
                 string strLowLimit = string.Empty;
                 // As Hashtable doesn't allow duplicate keys, not able to have mulitpe limits for measurements. Using Disctionary to have key value pair
@@ -4108,14 +4091,10 @@ namespace AnsurESA615Mini
                 strValue = string.Empty;
                 strMinuteString = "";
                 strReportResultString = ",,,,,,,Date :";
-                DateTime dtDateTimeStamp = DateTime.Today;
-                strMinuteString = dtDateTimeStamp.ToShortDateString();
+                strMinuteString = DateTime.Today.ToShortDateString();
                 strReportResultString = strReportResultString + strMinuteString + "\r\n\r\n";
                 string strTempDate = string.Empty;
                 string strTempTime = string.Empty;
-                string strBuf1 = string.Empty;
-                string strOutputText = string.Empty;
-                string strBufferNotes = string.Empty;
                 string strDate = string.Empty;
                 strReportResultString = strReportResultString + "Test Setup\r\n";
                 strReportResultString = strReportResultString + ",,,,,DUT Information\r\n\r\n";
@@ -4262,15 +4241,15 @@ namespace AnsurESA615Mini
                 {
                     for (int intCount = 1; intCount <= _htRecordData.Count; intCount++)
                     {
-                        ArrayList strData = (System.Collections.ArrayList)_htRecordData[intCount.ToString()];
-                        if (strData != null)
+                        ArrayList alData = (System.Collections.ArrayList)_htRecordData[intCount.ToString()];
+                        if (alData != null)
                         {
                             boolHigh = true;
                             // Stops one before the end because the body reads entries after the
                             // marker.
-                            for (int intCounter1 = 0; intCounter1 < strData.Count - 1; intCounter1++)
+                            for (int intCounter1 = 0; intCounter1 < alData.Count - 1; intCounter1++)
                             {
-                                if (strData[intCounter1].ToString().Contains("START") || strData[intCounter1].ToString().Contains("DONE"))
+                                if (alData[intCounter1].ToString().Contains("START") || alData[intCounter1].ToString().Contains("DONE"))
                                 {
                                     strTempNotes = string.Empty;
                                     // The description sits five entries after "START" or "DONE"
@@ -4278,22 +4257,22 @@ namespace AnsurESA615Mini
                                     // above 11 are later measurements, whose commas become '-' so
                                     // they do not split CSV cells.
                                     intCounter1 = intCounter1 + 5;
-                                    int boolDone = 1;
-                                    if (intCounter1 < strData.Count)
+                                    int intResultOffset = 1;
+                                    if (intCounter1 < alData.Count)
                                     {
                                         if (intCounter1 > 11)
                                         {
-                                            strBufLang = strBufLang + "," + (string)strData[intCounter1].ToString().Replace(",", "-");
-                                            strTempNotes = strData[intCounter1].ToString().Replace(",", "-");
+                                            strBufLang = strBufLang + "," + alData[intCounter1].ToString().Replace(",", "-");
+                                            strTempNotes = alData[intCounter1].ToString().Replace(",", "-");
                                         }
                                         else
                                         {
-                                            strBufLang = strBufLang + strData[intCounter1];
-                                            strTempNotes = (string)strData[intCounter1];
+                                            strBufLang = strBufLang + alData[intCounter1];
+                                            strTempNotes = (string)alData[intCounter1];
                                         }
-                                        if (strData[0].ToString().Contains("CONT-N") || intCounter1 > 10)
+                                        if (alData[0].ToString().Contains("CONT-N") || intCounter1 > 10)
                                         {
-                                            string[] strResult = strData[intCounter1 + 1].ToString().Split(',');
+                                            string[] strResult = alData[intCounter1 + 1].ToString().Split(',');
                                             int intLocation = 2;
                                             // The value column position depends on how many fields
                                             // the result line has: 3 for lines with 3 fields or
@@ -4308,10 +4287,10 @@ namespace AnsurESA615Mini
                                             }
                                             bool boolHeader = true;
                                             bool boolValue = true;
-                                            if (strData[intCounter1 + 1].ToString() != "DONE")
+                                            if (alData[intCounter1 + 1].ToString() != "DONE")
                                             {
-                                                if (strData[intCounter1 + 1 + boolDone].ToString() == "DONE" &&
-                                                    (boolDone != 1 || !strData[0].ToString().Trim().Contains("AP-Y") || strData[6].ToString().Trim().Equals("800")))
+                                                if (alData[intCounter1 + 1 + intResultOffset].ToString() == "DONE" &&
+                                                    (intResultOffset != 1 || !alData[0].ToString().Trim().Contains("AP-Y") || alData[6].ToString().Trim().Equals("800")))
                                                 {
                                                     boolHeader = false;
                                                 }
@@ -4320,7 +4299,7 @@ namespace AnsurESA615Mini
                                                     strBufLang = strBufLang + ",,,,,,,";
                                                     if (intFileType == ((int)FileType.DataFile))
                                                     {
-                                                        strBufLang = strBufLang + strData[intCounter1 - 4];
+                                                        strBufLang = strBufLang + alData[intCounter1 - 4];
                                                     }
                                                     strBufLang = strBufLang + "\r\n";
                                                 }
@@ -4338,9 +4317,9 @@ namespace AnsurESA615Mini
                                                 {
                                                     strBufLang = strBufLang + "," + strResult[0];
                                                 }
-                                                if (!strData[0].ToString().EndsWith("AP-Y"))
+                                                if (!alData[0].ToString().EndsWith("AP-Y"))
                                                 {
-                                                    if (!strData[0].ToString().Contains("CONT-Y"))
+                                                    if (!alData[0].ToString().Contains("CONT-Y"))
                                                     {
                                                         strBufLang = strBufLang + ",";
                                                     }
@@ -4373,9 +4352,9 @@ namespace AnsurESA615Mini
                                                                         strBufLang = strBufLang + strResult[intLocation].Substring(0, 1);
                                                                         break;
                                                                 }
-                                                                strBufLang = strBufLang + GetMeasurementType((string)strData[0]);
-                                                                strBufLang = strBufLang + GetUnusedAppliedPart((string)strData[0]);
-                                                                strBufLang = strBufLang + GetMainsOnAppliedPart((string)strData[0]);
+                                                                strBufLang = strBufLang + GetMeasurementType((string)alData[0]);
+                                                                strBufLang = strBufLang + GetUnusedAppliedPart((string)alData[0]);
+                                                                strBufLang = strBufLang + GetMainsOnAppliedPart((string)alData[0]);
                                                             }
                                                         }
                                                         else
@@ -4431,23 +4410,23 @@ namespace AnsurESA615Mini
                                                         strBufLang = strBufLang + ",,,,";
                                                     }
                                                 }
-                                                if (strData[5].ToString() == "AVPI" && strData[6].ToString() == "200")
+                                                if (alData[5].ToString() == "AVPI" && alData[6].ToString() == "200")
                                                 {
-                                                    if (intFileType == 0)
+                                                    if (intFileType == (int)FileType.DataFile)
                                                     {
-                                                        strBufLang = strBufLang + ",,," + strData[intCounter1 - 4];
+                                                        strBufLang = strBufLang + ",,," + alData[intCounter1 - 4];
                                                         strBufLang = strBufLang + "\r\n";
                                                         strBufLang = strBufLang + "," + strResult[intLocation - 1] + ",,,,,,";
                                                     }
-                                                    else if (intFileType == 1)
+                                                    else if (intFileType == (int)FileType.TemplateFile)
                                                     {
                                                         strBufLang = strBufLang + ",,,\r\n";
                                                         strBufLang = strBufLang + "," + strResult[intLocation - 2] + ",,,,,";
                                                     }
                                                 }
-                                                else if (strData[5].ToString() == "AVPI" && strData[6].ToString() == "500")
+                                                else if (alData[5].ToString() == "AVPI" && alData[6].ToString() == "500")
                                                 {
-                                                    strBufLang = strBufLang + ",,," + strData[intCounter1 - 4];
+                                                    strBufLang = strBufLang + ",,," + alData[intCounter1 - 4];
                                                     strBufLang = strBufLang + "\r\n";
                                                     strBufLang = strBufLang + "," + strResult[intLocation - 2] + ",,,,,,";
                                                 }
@@ -4456,8 +4435,8 @@ namespace AnsurESA615Mini
                                                     strBufLang = strBufLang + "," + strResult[intLocation - 2];
                                                     strBufLang = strBufLang + "," + strResult[intLocation - 1];
                                                 }
-                                                boolDone++;
-                                                if (strData[intCounter1 + boolDone].ToString() == "DONE")
+                                                intResultOffset++;
+                                                if (alData[intCounter1 + intResultOffset].ToString() == "DONE")
                                                 {
                                                     if (boolHeader)
                                                     {
@@ -4504,7 +4483,7 @@ namespace AnsurESA615Mini
                                                         {
                                                             strBufLang = strBufLang + ",\r\n";
                                                         }
-                                                        strResult = strData[intCounter1 + boolDone].ToString().Split(',');
+                                                        strResult = alData[intCounter1 + intResultOffset].ToString().Split(',');
                                                     }
                                                 }
                                             }
@@ -4513,21 +4492,21 @@ namespace AnsurESA615Mini
                                         {
                                             strBufLang = strBufLang + ",,,,,,,";
                                         }
-                                        if (intFileType == 0)
+                                        if (intFileType == (int)FileType.DataFile)
                                         {
-                                            if ((boolDone == 2 || boolDone == 1) && boolHigh)
+                                            if ((intResultOffset == 2 || intResultOffset == 1) && boolHigh)
                                             {
                                                 boolHigh = false;
-                                                strBufLang = strBufLang + "," + strData[intCounter1 - 6] + "\r\n";
+                                                strBufLang = strBufLang + "," + alData[intCounter1 - 6] + "\r\n";
                                             }
-                                            else if ((boolDone == 2 || boolDone == 1) && !boolHigh && !(boolDone == 2 && strData[0].ToString().Trim().Contains("AP-Y") && !strData[6].ToString().Trim().Equals("800")))
+                                            else if ((intResultOffset == 2 || intResultOffset == 1) && !boolHigh && !(intResultOffset == 2 && alData[0].ToString().Trim().Contains("AP-Y") && !alData[6].ToString().Trim().Equals("800")))
                                             {
-                                                strBufLang = strBufLang + "," + strData[intCounter1 - 4] + "\r\n";
+                                                strBufLang = strBufLang + "," + alData[intCounter1 - 4] + "\r\n";
                                             }
                                         }
                                         else
                                         {
-                                            if (!(boolDone >= 2 && strData[0].ToString().Trim().Contains("AP-Y") && !strData[6].ToString().Trim().Equals("800")))
+                                            if (!(intResultOffset >= 2 && alData[0].ToString().Trim().Contains("AP-Y") && !alData[6].ToString().Trim().Equals("800")))
                                             {
                                                 strBufLang = strBufLang + ",\r\n";
                                             }
@@ -4911,9 +4890,7 @@ namespace AnsurESA615Mini
         private string MakeTestTags(ArrayList alData, Hashtable htElementData, ref int intTestElementCounter, bool IsMultiPETest)
         {
             string strBufTagName = string.Empty;
-            string strMeasureType = string.Empty;
             string value = string.Empty;
-            string strActualName = string.Empty;
             string strBufTestName = string.Empty;
             try
             {
@@ -4934,14 +4911,12 @@ namespace AnsurESA615Mini
                         if (strBufTagName.Equals("Checklist") && int1 == 1)
                         {
                             string strBuf = string.Empty;
-                            string s1 = string.Empty;
                             strBuf = string.Format(",Checklist,,,,{0},-,-,{1}", strResult[1], strResult[8]);
                             alData[1] = strBuf;
                         }
                         if (strBufTagName.Equals("User message") && int1 == 1)
                         {
                             string strBuf = string.Empty;
-                            string s1 = string.Empty;
                             strBuf = string.Format(",User message,,,,{0},-,-,{1}", strResult[1], "P");
                             alData[1] = strBuf;
                         }
@@ -5275,8 +5250,7 @@ namespace AnsurESA615Mini
                             string[] strResultValues1 = strTempResult3.Split(',');
                             if (strResultValues1.Length >= 4)
                             {
-                                string strBuf2 = string.Format("{0}{1}", strResultValues1[3], "");
-                                htTest[3] = strBuf2;
+                                htTest[3] = string.Format("{0}{1}", strResultValues1[3], "");
                             }
                             break;
                         #endregion
