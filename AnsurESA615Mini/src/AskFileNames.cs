@@ -16,7 +16,7 @@ namespace AnsurESA615Mini
         private static readonly char[] InvalidChars = { '\\', '/', ':', '*', '?', '"', '<', '>', '|' };
         private readonly List<string> _listNames;
         private readonly List<TextBox> _textBoxes = new List<TextBox>();
-        private readonly bool _boolOption;     // not used by the callers (always false); kept as given
+        private readonly bool _boolOption;     // not used by the callers (always false)
         private readonly int _intStartIndex;   // row that gets the focus first (callers pass 0)
         private bool _cancelClicked = true;    // closing the window without OK counts as Cancel
         private IContainer components;
@@ -86,9 +86,9 @@ namespace AnsurESA615Mini
             {
                 string msg = null;
                 if (txt.Text.Trim().Length == 0)
-                    msg = Caption("27160::Name cannot be blank");
+                    msg = Caption(ESA615Msg.LIDG_BLANK_NAME);
                 else if (txt.Text.IndexOfAny(InvalidChars) >= 0)
-                    msg = Caption("22151::File name cannot contain any of the following characters : \\ / : * ? < > | ");
+                    msg = Caption(ESA615Msg.LIDG_FILENAME_INVALID);
                 if (msg != null)
                 {
                     MessageBox.Show(this, msg, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);

@@ -31,8 +31,6 @@ namespace AnsurESA615Mini
             {
                 foreach (Control control in ccCollection)
                 {
-                    var strText = control.Text;
-
                     // The control's current caption is itself the lookup key, so running this
                     // twice looks up already translated text.
                     control.Text = Translate(control.Text);
@@ -80,11 +78,11 @@ namespace AnsurESA615Mini
                             {
                                 // Code 3 only warns and still continues; code 4 continues
                                 // silently; any other code asks the user.
-                                case 3:
+                                case ErrorCode.ErrorWhileLoadingAfterValidation:
                                     MessageBox.Show(_framewEx.ExceptionMessage, "ESA615 Mini Plug-In", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                     break;
 
-                                case 4:
+                                case ErrorCode.IgnoreEnglishFileNotFoundException:
                                     break;
 
                                 default:

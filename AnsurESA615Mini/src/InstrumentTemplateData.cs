@@ -70,11 +70,11 @@ namespace AnsurESA615Mini
                     string strTestName = string.Empty;
                     string strNoteTestData = string.Empty;
 
-                    Dictionary<string, int> arrayListOfTest = new Dictionary<string, int>();
+                    Dictionary<string, int> dicNoteCountPerTest = new Dictionary<string, int>();
 
                     int iFrom = 0;
                     string strConvertedString = string.Empty;
-                    bool conNotFound;
+                    bool boolCopyMatchingBlock;
 
                     // The lines up to and including the <BODY> line are kept in order. Without a
                     // <BODY> line this holds every line but the last, and iFrom stays 0.
@@ -104,7 +104,7 @@ namespace AnsurESA615Mini
 
                             if (arrString[index].Contains("<\\TEST"))
                             {
-                                conNotFound = false;
+                                boolCopyMatchingBlock = false;
                                 boolIsTest = false;
 
                                 // When the line after the closing tag is a message or a pass/fail
@@ -122,7 +122,7 @@ namespace AnsurESA615Mini
                                         // variant match.
                                         if (arrString[kIndex].Contains(strTestDataToConcatenate.Replace("%1", "R")) || arrString[kIndex].Contains(strTestDataToConcatenate.Replace("%1", "N")))
                                         {
-                                            conNotFound = true;
+                                            boolCopyMatchingBlock = true;
                                         }
 
                                         // A message or check line stops the current copy before
@@ -130,16 +130,16 @@ namespace AnsurESA615Mini
                                         // test, so it wins on a line that matches both.
                                         if (arrString[kIndex].Contains("USERMSG") || arrString[kIndex].Contains("CHECKPF") || arrString[kIndex].Contains("CHECKPFNA"))
                                         {
-                                            conNotFound = false;
+                                            boolCopyMatchingBlock = false;
                                         }
 
-                                        if (conNotFound)
+                                        if (boolCopyMatchingBlock)
                                         {
                                             strConvertedBody = strConvertedBody + arrString[kIndex] + "\\n";
 
                                             if (arrString[kIndex].Contains("<\\TEST"))
                                             {
-                                                conNotFound = false;
+                                                boolCopyMatchingBlock = false;
                                             }
 
                                             // Copied lines are blanked so the outer loop does not
@@ -325,13 +325,13 @@ namespace AnsurESA615Mini
 
                                     strTestName = GlobalDataClass.TestNames[strTestName.Trim()];
 
-                                    if (arrayListOfTest.ContainsKey(strTestName))
+                                    if (dicNoteCountPerTest.ContainsKey(strTestName))
                                     {
-                                        intValue = arrayListOfTest[strTestName] + 1;
+                                        intValue = dicNoteCountPerTest[strTestName] + 1;
                                     }
                                     else
                                     {
-                                        arrayListOfTest.Add(strTestName, intValue);
+                                        dicNoteCountPerTest.Add(strTestName, intValue);
                                     }
 
                                     // Keys count notes per mapped test name: the first note for a
@@ -343,7 +343,7 @@ namespace AnsurESA615Mini
                                     // throws.
                                     _htNotesData.Add(strNoteTestData, new ArrayList());
 
-                                    arrayListOfTest[strTestName] = intValue;
+                                    dicNoteCountPerTest[strTestName] = intValue;
                                     boolIsNoteFound = true;
                                 }
                                 else
@@ -351,8 +351,8 @@ namespace AnsurESA615Mini
                                     if (!arrString[index].Contains("<\\NOTE"))
                                     {
                                         // Continuation lines go to the latest note for the current
-                                        // name, whose number is held in arrayListOfTest.
-                                        strNoteTestData = string.Format("{0}:{1}", strTestName, arrayListOfTest[strTestName]);
+                                        // name, whose number is held in dicNoteCountPerTest.
+                                        strNoteTestData = string.Format("{0}:{1}", strTestName, dicNoteCountPerTest[strTestName]);
                                         _htNotesData[strNoteTestData].Add(arrString[index]);
                                     }
                                     else

@@ -58,14 +58,14 @@ namespace AnsurESA615Mini
         /// 0 reads a template, and 1 reads a job order, which also has DUT and job-order path keys.
         /// The key order here fixes the header row order.
         /// </summary>
-        public ReaderXMLData(int intFileName)
+        public ReaderXMLData(int intFileType)
         {
             _boolDisplayWarningMsg = false;
             _chtTestInformation = new CustomHashTable();
             _chtCustomInformation = new CustomHashTable();
             String strHashTable = string.Empty;
 
-            _flType = (FileType)intFileName;
+            _flType = (FileType)intFileType;
 
             //Default value initialization
             if (_flType.Equals(FileType.TemplateFile))
@@ -236,8 +236,7 @@ namespace AnsurESA615Mini
                                         // WORST/LAST.
                                         if (xmlReader.Name == ANSURSTATICVARIABLES.strXMLPLCONFIGURATIONTAG && !_boolIsPLConfiguration)
                                         {
-                                            string tempPLConfiguration = xmlReader.Value;
-                                            switch (tempPLConfiguration)
+                                            switch (xmlReader.Value)
                                             {
                                                 case "0":
                                                     _chtCustomInformation[ANSURSTATICVARIABLES.strCUSTOMINFOMULTIRESSTORE] = "WORST/LAST";
@@ -256,10 +255,9 @@ namespace AnsurESA615Mini
                                         // MAPPolarity is honoured only on elements whose TestID
                                         // text is exactly "1200". The resulting MAPN or MAPR is
                                         // used by every later MAP test code until changed.
-                                        if (xmlReader.Name == ANSURSTATICVARIABLES.strXMLMAPPOLARITYTAG && sTestId == ANSURSTATICVARIABLES.intTestIDMAPTest)
+                                        if (xmlReader.Name == ANSURSTATICVARIABLES.strXMLMAPPOLARITYTAG && sTestId == ANSURSTATICVARIABLES.strTestIDMAPTest)
                                         {
-                                            string tempMAPPolarity = xmlReader.Value;
-                                            switch (tempMAPPolarity)
+                                            switch (xmlReader.Value)
                                             {
                                                 case "0":
                                                     _strMapPolarity = ANSURSTATICVARIABLES.strNORMALMAP;
@@ -288,8 +286,7 @@ namespace AnsurESA615Mini
                                     {
                                         // Convert.ToInt32 throws if the PlugIn had no numeric
                                         // TestID. The exception propagates out of ReadFile.
-                                        int intTElementId = Convert.ToInt32(sTestId);
-                                        switch (intTElementId)
+                                        switch (Convert.ToInt32(sTestId))
                                         {
                                             case ANSURSTATICVARIABLES.intTestID_normalPolLPECA:
                                             case ANSURSTATICVARIABLES.intTestID_patientAuxLeakage:
@@ -315,10 +312,9 @@ namespace AnsurESA615Mini
                                         // The AVPI user message takes its text from Procedure, so
                                         // its expected result is not read. Reading it would append
                                         // limit text to the message.
-                                        if (!(sTestId == "500" && strPlugInName == "AVPI"))
+                                        if (!(sTestId == ANSURSTATICVARIABLES.strAVPITestIDUserMessageTest && strPlugInName == ANSURSTATICVARIABLES.strPlusInNameAVPI))
                                         {
-                                            int intTestID = Convert.ToInt32(sTestId);
-                                            switch (intTestID)
+                                            switch (Convert.ToInt32(sTestId))
                                             {
                                                 // These insulation tests carry no applied-part type
                                                 // in their limit rows even if they are in an AP
@@ -464,7 +460,7 @@ namespace AnsurESA615Mini
                             case ANSURSTATICVARIABLES.intTestIDDirLeak:
                             case ANSURSTATICVARIABLES.intDIRTLPEONC:
                             case ANSURSTATICVARIABLES.intTestID_MapTest_normalPolQuestion:
-                                AddTagsForEquipmentCurrent();
+                                AddPowerOnTags();
                                 break;
                             case ANSURSTATICVARIABLES.intLEAKENCPRO:
                             case ANSURSTATICVARIABLES.intLPAPMeasurenOnPatientPEOnstate:
@@ -1036,10 +1032,10 @@ namespace AnsurESA615Mini
         }
 
         /// <summary>
-        /// This method adds tags in the hastable for Equipment Current test
+        /// This method adds tags in the hastable for PWR-ON1 and PWR-ON1H test elements
         /// </summary>
     
-        private void AddTagsForEquipmentCurrent()
+        private void AddPowerOnTags()
         {
             string strExpValue = ANSURSTATICVARIABLES.strESA615UserMessageTestExpValue;
 
@@ -1088,7 +1084,7 @@ namespace AnsurESA615Mini
         /// </summary>
         private string GetTestIDName(string strPlugInName, int intTestID, string strExtraName)
         {
-            if (strPlugInName.Contains("AVPI"))
+            if (strPlugInName.Contains(ANSURSTATICVARIABLES.strPlusInNameAVPI))
             {
                 // AVPI ids are shifted by 5000, so AVPI "200" becomes 5200 (check) and "500"
                 // becomes 5500 (user message).
@@ -1122,101 +1118,75 @@ namespace AnsurESA615Mini
                     case ANSURSTATICVARIABLES.intTestIDLoad:    
                         // With defaults this gives "LE-OPEN-ACDC-PNNC". Applied-part and
                         // measurement-type values are taken from the latest TestOptions read.
-                        string strLoadTestId = ANSURSTATICVARIABLES.strESA615TestcodeLE + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNNC;
-                        return strLoadTestId;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLE + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNNC;
                     case ANSURSTATICVARIABLES.intTestID_normalPolLNCA: 
-                        string strTestID_normalPolLNCA = ANSURSTATICVARIABLES.strESA615TestcodeLENC + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNECNC;
-                        return strTestID_normalPolLNCA;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLENC + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNECNC;
                     case ANSURSTATICVARIABLES.intTestID_normalPolLPECA: 
-                        string strTestID_normalPolLPECA = ANSURSTATICVARIABLES.strESA615TestcodeLPAT + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNECNC;
-                        return strTestID_normalPolLPECA;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLPAT + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNECNC;
                     case ANSURSTATICVARIABLES.intTestID_normalPolLPACA: 
-                        string strTestID_normalPolLPACA = ANSURSTATICVARIABLES.strESA615TestcodeLAUX + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNECNC;
-                        return strTestID_normalPolLPACA;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLAUX + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNECNC;
                     case ANSURSTATICVARIABLES.intTestID_DPNECNC: 
                         return ANSURSTATICVARIABLES.strESA615TestcodeDIFFPNECNC;
                     case ANSURSTATICVARIABLES.intTestIDDirLeak:
                         
                         return ANSURSTATICVARIABLES.strESA615TestcodeDIRLCode + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNECNC;
                     case ANSURSTATICVARIABLES.intTestID_MapTest_normalPolQuestion:  
-                        string stringIntTestIDMapTest_normalPolQuestion = ANSURSTATICVARIABLES.strESA615TestcodeDMAP + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNECNC;
-                        return stringIntTestIDMapTest_normalPolQuestion;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeDMAP + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNECNC;
                     case ANSURSTATICVARIABLES.intLEAKENCPNNO: //PN NO
-                        string strLEAKENCPNNO = ANSURSTATICVARIABLES.strESA615TestcodeLE + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNNO;
-                        return strLEAKENCPNNO;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLE + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNNO;
                     case ANSURSTATICVARIABLES.intLPAPNMeasurenOnPatient: 
-                        string strLPAPNMeasurenOnPatient = ANSURSTATICVARIABLES.strESA615TestcodeLENC + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNECNO;
-                        return strLPAPNMeasurenOnPatient;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLENC + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNECNO;
                     case ANSURSTATICVARIABLES.intTestID_patientAuxLeakage: 
-                        string strTestID_patientAuxLeakage = ANSURSTATICVARIABLES.strESA615TestcodeLPAT + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNECNO;
-                        return strTestID_patientAuxLeakage;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLPAT + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNECNO;
                     case ANSURSTATICVARIABLES.intLAUXPNCNO: 
-                        string strLAUXPNCNO = ANSURSTATICVARIABLES.strESA615TestcodeLAUX + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNECNO;
-                        return strLAUXPNCNO;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLAUX + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNECNO;
                     case ANSURSTATICVARIABLES.intLPAPNMeasurenOnPatientPEOffstate: 
-                        string strLPAPNMeasurenOnPatientPEOffstate = ANSURSTATICVARIABLES.strESA615TestcodeLENC + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNEONC;
-                        return strLPAPNMeasurenOnPatientPEOffstate;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLENC + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNEONC;
                     case ANSURSTATICVARIABLES.intTestID_patientAuxPEOffState:    
-                        string strTestID_patientAuxPEOffState = ANSURSTATICVARIABLES.strESA615TestcodeLPAT + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNEONC;
-                        return strTestID_patientAuxPEOffState;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLPAT + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNEONC;
                     case ANSURSTATICVARIABLES.intLAUXPNEONC:    //PN EO NC
-                        string strLAUXPNEONC = ANSURSTATICVARIABLES.strESA615TestcodeLAUX + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNEONC;
-                        return strLAUXPNEONC;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLAUX + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNEONC;
                     case ANSURSTATICVARIABLES.intDPEONC: 
                         return ANSURSTATICVARIABLES.strESA615TestcodeDIFFPEONC;
                     case ANSURSTATICVARIABLES.intDIRTLPEONC:  //Direct Leakage
                         return ANSURSTATICVARIABLES.strESA615TestcodeDIRLCode + _strMeasType + "-" + ANSURSTATICVARIABLES.strPNEONC;
                     case ANSURSTATICVARIABLES.intLEAKENCPRO:
-                        string strLEAKENCPRO = ANSURSTATICVARIABLES.strESA615TestcodeLE + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRNC;
-                        return strLEAKENCPRO;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLE + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRNC;
                     case ANSURSTATICVARIABLES.intLPAPMeasurenOnPatientPEOnstate:
-                        string strLPAPMeasurenOnPatientPEOnstate = ANSURSTATICVARIABLES.strESA615TestcodeLENC + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRECNC;
-                        return strLPAPMeasurenOnPatientPEOnstate;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLENC + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRECNC;
                     case ANSURSTATICVARIABLES.intLEAKPATPRECNC:
-                        string strLEAKPATPRECNC = ANSURSTATICVARIABLES.strESA615TestcodeLPAT + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRECNC;
-                        return strLEAKPATPRECNC;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLPAT + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRECNC;
                     case ANSURSTATICVARIABLES.intLAUXPRECNC:
-                        string strLAUXPRECNC = ANSURSTATICVARIABLES.strESA615TestcodeLAUX + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRECNC;
-                        return strLAUXPRECNC;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLAUX + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRECNC;
                     case ANSURSTATICVARIABLES.intDPRECNC:
                         return ANSURSTATICVARIABLES.strESA615TestcodeDIFFPRECNC;
                     case ANSURSTATICVARIABLES.intDIRTLPRECNC:  //Direct Leakage
                         return ANSURSTATICVARIABLES.strESA615TestcodeDIRLCode + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRECNC;
                     case ANSURSTATICVARIABLES.intDMAPPRECNC: //DMAP
-                        string stringintDMAPPRECNC = ANSURSTATICVARIABLES.strESA615TestcodeDMAP + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRECNC;
-                        return stringintDMAPPRECNC;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeDMAP + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRECNC;
                     case ANSURSTATICVARIABLES.intLEAKENCPRNO:
-                        string strLEAKENCPRNO = ANSURSTATICVARIABLES.strESA615TestcodeLE + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRNO;
-                        return strLEAKENCPRNO;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLE + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRNO;
                     case ANSURSTATICVARIABLES.intLPAPMsrPatientLeaCuncturalPRNOtype:
-                        string strLPAPMsrPatientLeaCuncturalPRNOtype = ANSURSTATICVARIABLES.strESA615TestcodeLENC + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRECNO;
-                        return strLPAPMsrPatientLeaCuncturalPRNOtype;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLENC + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRECNO;
                     case ANSURSTATICVARIABLES.intLEAKPATPRNO:
-                        string strLEAKPATPRNO = ANSURSTATICVARIABLES.strESA615TestcodeLPAT + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRECNO;
-                        return strLEAKPATPRNO;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLPAT + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRECNO;
                     case ANSURSTATICVARIABLES.intLAUXPRNO:
-                        string strLAUXPRNO = ANSURSTATICVARIABLES.strESA615TestcodeLAUX + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRECNO;
-                        return strLAUXPRNO;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLAUX + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPRECNO;
                     case ANSURSTATICVARIABLES.intLPAPMsrPatientLeaCuncturalOffstate:
-                        string strLPAPMsrPatientLeaCuncturalOffstate = ANSURSTATICVARIABLES.strESA615TestcodeLENC + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPREONC;
-                        return strLPAPMsrPatientLeaCuncturalOffstate;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLENC + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPREONC;
                     case ANSURSTATICVARIABLES.intLEAKPATPRENNC:
-                        string strLEAKPATPRENNC = ANSURSTATICVARIABLES.strESA615TestcodeLPAT + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPREONC;
-                        return strLEAKPATPRENNC;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLPAT + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPREONC;
                     case ANSURSTATICVARIABLES.intLEAKAUXOFFSTATE:
-                        string strLEAKAUXOFFSTATE = ANSURSTATICVARIABLES.strESA615TestcodeLAUX + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPREONC;
-                        return strLEAKAUXOFFSTATE;
+                        return ANSURSTATICVARIABLES.strESA615TestcodeLAUX + _strAppliedParts + "-" + _strMeasType + "-" + ANSURSTATICVARIABLES.strPREONC;
                     case ANSURSTATICVARIABLES.intDPEONC_8:
                         return ANSURSTATICVARIABLES.strESA615TestcodeDIFFPREONC;
                     case ANSURSTATICVARIABLES.intDIRTLPEOFFstate:
                         return ANSURSTATICVARIABLES.strESA615TestcodeDIRLCode + _strMeasType + "-" + ANSURSTATICVARIABLES.strPREONC;
 
                     case ANSURSTATICVARIABLES.intEquipmentCurrentTEST1210:
-                        string strEquipmentCurrentTEST1210 = GetMAPTestTags(intTestID, _strAppliedParts, _strMapPolarity); 
-                        return strEquipmentCurrentTEST1210;
+                        return GetMAPTestTags(intTestID, _strAppliedParts, _strMapPolarity); 
                     case ANSURSTATICVARIABLES.intInsulationPACTest:
-                        string strInsulationPACTest = GetMAPTestTags(intTestID, _strAppliedParts, _strMapPolarity); 
-                        return strInsulationPACTest;
+                        return GetMAPTestTags(intTestID, _strAppliedParts, _strMapPolarity); 
                     case ANSURSTATICVARIABLES.intTestIDSPAT:  
                         return ANSURSTATICVARIABLES.strESA615TestcodeSPAT + _strMeasType + "-" + ANSURSTATICVARIABLES.strECNC;
                     case ANSURSTATICVARIABLES.intTLSAFMsr:
@@ -1433,8 +1403,8 @@ namespace AnsurESA615Mini
                                             // Each limit gives "type,high,low%" for AP tests or
                                             // "high,low%" otherwise. A missing bound becomes "-",
                                             // for example "B,100,-%".
-                                            sResult += (sHigh == string.Empty ? ANSURSTATICVARIABLES.strUnderscore : sHigh) + "," +
-                                                       (sLow == string.Empty ? ANSURSTATICVARIABLES.strUnderscore : sLow) + "%";
+                                            sResult += (sHigh == string.Empty ? ANSURSTATICVARIABLES.strHyphen : sHigh) + "," +
+                                                       (sLow == string.Empty ? ANSURSTATICVARIABLES.strHyphen : sLow) + "%";
 
                                             sLow = string.Empty;
                                             sHigh = string.Empty;
@@ -1507,8 +1477,7 @@ namespace AnsurESA615Mini
                                             }
                                             break;
                                         case ANSURSTATICVARIABLES.strMeasTypeTag:
-                                            string tempMeasType = xmlReader.Value;
-                                            switch (tempMeasType)
+                                            switch (xmlReader.Value)
                                             {
                                                 case "0":
                                                     _strMeasType = ANSURSTATICVARIABLES.strACDC;
@@ -1530,8 +1499,7 @@ namespace AnsurESA615Mini
                                             if (!_boolIsInsulationResistance||_boolIsTestVoltage)
                                                 break;
 
-                                            string strTestVolt = xmlReader.Value;
-                                            switch (strTestVolt)
+                                            switch (xmlReader.Value)
                                             {
                                                 case "0":
                                                     _chtCustomInformation[ANSURSTATICVARIABLES.strCUSTOMINFOINSVOLTAGE] = ANSURSTATICVARIABLES.strInsVoltage500;
@@ -1546,8 +1514,7 @@ namespace AnsurESA615Mini
                                             _boolIsTestVoltage = true;
                                             break;
                                         case ANSURSTATICVARIABLES.strAppliedPartsTag:
-                                            string tempAppliedParts = xmlReader.Value;
-                                            switch (tempAppliedParts)
+                                            switch (xmlReader.Value)
                                             {
                                                 case "0":
                                                     _strAppliedParts = ANSURSTATICVARIABLES.strUnGnd;
@@ -1649,8 +1616,7 @@ namespace AnsurESA615Mini
                 string sAPType = string.Empty;
                 string sNumAP = string.Empty;
 
-                string strGroups = xmlReader.ReadOuterXml();
-                ArrayList lstAppliedPart = ParseAndPrepareModuelRawData(strGroups);
+                ArrayList lstAppliedPart = ParseAndPrepareModuelRawData(xmlReader.ReadOuterXml());
 
                 for (int i = 0; i < lstAppliedPart.Count; i++)
                 {
@@ -1811,8 +1777,7 @@ namespace AnsurESA615Mini
 
                     for (int i = 0; i < iTempLeads; i++)
                     {
-                        AppliedPart tempAPart = InitializeApplierPart(xmlMinNode.InnerText, xmlNode.Attributes[ANSURSTATICVARIABLES.strCLASS].Value, 1, false);
-                        response.Add(tempAPart);
+                        response.Add(InitializeApplierPart(xmlMinNode.InnerText, xmlNode.Attributes[ANSURSTATICVARIABLES.strCLASS].Value, 1, false));
                     }
                 }
                 else if (xmlNode.Name.Equals(ANSURSTATICVARIABLES.strMODULE) && xmlNode.Attributes[ANSURSTATICVARIABLES.strGROUP] != null &&
@@ -1858,15 +1823,13 @@ namespace AnsurESA615Mini
 
             if (bTied)
             {
-                AppliedPart temp = InitializeApplierPart(parentNode.ChildNodes[0].ChildNodes[0].InnerText, parentNode.Attributes[ANSURSTATICVARIABLES.strCLASS].Value, parentNode.ChildNodes.Count, false);
-                response.Add(temp);
+                response.Add(InitializeApplierPart(parentNode.ChildNodes[0].ChildNodes[0].InnerText, parentNode.Attributes[ANSURSTATICVARIABLES.strCLASS].Value, parentNode.ChildNodes.Count, false));
             }
             else
             {
                 for (int i = 1; i <= iTiedLeads; i++)
                 {
-                    AppliedPart temp1 = InitializeApplierPart(parentNode.ChildNodes[0].ChildNodes[0].InnerText, parentNode.Attributes[ANSURSTATICVARIABLES.strCLASS].Value, 1, false);
-                    response.Add(temp1);
+                    response.Add(InitializeApplierPart(parentNode.ChildNodes[0].ChildNodes[0].InnerText, parentNode.Attributes[ANSURSTATICVARIABLES.strCLASS].Value, 1, false));
                 }
             }
         }
@@ -1932,8 +1895,7 @@ namespace AnsurESA615Mini
                                 {
                                     if (xmlReader.Name == ANSURSTATICVARIABLES.strXMLStatus)
                                     {
-                                        string XMLStatus = xmlReader.Value;
-                                        switch (XMLStatus)
+                                        switch (xmlReader.Value)
                                         {
                                             case ANSURSTATICVARIABLES.strXMLPassValue: break;
                                             case ANSURSTATICVARIABLES.strXMLFailValue: break;
@@ -1998,8 +1960,8 @@ namespace AnsurESA615Mini
             CustomHashTable chtTestOptimized = null;
             _boolIsFirstElement = true;
             string strExptVal = ANSURSTATICVARIABLES.strESA615UserMessageTestExpValue;  
-            string istr = ANSURSTATICVARIABLES.strXMLTestTag;
-            string iend = ANSURSTATICVARIABLES.strXMLTestElenmentStartingTagend;
+            string strTestTag = ANSURSTATICVARIABLES.strXMLTestTag;
+            string strTagEnd = ANSURSTATICVARIABLES.strXMLTestElenmentStartingTagend;
             string strEnd = ANSURSTATICVARIABLES.strXMLEndtag;
             System.Xml.XmlReader xmlReader = null;
 
@@ -2172,10 +2134,10 @@ namespace AnsurESA615Mini
                 // default "9", gets neither pair.
                 if (_strStandard == ANSURSTATICVARIABLES.strStandard1psch || _strStandard == ANSURSTATICVARIABLES.strStandard2psch)
                 {
-                    chtAnsurEstimator.Add(ANSURSTATICVARIABLES.stringALOAD, istr + ANSURSTATICVARIABLES.strALOAD + iend);
+                    chtAnsurEstimator.Add(ANSURSTATICVARIABLES.stringALOAD, strTestTag + ANSURSTATICVARIABLES.strALOAD + strTagEnd);
                     chtAnsurEstimator.Add(ANSURSTATICVARIABLES.stringALOADV, strExptVal);
                     chtAnsurEstimator.Add(ANSURSTATICVARIABLES.stringALOADC, strEnd);
-                    chtAnsurEstimator.Add(ANSURSTATICVARIABLES.stringAGFI, istr + ANSURSTATICVARIABLES.strAGFI + iend);
+                    chtAnsurEstimator.Add(ANSURSTATICVARIABLES.stringAGFI, strTestTag + ANSURSTATICVARIABLES.strAGFI + strTagEnd);
                     chtAnsurEstimator.Add(ANSURSTATICVARIABLES.stringAGFIV, strExptVal);
                     chtAnsurEstimator.Add(ANSURSTATICVARIABLES.stringAGFIC, strEnd);
                 }
@@ -2184,10 +2146,10 @@ namespace AnsurESA615Mini
                     _strStandard == ANSURSTATICVARIABLES.strStandard5psch || _strStandard == ANSURSTATICVARIABLES.strStandard6psch ||
                     _strStandard == ANSURSTATICVARIABLES.strStandard7psch || _strStandard == ANSURSTATICVARIABLES.strStandard8psch)
                 {
-                    chtAnsurEstimator.Add(ANSURSTATICVARIABLES.stringBIEC, istr + ANSURSTATICVARIABLES.strTesteobjectidLOAD + iend);
+                    chtAnsurEstimator.Add(ANSURSTATICVARIABLES.stringBIEC, strTestTag + ANSURSTATICVARIABLES.strTesteobjectidLOAD + strTagEnd);
                     chtAnsurEstimator.Add(ANSURSTATICVARIABLES.stringBIEC_VALUE, strExptVal);
                     chtAnsurEstimator.Add(ANSURSTATICVARIABLES.stringEIEC, strEnd);
-                    chtAnsurEstimator.Add(ANSURSTATICVARIABLES.stringBGFIEC, istr + ANSURSTATICVARIABLES.strGFI10 + iend);
+                    chtAnsurEstimator.Add(ANSURSTATICVARIABLES.stringBGFIEC, strTestTag + ANSURSTATICVARIABLES.strGFI10 + strTagEnd);
                     chtAnsurEstimator.Add(ANSURSTATICVARIABLES.stringGFIEC_VALUE, strExptVal);
                     chtAnsurEstimator.Add(ANSURSTATICVARIABLES.stringEGFIEC, strEnd);
                 }
@@ -2259,7 +2221,7 @@ namespace AnsurESA615Mini
            {
                // The first ENCL-MSGE and its rows are kept. Each later ENCL-MSGE is dropped with
                // its next two rows (value and close).
-               if (list[i] == "<TEST=ENCL-MSGE>")
+               if (list[i] == ANSURSTATICVARIABLES.strENCL_MSGE)
                {
                    counter++;
                    if (counter > 2)
@@ -2288,25 +2250,25 @@ namespace AnsurESA615Mini
         /// </summary>
         private CustomHashTable ArrangeTestElements(CustomHashTable chtRawTemplate)
         {
-            CustomHashTable Idex = new CustomHashTable();
-            CustomHashTable IdexNotAdded = new CustomHashTable();
-            CustomHashTable IdexNotAdded1 = new CustomHashTable();
-            CustomHashTable IdexNotAdded2 = new CustomHashTable();
-            CustomHashTable IdexNotAdded3 = new CustomHashTable();
-            CustomHashTable IdexNotAdded4 = new CustomHashTable();
+            CustomHashTable chtMainRows = new CustomHashTable();
+            CustomHashTable chtPowerOnRows = new CustomHashTable();
+            CustomHashTable chtPowerOffRows = new CustomHashTable();
+            CustomHashTable chtReversePolRows = new CustomHashTable();
+            CustomHashTable chtSecondPowerRows = new CustomHashTable();
+            CustomHashTable chtMergedRows = new CustomHashTable();
             Dictionary<string, string> chtTemparray = new Dictionary<string, string>();
             CustomHashTable chtTemparray1 = new CustomHashTable();
-            bool PP1T = false;
-            bool PP2T = false;
-            bool PPRE = false;
-            bool PPON = false;
+            bool boolInPowerOn = false;
+            bool boolInPowerOff = false;
+            bool boolInReversePol = false;
+            bool boolInSecondPower = false;
 
-            bool BeginsAdd = false;
-            bool BeginsSkip = false;
+            bool boolSkipRepeatPowerOff = false;
+            bool boolSkipRepeatPowerOn = false;
 
-            bool EndsAdd = false;
+            bool boolSkipRepeatSecondPower = false;
 
-            bool StartsAdd = false;
+            bool boolSkipRepeatReversePol = false;
 
             string sKey = string.Empty;
 
@@ -2324,10 +2286,10 @@ namespace AnsurESA615Mini
                         || sKey.Contains("INSAP-PE") || sKey.Contains("INSM-AP") || sKey.Contains("INSM-NE") || sKey.Contains("INS-APNE")
                         || sKey.Contains("SPAT") || sKey.Contains("LSAF"))
                     {
-                        PP1T = false;
-                        PP2T = false;
-                        PPRE = false;
-                        PPON = false;
+                        boolInPowerOn = false;
+                        boolInPowerOff = false;
+                        boolInReversePol = false;
+                        boolInSecondPower = false;
                     }
                     #endregion  --------------
 
@@ -2343,13 +2305,13 @@ namespace AnsurESA615Mini
 
                         else
                         {
-                            BeginsSkip = true;
+                            boolSkipRepeatPowerOn = true;
                         }
 
-                        PP1T = true;
-                        PP2T = false;
-                        PPRE = false;
-                        PPON = false;
+                        boolInPowerOn = true;
+                        boolInPowerOff = false;
+                        boolInReversePol = false;
+                        boolInSecondPower = false;
                     }
                     #endregion --------
 
@@ -2362,12 +2324,12 @@ namespace AnsurESA615Mini
                         }
                         else
                         {
-                            BeginsAdd = true;
+                            boolSkipRepeatPowerOff = true;
                         }
-                        PP1T = false;
-                        PP2T = true;
-                        PPRE = false;
-                        PPON = false;
+                        boolInPowerOn = false;
+                        boolInPowerOff = true;
+                        boolInReversePol = false;
+                        boolInSecondPower = false;
                     }
                     #endregion ---------
 
@@ -2380,12 +2342,12 @@ namespace AnsurESA615Mini
                         }
                         else
                         {
-                            StartsAdd = true;
+                            boolSkipRepeatReversePol = true;
                         }
-                        PP1T = false;
-                        PP2T = false;
-                        PPRE = true;
-                        PPON = false;
+                        boolInPowerOn = false;
+                        boolInPowerOff = false;
+                        boolInReversePol = true;
+                        boolInSecondPower = false;
                     }
                     #endregion ------------
 
@@ -2398,12 +2360,12 @@ namespace AnsurESA615Mini
                         }
                         else
                         {
-                            EndsAdd = true;
+                            boolSkipRepeatSecondPower = true;
                         }
-                        PP1T = false;
-                        PP2T = false;
-                        PPRE = false;
-                        PPON = true;
+                        boolInPowerOn = false;
+                        boolInPowerOff = false;
+                        boolInReversePol = false;
+                        boolInSecondPower = true;
                     }
                     #endregion -------
 
@@ -2414,94 +2376,94 @@ namespace AnsurESA615Mini
                         // row. The message joins that element's group.
                         if (chtRawTemplate[i + 3].ToString().Contains("PWR-ON1-MSGE"))
                         {
-                            PP1T = true;
-                            PP2T = false;
-                            PPRE = false;
-                            PPON = false;
+                            boolInPowerOn = true;
+                            boolInPowerOff = false;
+                            boolInReversePol = false;
+                            boolInSecondPower = false;
                         }
                         else if (chtRawTemplate[i + 3].ToString().Contains("PWR-OFF1H-MSGE"))
                         {
-                            PP1T = false;
-                            PP2T = true;
-                            PPRE = false;
-                            PPON = false;
+                            boolInPowerOn = false;
+                            boolInPowerOff = true;
+                            boolInReversePol = false;
+                            boolInSecondPower = false;
                         }
                         else if (chtRawTemplate[i + 3].ToString().Contains("REVPOLNOW"))
                         {
-                            PP1T = false;
-                            PP2T = false;
-                            PPRE = true;
-                            PPON = false;
+                            boolInPowerOn = false;
+                            boolInPowerOff = false;
+                            boolInReversePol = true;
+                            boolInSecondPower = false;
                         }
                         else if (chtRawTemplate[i + 3].ToString().Contains("PWR-ON2-MSGE") || chtRawTemplate[i + 3].ToString().Contains("PWR-OFF2H-MSGE"))
                         {
-                            PP1T = false;
-                            PP2T = false;
-                            PPRE = false;
-                            PPON = true;
+                            boolInPowerOn = false;
+                            boolInPowerOff = false;
+                            boolInReversePol = false;
+                            boolInSecondPower = true;
                         }
                     }
                     #endregion
 
-                    if (PP1T == true)
+                    if (boolInPowerOn == true)
                     {
-                        if (BeginsSkip == false)
+                        if (boolSkipRepeatPowerOn == false)
                         {
-                            IdexNotAdded.Add(chtRawTemplate.GetKeyName(i).ToString(), chtRawTemplate[i].ToString());
+                            chtPowerOnRows.Add(chtRawTemplate.GetKeyName(i).ToString(), chtRawTemplate[i].ToString());
                         }
                         else
                         {
                             // Five more rows are skipped after this one, covering the repeated
                             // pair of three-row prompts.
                             i = i + 5;
-                            BeginsSkip = false;
+                            boolSkipRepeatPowerOn = false;
                         }
                     }
 
-                    else if (PP2T == true)
+                    else if (boolInPowerOff == true)
                     {
-                        if (BeginsAdd == false)
+                        if (boolSkipRepeatPowerOff == false)
                         {
-                            IdexNotAdded1.Add(chtRawTemplate.GetKeyName(i).ToString(), chtRawTemplate[i].ToString());
+                            chtPowerOffRows.Add(chtRawTemplate.GetKeyName(i).ToString(), chtRawTemplate[i].ToString());
                         }
                         else
                         {
-                            BeginsAdd = false;
+                            boolSkipRepeatPowerOff = false;
                             i = i + 5;
                         }
                     }
 
-                    else if (PPRE == true)
+                    else if (boolInReversePol == true)
                     {
-                        if (StartsAdd == false)
+                        if (boolSkipRepeatReversePol == false)
                         {
-                            IdexNotAdded2.Add(chtRawTemplate.GetKeyName(i).ToString(), chtRawTemplate[i].ToString());
+                            chtReversePolRows.Add(chtRawTemplate.GetKeyName(i).ToString(), chtRawTemplate[i].ToString());
                         }
                         else
                         {
                             // The reverse-polarity prompt is a single three-row element, so two
                             // more rows are skipped.
                             i = i + 2;
-                            StartsAdd = false;
+                            boolSkipRepeatReversePol = false;
                         }
 
                     }
 
-                    else if (PPON == true)
+                    else if (boolInSecondPower == true)
                     {
-                        if (EndsAdd == false)
+                        if (boolSkipRepeatSecondPower == false)
                         {
-                            IdexNotAdded3.Add(chtRawTemplate.GetKeyName(i).ToString(), chtRawTemplate[i].ToString());
+                            chtSecondPowerRows.Add(chtRawTemplate.GetKeyName(i).ToString(), chtRawTemplate[i].ToString());
                         }
                         else
                         {
-                            EndsAdd = false;
+                            boolSkipRepeatSecondPower = false;
                             i = i + 5;
                         }
                     }
                     else
                     {
-                        Idex.Add(chtRawTemplate.GetKeyName(i).ToString(), chtRawTemplate[i].ToString());
+                        chtMainRows.Add(chtRawTemplate.GetKeyName(i).ToString(), chtRawTemplate[i].ToString());
                     }
 
                 }
@@ -2510,52 +2472,52 @@ namespace AnsurESA615Mini
                 // and second-power groups. Keys are renumbered from 0.
                 int sortKey = 0;
 
-                for (int i = 0; i < Idex.Count; i++)
+                for (int i = 0; i < chtMainRows.Count; i++)
                 {
-                    IdexNotAdded4.Add(i.ToString(), Idex[i].ToString());
+                    chtMergedRows.Add(i.ToString(), chtMainRows[i].ToString());
                     sortKey = i;
                 }
 
-                if (IdexNotAdded != null)
+                if (chtPowerOnRows != null)
                 {
-                    for (int i = 0; i < IdexNotAdded.Count; i++)
+                    for (int i = 0; i < chtPowerOnRows.Count; i++)
                     {
                         sortKey++;
-                        IdexNotAdded4.Add((sortKey).ToString(), IdexNotAdded[i].ToString());
+                        chtMergedRows.Add((sortKey).ToString(), chtPowerOnRows[i].ToString());
                     }
                 }
 
-                if (IdexNotAdded1 != null)
+                if (chtPowerOffRows != null)
                 {
-                    for (int i = 0; i < IdexNotAdded1.Count; i++)
+                    for (int i = 0; i < chtPowerOffRows.Count; i++)
                     {
                         sortKey++;
-                        IdexNotAdded4.Add((sortKey).ToString(), IdexNotAdded1[i].ToString());
+                        chtMergedRows.Add((sortKey).ToString(), chtPowerOffRows[i].ToString());
                     }
                 }
-                if (IdexNotAdded2 != null)
+                if (chtReversePolRows != null)
                 {
-                    for (int i = 0; i < IdexNotAdded2.Count; i++)
+                    for (int i = 0; i < chtReversePolRows.Count; i++)
                     {
                         sortKey++;
-                        IdexNotAdded4.Add((sortKey).ToString(), IdexNotAdded2[i].ToString());
+                        chtMergedRows.Add((sortKey).ToString(), chtReversePolRows[i].ToString());
                     }
                 }
-                if (IdexNotAdded3 != null)
+                if (chtSecondPowerRows != null)
                 {
-                    for (int i = 0; i < IdexNotAdded3.Count; i++)
+                    for (int i = 0; i < chtSecondPowerRows.Count; i++)
                     {
                         sortKey++;
-                        IdexNotAdded4.Add((sortKey).ToString(), IdexNotAdded3[i].ToString());
+                        chtMergedRows.Add((sortKey).ToString(), chtSecondPowerRows[i].ToString());
                     }
                 }
 
                 int iCounter = 1;
                 int xCount = 1;
                 List<string> list = new List<string>();
-                for (int i = 0; i < IdexNotAdded4.Count; i++)
+                for (int i = 0; i < chtMergedRows.Count; i++)
                 {
-                    list.Add(IdexNotAdded4[i].ToString());
+                    list.Add(chtMergedRows[i].ToString());
                 }
                 // The duplicate ENCL-MSGE removal is repeated on the regrouped list, with the same
                 // three-row rule.
@@ -2881,7 +2843,7 @@ namespace AnsurESA615Mini
         public const string strLimitCheckTestIdAutoSquence = "600";
         public const string strLimitUserMsgPowerReferenceTestIdAutoSquence = "700";
         public const string strInsulationResistanceTestId = "800";
-        public const string intTestIDMAPTest = "1200";
+        public const string strTestIDMAPTest = "1200";
         public const string strLimitUserMsgTestIDAutoSquence = "1900";
         #endregion
 
@@ -3186,7 +3148,7 @@ namespace AnsurESA615Mini
         public const string strDC = "DC";
         public const string strUnGnd = "OPEN";
         public const string strGnd = "GND";
-        public const string strUnderscore = "-";
+        public const string strHyphen = "-";
         public const string strNA = "NA";
         public const string strPF = "PF";
         public const string strPFNA = "PFNA";

@@ -549,9 +549,7 @@ namespace AnsurESA615Mini.Framework
             // Throws FileNotFoundException if the file is missing. That exception is not caught
             // here, so it goes back to OnApplicationStart.
             System.Diagnostics.FileVersionInfo v = System.Diagnostics.FileVersionInfo.GetVersionInfo(strAnsurPath + "Ansur.exe");
-            string strAnsurVersion = string.Format("{0}.{1}.{2}", v.FileMajorPart, v.FileMinorPart, v.FilePrivatePart);
-
-            return strAnsurVersion;
+            return string.Format("{0}.{1}.{2}", v.FileMajorPart, v.FileMinorPart, v.FilePrivatePart);
         }
     }
 }

@@ -20,8 +20,7 @@ namespace AnsurESA615Mini.Framework.Util
 
             try
             {
-                RegistryKey rKey = Registry.LocalMachine;
-                using (RegistryKey sKey = rKey.OpenSubKey(KeyName))
+                using (RegistryKey sKey = Registry.LocalMachine.OpenSubKey(KeyName))
                 {
                     // A missing subkey or value makes this throw, which is swallowed, so the
                     // method returns null rather than failing.
