@@ -85,8 +85,7 @@ namespace AnsurESA615Mini
             }
 
             System.Diagnostics.FileVersionInfo info = System.Diagnostics.FileVersionInfo.GetVersionInfo(strApplicationBasePath + "\\" + "ansur.exe");
-            string strCurrentVersion = String.Format("{0}.{1}.{2}",info.FileMajorPart, info.FileMinorPart, info.FilePrivatePart);
-            return strCurrentVersion;
+            return String.Format("{0}.{1}.{2}",info.FileMajorPart, info.FileMinorPart, info.FilePrivatePart);
         }
 
         #endregion Constructor
@@ -121,8 +120,7 @@ namespace AnsurESA615Mini
                             ftStatus = ftdiDeviceClass.OpenByIndex(i);
                             if (ftStatus == FTDI.FT_STATUS.FT_OK)
                             {
-                                bool bOpenStatus = OpenChannel(115200);
-                                if (bOpenStatus)
+                                if (OpenChannel(115200))
                                 {
                                     SendReceiveCommand("UNPAIR", 1);
                                 }
@@ -152,8 +150,7 @@ namespace AnsurESA615Mini
                             ftStatus = ftdiDeviceClass.OpenByIndex(i);
                             if (ftStatus == FTDI.FT_STATUS.FT_OK)
                             {
-                                bool bOpenStatus = OpenChannel(115200);
-                                if (bOpenStatus)
+                                if (OpenChannel(115200))
                                 {
                                     SendReceiveCommand("UNPAIR", 1);
                                 }
@@ -172,11 +169,11 @@ namespace AnsurESA615Mini
 
         #region Public Methods
 
-        private string destAddr = string.Empty;
+        private string strPairCommand = string.Empty;
         /// <summary>
         /// Pair command of the wifi device.
         /// </summary>
-        public string PairCommand { get { return destAddr; } }
+        public string PairCommand { get { return strPairCommand; } }
 
         /// <summary>
         /// Open by serial number of the Wifi device.
@@ -203,8 +200,7 @@ namespace AnsurESA615Mini
                         {
                             for (int i = 0; i < 3; i++)
                             {
-                                string strModelType = SendReceiveZBCommand(strProSimInfo.Split('|')[5]);
-                                if (strModelType.Contains("*"))
+                                if (SendReceiveZBCommand(strProSimInfo.Split('|')[5]).Contains("*"))
                                 {
                                     break;
                                 }
@@ -563,7 +559,7 @@ namespace AnsurESA615Mini
                 } while (ik <= 3);
                 if (ik > 3)
                 {
-                    throw new FrameWorkException(5,"Unable to write the command to the port");
+                    throw new FrameWorkException(ErrorCode.WriteUnsuccessfull,"Unable to write the command to the port");
                 }
                 Idle_Wait(200, false, 0);
 
@@ -707,7 +703,7 @@ namespace AnsurESA615Mini
                 // reach the caller. Any other exception ends in an empty string.
                 if (String.IsNullOrEmpty(strReceived) || strReceived.Contains("\0"))
                 {
-                    throw new FrameWorkException(404, "27136::Instrument not found. Please check that ESA615 is connected and powered ON.");
+                    throw new FrameWorkException(ErrorCode.InstrumentNotResponding, "27136::Instrument not found. Please check that ESA615 is connected and powered ON.");
                 }
                 return strReceived;
             }
@@ -1058,7 +1054,7 @@ namespace AnsurESA615Mini
                 // empty string, never an exception.
                 if (String.IsNullOrEmpty(strReceived) || strReceived.Contains("\0"))
                 {
-                    throw new FrameWorkException(404, "27136::Instrument not found. Please check that ESA615 is connected and powered ON.");
+                    throw new FrameWorkException(ErrorCode.InstrumentNotResponding, "27136::Instrument not found. Please check that ESA615 is connected and powered ON.");
                 }
                 return strReceived;
             }
@@ -1164,7 +1160,7 @@ namespace AnsurESA615Mini
                     strConfigurationCommand = strConfigurationCommand + Environment.NewLine;
                 }
             }
-            if (ftdiDeviceClass.Write((string)strConfigurationCommand, strConfigurationCommand.Length, ref numBytesRead) != FT_STATUS.FT_OK)
+            if (ftdiDeviceClass.Write(strConfigurationCommand, strConfigurationCommand.Length, ref numBytesRead) != FT_STATUS.FT_OK)
             {
                 return false;
             }
@@ -1402,15 +1398,15 @@ namespace AnsurESA615Mini
                                 if (strReceived.Contains("OK"))
                                 {
                                     // PAIR is sent up to three times, 3 s apart, until the reply
-                                    // contains "*". destAddr keeps the last PAIR text and is
+                                    // contains "*". strPairCommand keeps the last PAIR text and is
                                     // exposed through PairCommand. For example, source addresses
                                     // "1234" and "5678" give "PAIR = 1234,5678\r".
                                     for (j = 0; j < 3; j++)
                                     {
-                                        destAddr = "PAIR = " + strSourceHAdd + "," + strSourceLAdd + "\r"; //'Pair = <source hi add>,<source ls add><crlf>
-                                        WriteZigBeeConfiguration(destAddr);
+                                        strPairCommand = "PAIR = " + strSourceHAdd + "," + strSourceLAdd + "\r"; //'Pair = <source hi add>,<source ls add><crlf>
+                                        WriteZigBeeConfiguration(strPairCommand);
                                         System.Threading.Thread.Sleep(3000);
-                                        strReceived = ReadZigBeeData(destAddr);
+                                        strReceived = ReadZigBeeData(strPairCommand);
                                         if (strReceived.Contains("*"))
                                         {
                                             break;

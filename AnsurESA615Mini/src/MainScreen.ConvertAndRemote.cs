@@ -43,9 +43,7 @@ namespace AnsurESA615Mini
                 string success = string.Empty;
                 var fileMoveSuccessful = string.Empty;
                 string failed = string.Empty;
-                string strAllFileName = string.Empty;
-                strAllFileName = txtPrintFileName.Text;
-                strns = strAllFileName.Split(';');
+                strns = txtPrintFileName.Text.Split(';');
                 var path = string.Empty;
                 string fileName = string.Empty;
                 string type = string.Empty;
@@ -186,7 +184,7 @@ namespace AnsurESA615Mini
                             // before it is parsed.
                             if (!validateDTAFile(strns[file]))
                             {
-                                throw new FrameWorkException(1);
+                                throw new FrameWorkException(ErrorCode.InvalidFile);
                             }
                             InstrumentTemplateData objItdData = ReadDataFromFile(strns[file]);
                             // The CSV is saved under the source file's base name in the Ansur
@@ -849,50 +847,50 @@ namespace AnsurESA615Mini
                     // aligned to the right edge of its list.
                     if (_isWireless)
                     {
-                        pictureBox2.Top = llbRefreshTR.Top;
-                        pictureBox2.Left = lvwtestResName.Left + lvwtestResName.Width - pictureBox2.Width;
-                        llbRefreshTR.Left = pictureBox2.Left - llbRefreshTR.Width;
-                        pictureBox2.Visible = true;
+                        picTRConnected.Top = llbRefreshTR.Top;
+                        picTRConnected.Left = lvwtestResName.Left + lvwtestResName.Width - picTRConnected.Width;
+                        llbRefreshTR.Left = picTRConnected.Left - llbRefreshTR.Width;
+                        picTRConnected.Visible = true;
 
-                        pictureBox3.Top = llbRefreshTS.Top;
-                        pictureBox3.Left = lvwtestseqName.Left + lvwtestseqName.Width - pictureBox3.Width;
-                        llbRefreshTS.Left = pictureBox3.Left - llbRefreshTS.Width;
-                        pictureBox3.Visible = true;
+                        picTSConnected.Top = llbRefreshTS.Top;
+                        picTSConnected.Left = lvwtestseqName.Left + lvwtestseqName.Width - picTSConnected.Width;
+                        llbRefreshTS.Left = picTSConnected.Left - llbRefreshTS.Width;
+                        picTSConnected.Visible = true;
 
-                        pictureBox1.Top = llbRefJO.Top;
-                        pictureBox1.Left = lvwJOName.Left + lvwJOName.Width - pictureBox1.Width;
-                        llbRefJO.Left = pictureBox1.Left - llbRefJO.Width;
-                        pictureBox1.Visible = true;
+                        picJOConnected.Top = llbRefJO.Top;
+                        picJOConnected.Left = lvwJOName.Left + lvwJOName.Width - picJOConnected.Width;
+                        llbRefJO.Left = picJOConnected.Left - llbRefJO.Width;
+                        picJOConnected.Visible = true;
                     }
                     else
                     {
-                        pictureBox2.Visible = false;
+                        picTRConnected.Visible = false;
                         llbRefreshTR.Left = lvwtestResName.Left + lvwtestResName.Width - llbRefreshTR.Width;
 
-                        pictureBox3.Visible = false;
+                        picTSConnected.Visible = false;
                         llbRefreshTS.Left = lvwtestseqName.Left + lvwtestseqName.Width - llbRefreshTS.Width;
 
-                        pictureBox1.Visible = false;
+                        picJOConnected.Visible = false;
                         llbRefJO.Left = lvwJOName.Left + lvwJOName.Width - llbRefJO.Width;
                     }
                 }
                 else
                 {
 
-                    pictureBox2.Top = llbRefreshTR.Top;
-                    pictureBox2.Left = lvwtestResName.Left + lvwtestResName.Width - pictureBox2.Width;
-                    llbRefreshTR.Left = pictureBox2.Left - llbRefreshTR.Width;
-                    pictureBox2.Visible = true;
+                    picTRConnected.Top = llbRefreshTR.Top;
+                    picTRConnected.Left = lvwtestResName.Left + lvwtestResName.Width - picTRConnected.Width;
+                    llbRefreshTR.Left = picTRConnected.Left - llbRefreshTR.Width;
+                    picTRConnected.Visible = true;
 
-                    pictureBox3.Top = llbRefreshTS.Top;
-                    pictureBox3.Left = lvwtestseqName.Left + lvwtestseqName.Width - pictureBox3.Width;
-                    llbRefreshTS.Left = pictureBox3.Left - llbRefreshTS.Width;
-                    pictureBox3.Visible = true;
+                    picTSConnected.Top = llbRefreshTS.Top;
+                    picTSConnected.Left = lvwtestseqName.Left + lvwtestseqName.Width - picTSConnected.Width;
+                    llbRefreshTS.Left = picTSConnected.Left - llbRefreshTS.Width;
+                    picTSConnected.Visible = true;
 
-                    pictureBox1.Top = llbRefJO.Top;
-                    pictureBox1.Left = lvwJOName.Left + lvwJOName.Width - pictureBox1.Width;
-                    llbRefJO.Left = pictureBox1.Left - llbRefJO.Width;
-                    pictureBox1.Visible = true;
+                    picJOConnected.Top = llbRefJO.Top;
+                    picJOConnected.Left = lvwJOName.Left + lvwJOName.Width - picJOConnected.Width;
+                    llbRefJO.Left = picJOConnected.Left - llbRefJO.Width;
+                    picJOConnected.Visible = true;
                     // Over the wireless link or a ZigBee bridge ("Z" entry) the wireless icons,
                     // whose menu disconnects, stand in front of the connection icons.
                     picbaZIG.Visible = picbbZIG.Visible = picbcZIG.Visible = _isWireless || _strInstrumentInfo.Contains("|Z|");

@@ -12,13 +12,13 @@ namespace AnsurESA615Mini
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainScreen));
             this.tabESA615MiniPlugIn = new System.Windows.Forms.TabControl();
             this.tabtestresults = new System.Windows.Forms.TabPage();
-            this.groupBox4 = new System.Windows.Forms.GroupBox();
+            this.grpPrintTR = new System.Windows.Forms.GroupBox();
             this.lblBrowseTRFile = new System.Windows.Forms.Label();
             this.lblPrintTittle = new System.Windows.Forms.Label();
             this.txtPrintTittle = new System.Windows.Forms.TextBox();
             this.txtPrintFileName = new System.Windows.Forms.TextBox();
             this.btnBrowseFile = new System.Windows.Forms.Button();
-            this.groupBox3 = new System.Windows.Forms.GroupBox();
+            this.grpConvertTR = new System.Windows.Forms.GroupBox();
             this.cmbForDTAandCSVconverion = new System.Windows.Forms.ComboBox();
             this.btnConvert = new System.Windows.Forms.Button();
             this.label3 = new System.Windows.Forms.Label();
@@ -27,7 +27,7 @@ namespace AnsurESA615Mini
             this.picbaZIG = new System.Windows.Forms.PictureBox();
             this.DisconnectMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.disconnectToolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
-            this.pictureBox2 = new System.Windows.Forms.PictureBox();
+            this.picTRConnected = new System.Windows.Forms.PictureBox();
             this.lblconnectmsg02 = new System.Windows.Forms.Label();
             this.btndeleteTR = new System.Windows.Forms.Button();
             this.llbRefreshTR = new System.Windows.Forms.LinkLabel();
@@ -59,7 +59,7 @@ namespace AnsurESA615Mini
             this.lvwtestseqName = new System.Windows.Forms.ListView();
             this.llbRefreshTS = new System.Windows.Forms.LinkLabel();
             this.chkslaTS = new System.Windows.Forms.CheckBox();
-            this.pictureBox3 = new System.Windows.Forms.PictureBox();
+            this.picTSConnected = new System.Windows.Forms.PictureBox();
             this.btngetTS = new System.Windows.Forms.Button();
             this.btnprintTS = new System.Windows.Forms.Button();
             this.btnmodifyTS = new System.Windows.Forms.Button();
@@ -69,10 +69,10 @@ namespace AnsurESA615Mini
             this.grpSendJO = new System.Windows.Forms.GroupBox();
             this.lblJobStandard = new System.Windows.Forms.Label();
             this.cboJobStandard = new System.Windows.Forms.ComboBox();
-            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.grptestmodeJO = new System.Windows.Forms.GroupBox();
             this.rdoJboStep = new System.Windows.Forms.RadioButton();
             this.rdoJboAuto = new System.Windows.Forms.RadioButton();
-            this.groupBox2 = new System.Windows.Forms.GroupBox();
+            this.grptestspeedJO = new System.Windows.Forms.GroupBox();
             this.rdoJboNormal = new System.Windows.Forms.RadioButton();
             this.rdoJboRapid = new System.Windows.Forms.RadioButton();
             this.btnUploadJO = new System.Windows.Forms.Button();
@@ -88,7 +88,7 @@ namespace AnsurESA615Mini
             this.lvwJOName = new System.Windows.Forms.ListView();
             this.llbRefJO = new System.Windows.Forms.LinkLabel();
             this.chkslaJO = new System.Windows.Forms.CheckBox();
-            this.pictureBox1 = new System.Windows.Forms.PictureBox();
+            this.picJOConnected = new System.Windows.Forms.PictureBox();
             this.tabUploadFW = new System.Windows.Forms.TabPage();
             this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.disconnectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -110,12 +110,12 @@ namespace AnsurESA615Mini
             this.lblClickDelete = new System.Windows.Forms.Label();
             this.tabESA615MiniPlugIn.SuspendLayout();
             this.tabtestresults.SuspendLayout();
-            this.groupBox4.SuspendLayout();
-            this.groupBox3.SuspendLayout();
+            this.grpPrintTR.SuspendLayout();
+            this.grpConvertTR.SuspendLayout();
             this.grptestResults.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picbaZIG)).BeginInit();
             this.DisconnectMenu.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picTRConnected)).BeginInit();
             this.GrpGetTR.SuspendLayout();
             this.tabtestseq.SuspendLayout();
             this.grpsendTS.SuspendLayout();
@@ -123,14 +123,14 @@ namespace AnsurESA615Mini
             this.grptestspeedTS.SuspendLayout();
             this.grptestseq.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picbbZIG)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox3)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picTSConnected)).BeginInit();
             this.tabJoborder.SuspendLayout();
             this.grpSendJO.SuspendLayout();
-            this.groupBox1.SuspendLayout();
-            this.groupBox2.SuspendLayout();
+            this.grptestmodeJO.SuspendLayout();
+            this.grptestspeedJO.SuspendLayout();
             this.grpJOF.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picbcZIG)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picJOConnected)).BeginInit();
             this.contextMenuStrip1.SuspendLayout();
             this.contextMenuStrip2.SuspendLayout();
             this.contextMenuStrip3.SuspendLayout();
@@ -153,7 +153,7 @@ namespace AnsurESA615Mini
             // 
             // tabtestresults
             // 
-            this.tabtestresults.Controls.Add(this.groupBox4);
+            this.tabtestresults.Controls.Add(this.grpPrintTR);
             this.tabtestresults.Controls.Add(this.grptestResults);
             this.tabtestresults.Location = new System.Drawing.Point(4, 22);
             this.tabtestresults.Name = "tabtestresults";
@@ -163,21 +163,21 @@ namespace AnsurESA615Mini
             this.tabtestresults.Text = "22080::Test Result";
             this.tabtestresults.UseVisualStyleBackColor = true;
             // 
-            // groupBox4
+            // grpPrintTR
             // 
-            this.groupBox4.Controls.Add(this.lblBrowseTRFile);
-            this.groupBox4.Controls.Add(this.lblPrintTittle);
-            this.groupBox4.Controls.Add(this.txtPrintTittle);
-            this.groupBox4.Controls.Add(this.txtPrintFileName);
-            this.groupBox4.Controls.Add(this.btnBrowseFile);
-            this.groupBox4.Controls.Add(this.groupBox3);
-            this.groupBox4.Controls.Add(this.btnPrintTR);
-            this.groupBox4.Location = new System.Drawing.Point(6, 232);
-            this.groupBox4.Name = "groupBox4";
-            this.groupBox4.Size = new System.Drawing.Size(544, 122);
-            this.groupBox4.TabIndex = 12;
-            this.groupBox4.TabStop = false;
-            this.groupBox4.Text = "22088::Print Result";
+            this.grpPrintTR.Controls.Add(this.lblBrowseTRFile);
+            this.grpPrintTR.Controls.Add(this.lblPrintTittle);
+            this.grpPrintTR.Controls.Add(this.txtPrintTittle);
+            this.grpPrintTR.Controls.Add(this.txtPrintFileName);
+            this.grpPrintTR.Controls.Add(this.btnBrowseFile);
+            this.grpPrintTR.Controls.Add(this.grpConvertTR);
+            this.grpPrintTR.Controls.Add(this.btnPrintTR);
+            this.grpPrintTR.Location = new System.Drawing.Point(6, 232);
+            this.grpPrintTR.Name = "grpPrintTR";
+            this.grpPrintTR.Size = new System.Drawing.Size(544, 122);
+            this.grpPrintTR.TabIndex = 12;
+            this.grpPrintTR.TabStop = false;
+            this.grpPrintTR.Text = "22088::Print Result";
             // 
             // lblBrowseTRFile
             // 
@@ -207,7 +207,7 @@ namespace AnsurESA615Mini
             this.txtPrintTittle.Size = new System.Drawing.Size(224, 20);
             this.txtPrintTittle.TabIndex = 13;
             this.txtPrintTittle.WordWrap = false;
-            this.txtPrintTittle.TextChanged += new System.EventHandler(this.textBox2_TextChanged);
+            this.txtPrintTittle.TextChanged += new System.EventHandler(this.txtPrintTittle_TextChanged);
             // 
             // txtPrintFileName
             // 
@@ -230,17 +230,17 @@ namespace AnsurESA615Mini
             this.btnBrowseFile.UseVisualStyleBackColor = true;
             this.btnBrowseFile.Click += new System.EventHandler(this.btnBrowseFile_Click);
             // 
-            // groupBox3
+            // grpConvertTR
             // 
-            this.groupBox3.Controls.Add(this.cmbForDTAandCSVconverion);
-            this.groupBox3.Controls.Add(this.btnConvert);
-            this.groupBox3.Controls.Add(this.label3);
-            this.groupBox3.Location = new System.Drawing.Point(240, 11);
-            this.groupBox3.Name = "groupBox3";
-            this.groupBox3.Size = new System.Drawing.Size(300, 57);
-            this.groupBox3.TabIndex = 10;
-            this.groupBox3.TabStop = false;
-            this.groupBox3.Text = "22090:: Convert *.csv or *.dta";
+            this.grpConvertTR.Controls.Add(this.cmbForDTAandCSVconverion);
+            this.grpConvertTR.Controls.Add(this.btnConvert);
+            this.grpConvertTR.Controls.Add(this.label3);
+            this.grpConvertTR.Location = new System.Drawing.Point(240, 11);
+            this.grpConvertTR.Name = "grpConvertTR";
+            this.grpConvertTR.Size = new System.Drawing.Size(300, 57);
+            this.grpConvertTR.TabIndex = 10;
+            this.grpConvertTR.TabStop = false;
+            this.grpConvertTR.Text = "22090:: Convert *.csv or *.dta";
             // 
             // cmbForDTAandCSVconverion
             // 
@@ -284,7 +284,7 @@ namespace AnsurESA615Mini
             // grptestResults
             // 
             this.grptestResults.Controls.Add(this.picbaZIG);
-            this.grptestResults.Controls.Add(this.pictureBox2);
+            this.grptestResults.Controls.Add(this.picTRConnected);
             this.grptestResults.Controls.Add(this.lblconnectmsg02);
             this.grptestResults.Controls.Add(this.btndeleteTR);
             this.grptestResults.Controls.Add(this.llbRefreshTR);
@@ -327,15 +327,15 @@ namespace AnsurESA615Mini
             this.disconnectToolStripMenuItem3.Text = "Disconnect instrument";
             this.disconnectToolStripMenuItem3.Click += new System.EventHandler(DisconnectMenu_Click);
             // 
-            // pictureBox2
+            // picTRConnected
             // 
-            this.pictureBox2.Image = ((System.Drawing.Image)(resources.GetObject("pictureBox2.Image")));
-            this.pictureBox2.Location = new System.Drawing.Point(514, 15);
-            this.pictureBox2.Name = "pictureBox2";
-            this.pictureBox2.Size = new System.Drawing.Size(22, 18);
-            this.pictureBox2.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
-            this.pictureBox2.TabIndex = 8;
-            this.pictureBox2.TabStop = false;
+            this.picTRConnected.Image = ((System.Drawing.Image)(resources.GetObject("picTRConnected.Image")));
+            this.picTRConnected.Location = new System.Drawing.Point(514, 15);
+            this.picTRConnected.Name = "picTRConnected";
+            this.picTRConnected.Size = new System.Drawing.Size(22, 18);
+            this.picTRConnected.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
+            this.picTRConnected.TabIndex = 8;
+            this.picTRConnected.TabStop = false;
             // 
             // lblconnectmsg02
             // 
@@ -585,7 +585,7 @@ namespace AnsurESA615Mini
             // grptestseq
             // 
             this.grptestseq.Controls.Add(this.picbbZIG);
-            this.grptestseq.Controls.Add(this.pictureBox3);
+            this.grptestseq.Controls.Add(this.picTSConnected);
             this.grptestseq.Controls.Add(this.btnPLTS);
             this.grptestseq.Controls.Add(this.btndeleteTS);
             this.grptestseq.Controls.Add(this.lblconnectmsg03);
@@ -683,15 +683,15 @@ namespace AnsurESA615Mini
             this.chkslaTS.Visible = false;
             this.chkslaTS.CheckedChanged += new System.EventHandler(this.chkslaTS_CheckedChanged);
             // 
-            // pictureBox3
+            // picTSConnected
             // 
-            this.pictureBox3.Image = ((System.Drawing.Image)(resources.GetObject("pictureBox3.Image")));
-            this.pictureBox3.Location = new System.Drawing.Point(514, 15);
-            this.pictureBox3.Name = "pictureBox3";
-            this.pictureBox3.Size = new System.Drawing.Size(22, 18);
-            this.pictureBox3.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
-            this.pictureBox3.TabIndex = 15;
-            this.pictureBox3.TabStop = false;
+            this.picTSConnected.Image = ((System.Drawing.Image)(resources.GetObject("picTSConnected.Image")));
+            this.picTSConnected.Location = new System.Drawing.Point(514, 15);
+            this.picTSConnected.Name = "picTSConnected";
+            this.picTSConnected.Size = new System.Drawing.Size(22, 18);
+            this.picTSConnected.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
+            this.picTSConnected.TabIndex = 15;
+            this.picTSConnected.TabStop = false;
             // 
             // btngetTS
             // 
@@ -759,8 +759,8 @@ namespace AnsurESA615Mini
             // 
             this.grpSendJO.Controls.Add(this.lblJobStandard);
             this.grpSendJO.Controls.Add(this.cboJobStandard);
-            this.grpSendJO.Controls.Add(this.groupBox1);
-            this.grpSendJO.Controls.Add(this.groupBox2);
+            this.grpSendJO.Controls.Add(this.grptestmodeJO);
+            this.grpSendJO.Controls.Add(this.grptestspeedJO);
             this.grpSendJO.Controls.Add(this.btnUploadJO);
             this.grpSendJO.Controls.Add(this.btnBrowseJO);
             this.grpSendJO.Controls.Add(this.labelJO1);
@@ -791,16 +791,16 @@ namespace AnsurESA615Mini
             this.cboJobStandard.Size = new System.Drawing.Size(145, 21);
             this.cboJobStandard.TabIndex = 15;
             // 
-            // groupBox1
+            // grptestmodeJO
             // 
-            this.groupBox1.Controls.Add(this.rdoJboStep);
-            this.groupBox1.Controls.Add(this.rdoJboAuto);
-            this.groupBox1.Location = new System.Drawing.Point(160, 22);
-            this.groupBox1.Name = "groupBox1";
-            this.groupBox1.Size = new System.Drawing.Size(225, 37);
-            this.groupBox1.TabIndex = 13;
-            this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "22102::Test Mode";
+            this.grptestmodeJO.Controls.Add(this.rdoJboStep);
+            this.grptestmodeJO.Controls.Add(this.rdoJboAuto);
+            this.grptestmodeJO.Location = new System.Drawing.Point(160, 22);
+            this.grptestmodeJO.Name = "grptestmodeJO";
+            this.grptestmodeJO.Size = new System.Drawing.Size(225, 37);
+            this.grptestmodeJO.TabIndex = 13;
+            this.grptestmodeJO.TabStop = false;
+            this.grptestmodeJO.Text = "22102::Test Mode";
             // 
             // rdoJboStep
             // 
@@ -823,16 +823,16 @@ namespace AnsurESA615Mini
             this.rdoJboAuto.Text = "22103::Automatic";
             this.rdoJboAuto.UseVisualStyleBackColor = true;
             // 
-            // groupBox2
+            // grptestspeedJO
             // 
-            this.groupBox2.Controls.Add(this.rdoJboNormal);
-            this.groupBox2.Controls.Add(this.rdoJboRapid);
-            this.groupBox2.Location = new System.Drawing.Point(6, 22);
-            this.groupBox2.Name = "groupBox2";
-            this.groupBox2.Size = new System.Drawing.Size(148, 37);
-            this.groupBox2.TabIndex = 14;
-            this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "22099::Test Speed";
+            this.grptestspeedJO.Controls.Add(this.rdoJboNormal);
+            this.grptestspeedJO.Controls.Add(this.rdoJboRapid);
+            this.grptestspeedJO.Location = new System.Drawing.Point(6, 22);
+            this.grptestspeedJO.Name = "grptestspeedJO";
+            this.grptestspeedJO.Size = new System.Drawing.Size(148, 37);
+            this.grptestspeedJO.TabIndex = 14;
+            this.grptestspeedJO.TabStop = false;
+            this.grptestspeedJO.Text = "22099::Test Speed";
             // 
             // rdoJboNormal
             // 
@@ -896,7 +896,7 @@ namespace AnsurESA615Mini
             // grpJOF
             // 
             this.grpJOF.Controls.Add(this.picbcZIG);
-            this.grpJOF.Controls.Add(this.pictureBox1);
+            this.grpJOF.Controls.Add(this.picJOConnected);
             this.grpJOF.Controls.Add(this.lblconnectmsg01);
             this.grpJOF.Controls.Add(this.btnPLJO);
             this.grpJOF.Controls.Add(this.btnPrintJO);
@@ -1000,16 +1000,16 @@ namespace AnsurESA615Mini
             this.chkslaJO.Visible = false;
             this.chkslaJO.CheckedChanged += new System.EventHandler(this.chkSelectJO_CheckedChanged);
             // 
-            // pictureBox1
+            // picJOConnected
             // 
-            this.pictureBox1.Image = ((System.Drawing.Image)(resources.GetObject("pictureBox1.Image")));
-            this.pictureBox1.InitialImage = null;
-            this.pictureBox1.Location = new System.Drawing.Point(514, 15);
-            this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.Size = new System.Drawing.Size(22, 18);
-            this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
-            this.pictureBox1.TabIndex = 7;
-            this.pictureBox1.TabStop = false;
+            this.picJOConnected.Image = ((System.Drawing.Image)(resources.GetObject("picJOConnected.Image")));
+            this.picJOConnected.InitialImage = null;
+            this.picJOConnected.Location = new System.Drawing.Point(514, 15);
+            this.picJOConnected.Name = "picJOConnected";
+            this.picJOConnected.Size = new System.Drawing.Size(22, 18);
+            this.picJOConnected.SizeMode = System.Windows.Forms.PictureBoxSizeMode.CenterImage;
+            this.picJOConnected.TabIndex = 7;
+            this.picJOConnected.TabStop = false;
             // 
             // tabUploadFW
             // 
@@ -1172,15 +1172,15 @@ namespace AnsurESA615Mini
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainScreen_FormClosing);
             this.tabESA615MiniPlugIn.ResumeLayout(false);
             this.tabtestresults.ResumeLayout(false);
-            this.groupBox4.ResumeLayout(false);
-            this.groupBox4.PerformLayout();
-            this.groupBox3.ResumeLayout(false);
-            this.groupBox3.PerformLayout();
+            this.grpPrintTR.ResumeLayout(false);
+            this.grpPrintTR.PerformLayout();
+            this.grpConvertTR.ResumeLayout(false);
+            this.grpConvertTR.PerformLayout();
             this.grptestResults.ResumeLayout(false);
             this.grptestResults.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picbaZIG)).EndInit();
             this.DisconnectMenu.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picTRConnected)).EndInit();
             this.GrpGetTR.ResumeLayout(false);
             this.GrpGetTR.PerformLayout();
             this.tabtestseq.ResumeLayout(false);
@@ -1191,16 +1191,16 @@ namespace AnsurESA615Mini
             this.grptestseq.ResumeLayout(false);
             this.grptestseq.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picbbZIG)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox3)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picTSConnected)).EndInit();
             this.tabJoborder.ResumeLayout(false);
             this.grpSendJO.ResumeLayout(false);
             this.grpSendJO.PerformLayout();
-            this.groupBox1.ResumeLayout(false);
-            this.groupBox2.ResumeLayout(false);
+            this.grptestmodeJO.ResumeLayout(false);
+            this.grptestspeedJO.ResumeLayout(false);
             this.grpJOF.ResumeLayout(false);
             this.grpJOF.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.picbcZIG)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.picJOConnected)).EndInit();
             this.contextMenuStrip1.ResumeLayout(false);
             this.contextMenuStrip2.ResumeLayout(false);
             this.contextMenuStrip3.ResumeLayout(false);
@@ -1211,13 +1211,13 @@ namespace AnsurESA615Mini
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.TabControl tabESA615MiniPlugIn;
         private System.Windows.Forms.TabPage tabtestresults;
-        private System.Windows.Forms.GroupBox groupBox4;
+        private System.Windows.Forms.GroupBox grpPrintTR;
         private System.Windows.Forms.Label lblBrowseTRFile;
         private System.Windows.Forms.Label lblPrintTittle;
         private System.Windows.Forms.TextBox txtPrintTittle;
         private System.Windows.Forms.TextBox txtPrintFileName;
         private System.Windows.Forms.Button btnBrowseFile;
-        private System.Windows.Forms.GroupBox groupBox3;
+        private System.Windows.Forms.GroupBox grpConvertTR;
         private System.Windows.Forms.ComboBox cmbForDTAandCSVconverion;
         private System.Windows.Forms.Button btnConvert;
         private System.Windows.Forms.Label label3;
@@ -1226,7 +1226,7 @@ namespace AnsurESA615Mini
         private System.Windows.Forms.PictureBox picbaZIG;
         private System.Windows.Forms.ContextMenuStrip DisconnectMenu;
         private System.Windows.Forms.ToolStripMenuItem disconnectToolStripMenuItem3;
-        private System.Windows.Forms.PictureBox pictureBox2;
+        private System.Windows.Forms.PictureBox picTRConnected;
         private System.Windows.Forms.Label lblconnectmsg02;
         private System.Windows.Forms.Button btndeleteTR;
         private System.Windows.Forms.LinkLabel llbRefreshTR;
@@ -1258,7 +1258,7 @@ namespace AnsurESA615Mini
         private System.Windows.Forms.ListView lvwtestseqName;
         private System.Windows.Forms.LinkLabel llbRefreshTS;
         private System.Windows.Forms.CheckBox chkslaTS;
-        private System.Windows.Forms.PictureBox pictureBox3;
+        private System.Windows.Forms.PictureBox picTSConnected;
         private System.Windows.Forms.Button btngetTS;
         private System.Windows.Forms.Button btnprintTS;
         private System.Windows.Forms.Button btnmodifyTS;
@@ -1268,10 +1268,10 @@ namespace AnsurESA615Mini
         private System.Windows.Forms.GroupBox grpSendJO;
         private System.Windows.Forms.Label lblJobStandard;
         private System.Windows.Forms.ComboBox cboJobStandard;
-        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.GroupBox grptestmodeJO;
         private System.Windows.Forms.RadioButton rdoJboStep;
         private System.Windows.Forms.RadioButton rdoJboAuto;
-        private System.Windows.Forms.GroupBox groupBox2;
+        private System.Windows.Forms.GroupBox grptestspeedJO;
         private System.Windows.Forms.RadioButton rdoJboNormal;
         private System.Windows.Forms.RadioButton rdoJboRapid;
         private System.Windows.Forms.Button btnUploadJO;
@@ -1287,7 +1287,7 @@ namespace AnsurESA615Mini
         private System.Windows.Forms.ListView lvwJOName;
         private System.Windows.Forms.LinkLabel llbRefJO;
         private System.Windows.Forms.CheckBox chkslaJO;
-        private System.Windows.Forms.PictureBox pictureBox1;
+        private System.Windows.Forms.PictureBox picJOConnected;
         private System.Windows.Forms.TabPage tabUploadFW;
         private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
         private System.Windows.Forms.ToolStripMenuItem disconnectToolStripMenuItem;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -500,9 +499,7 @@ namespace AnsurESA615Mini
                 if (this.txtJO1.Text.Length > 0)
                 {
                     string strFilePath = string.Empty;
-                    string strFiles = this.txtJO1.Text;
-
-                    strFileName = strFiles.Split(';');
+                    strFileName = this.txtJO1.Text.Split(';');
 
                     // The folder of the first file, ending in a backslash, is put in front of
                     // every later bare name.
@@ -515,8 +512,7 @@ namespace AnsurESA615Mini
 
                     for (int i = 1; i < strFileName.Length; i++)
                     {
-                        string sPath = strFilePath + strFileName[i];
-                        strFileName[i] = sPath;
+                        strFileName[i] = strFilePath + strFileName[i];
                     }
 
                     for (int i = 0; i < strFileName.Length; i++)
@@ -676,19 +672,19 @@ namespace AnsurESA615Mini
                                 message = string.Empty;
                             } //END IF   
 
-                            ((Hashtable)hashT)[XTAG_STANDARD] = "STANDARD=CUSTOM";
-                            ((Hashtable)hashT)["JOBORDERPATH"] = "JOBORDERPATH=" + oXmlReader.JOTemplateFilePath;
-                            ((Hashtable)hashT)["MULTIENCLTEST"] = "MULTIENCLTEST=YES";
+                            hashT[XTAG_STANDARD] = "STANDARD=CUSTOM";
+                            hashT["JOBORDERPATH"] = "JOBORDERPATH=" + oXmlReader.JOTemplateFilePath;
+                            hashT["MULTIENCLTEST"] = "MULTIENCLTEST=YES";
 
                             if (rdoJboAuto.Checked)
-                                ((Hashtable)hashT)[XTAG_TMODE] = "TMODE=AUTO";
+                                hashT[XTAG_TMODE] = "TMODE=AUTO";
                             else
-                                ((Hashtable)hashT)[XTAG_TMODE] = "TMODE=STEP BY STEP";
+                                hashT[XTAG_TMODE] = "TMODE=STEP BY STEP";
 
                             if (rdoJboNormal.Checked)
-                                ((Hashtable)hashT)[XTAG_TSPEED] = "TSPEED=NORMAL";
+                                hashT[XTAG_TSPEED] = "TSPEED=NORMAL";
                             else
-                                ((Hashtable)hashT)[XTAG_TSPEED] = "TSPEED=RAPID";
+                                hashT[XTAG_TSPEED] = "TSPEED=RAPID";
 
                             // From here on strFileName[i] holds only the lower-cased device file
                             // name, with the .mjo extension swapped for .jbo, for example
@@ -713,7 +709,7 @@ namespace AnsurESA615Mini
                                    strStandardFromESA615 == "IEC62353-Differential")
                                 {
                                     updatedApType = ReplaceAAMIToIECApType(strApTypeToESA615);
-                                    ((Hashtable)hashT)["APTYPE"] = updatedApType;
+                                    hashT["APTYPE"] = updatedApType;
                                 }
                             }
 
@@ -728,7 +724,7 @@ namespace AnsurESA615Mini
                                    strStandardFromESA615 == "NFPA99")
                                 {
                                     updatedApType = ReplaceIECToAAMIApType(strApTypeToESA615);
-                                    ((Hashtable)hashT)["APTYPE"] = updatedApType;
+                                    hashT["APTYPE"] = updatedApType;
                                 }
                             }
 

@@ -629,8 +629,7 @@ namespace AnsurESA615Mini
             {
                 // Any exception ends the page with whatever has been drawn so far. The exception
                 // is logged.
-                string str = ex.Message;
-                Framework.Application.LogData.WriteLog("  Exception :: " + str);
+                Framework.Application.LogData.WriteLog("  Exception :: " + ex.Message);
             }
         }
 
@@ -705,7 +704,7 @@ namespace AnsurESA615Mini
                     string strJOFileNames = string.Empty;
                     string strSFileNames = string.Empty;
                     string strPrintJOContents = string.Empty;
-                    string test = string.Empty;
+                    string strJOSummary = string.Empty;
                     List<string> fileToPrint = new List<string>();
                     ConnectWithDevice();
 
@@ -744,36 +743,35 @@ namespace AnsurESA615Mini
                                             strTempError = string.Empty;
                                             strJONames = strJONames + listViewReport.Text + ", ";
                                             string strDate;
-                                            string strJONameTemp = listViewReport.Text;
-                                            strTempError = strJONameTemp;
+                                            strTempError = listViewReport.Text;
                                             #region Header
                                             // strPrintJOContents is empty at this point, so each
                                             // entry holds only the summary for its own job order.
-                                            test = strPrintJOContents + "\r\n\r\n\r\n,Date:";
+                                            strJOSummary = strPrintJOContents + "\r\n\r\n\r\n,Date:";
                                             strDate = System.DateTime.Today.ToShortDateString();
-                                            test = test + ",," + strDate + "\r\n";
-                                            test += ",Output Dir:";
+                                            strJOSummary = strJOSummary + ",," + strDate + "\r\n";
+                                            strJOSummary += ",Output Dir:";
                                             // These fields are read after the download, so each
                                             // summary reflects whatever the template info holds
                                             // for the file that was just fetched.
-                                            test = test + ",," + (string)_itdTemplateInfo.Item(true, "JOBORDERPATH") + "\r\n";
-                                            test += ",Template:";
-                                            test = test + ",," + (string)_itdTemplateInfo.Item(true, "NAME") + ".mtt\r\n";
-                                            test += ",Result File:";
-                                            test = test + ",," + (string)_itdTemplateInfo.Item(true, "NAME") + ".mtr\r\n\r\n\r\n";
-                                            test += ",DUT Information\r\n\r\n";
-                                            test += ",Equipment Number:";
-                                            test = test + ",," + (string)_itdTemplateInfo.Item(true, "DUTEQUIPNUM") + "\r\n";
-                                            test += ",Serial Number:";
-                                            test = test + ",," + (string)_itdTemplateInfo.Item(true, "DUTSN") + "\r\n";
-                                            test += ",Manufacturer:";
-                                            test = test + ",," + (string)_itdTemplateInfo.Item(true, "DUTMANF") + "\r\n";
-                                            test += ",Model:";
-                                            test = test + ",," + (string)_itdTemplateInfo.Item(true, "DUTMODEL") + "\r\n";
-                                            test += ",Location:";
-                                            test = test + ",," + (string)_itdTemplateInfo.Item(true, "DUTLOC") + "\r\n";
+                                            strJOSummary = strJOSummary + ",," + (string)_itdTemplateInfo.Item(true, "JOBORDERPATH") + "\r\n";
+                                            strJOSummary += ",Template:";
+                                            strJOSummary = strJOSummary + ",," + (string)_itdTemplateInfo.Item(true, "NAME") + ".mtt\r\n";
+                                            strJOSummary += ",Result File:";
+                                            strJOSummary = strJOSummary + ",," + (string)_itdTemplateInfo.Item(true, "NAME") + ".mtr\r\n\r\n\r\n";
+                                            strJOSummary += ",DUT Information\r\n\r\n";
+                                            strJOSummary += ",Equipment Number:";
+                                            strJOSummary = strJOSummary + ",," + (string)_itdTemplateInfo.Item(true, "DUTEQUIPNUM") + "\r\n";
+                                            strJOSummary += ",Serial Number:";
+                                            strJOSummary = strJOSummary + ",," + (string)_itdTemplateInfo.Item(true, "DUTSN") + "\r\n";
+                                            strJOSummary += ",Manufacturer:";
+                                            strJOSummary = strJOSummary + ",," + (string)_itdTemplateInfo.Item(true, "DUTMANF") + "\r\n";
+                                            strJOSummary += ",Model:";
+                                            strJOSummary = strJOSummary + ",," + (string)_itdTemplateInfo.Item(true, "DUTMODEL") + "\r\n";
+                                            strJOSummary += ",Location:";
+                                            strJOSummary = strJOSummary + ",," + (string)_itdTemplateInfo.Item(true, "DUTLOC") + "\r\n";
                                             #endregion
-                                            fileToPrint.Add(test);
+                                            fileToPrint.Add(strJOSummary);
 
 
                                         }
@@ -891,8 +889,7 @@ namespace AnsurESA615Mini
                 _boolPLDate = false;
                 // The seven leading commas place the date label in the eighth column.
                 str = ",,,,,,,Date:";
-                string strTempDate = System.DateTime.Today.ToShortDateString();
-                str = str + strTempDate + "\r\n";
+                str = str + System.DateTime.Today.ToShortDateString() + "\r\n";
                 str += "Job Orders in ESA615\r\n\r\n";
                 foreach (ListViewItem lvi in lvwJOName.Items)
                 {
@@ -932,9 +929,9 @@ namespace AnsurESA615Mini
                 }
 
             }
-            catch (Exception BtnSpForXMLError)
+            catch (Exception ex)
             {
-                Framework.Application.LogData.WriteLog("  Exception :: " + BtnSpForXMLError.Message);
+                Framework.Application.LogData.WriteLog("  Exception :: " + ex.Message);
             }
             finally
             {

@@ -670,9 +670,8 @@ namespace AnsurESA615Mini
                     _boolPrintHeader = true;
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string strPrintErr = ex.Message;
             }
 
         }

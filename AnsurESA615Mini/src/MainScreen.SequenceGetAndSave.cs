@@ -45,14 +45,13 @@ namespace AnsurESA615Mini
                     // directory, so every later name is joined onto that same directory before
                     // printing.
                     _strFilesToPrint = txtPrintFileName.Text.Split(';');
-                    String tmpFilePath = Path.GetDirectoryName(_strFilesToPrint[0]), tmpFileFullPath;
+                    String tmpFilePath = Path.GetDirectoryName(_strFilesToPrint[0]);
                     if (_strFilesToPrint.Length > 1)
                     {
                         //Appending the directory in which the actual file is located with the filename. 
                         for (int i = 1; i < _strFilesToPrint.Length; i++)
                         {
-                            tmpFileFullPath = tmpFilePath + '\\' + _strFilesToPrint[i];
-                            _strFilesToPrint[i] = tmpFileFullPath;
+                            _strFilesToPrint[i] = tmpFilePath + '\\' + _strFilesToPrint[i];
                         }
                     }
                     // The whole first file is read into memory up front so the print handler pages
@@ -140,8 +139,7 @@ namespace AnsurESA615Mini
                 // in the same comma-separated layout as the result files that share this print
                 // handler.
                 strToPrint += ",,,,,,," + "Date:";
-                String dtString = DateTime.Today.ToShortDateString();
-                strToPrint += dtString + "\r\n";
+                strToPrint += DateTime.Today.ToShortDateString() + "\r\n";
                 strToPrint += "Test Results in ESA615" + "\r\n\r\n";
                 foreach (ListViewItem lvwItem in lvwtestResName.Items)
                 {
@@ -195,8 +193,7 @@ namespace AnsurESA615Mini
                 _boolPLDate = false;
                 string strToPrint = string.Empty;
                 strToPrint += ",,,,,,," + "Date:";
-                String dtString = DateTime.Today.ToShortDateString();
-                strToPrint += dtString + "\r\n";
+                strToPrint += DateTime.Today.ToShortDateString() + "\r\n";
                 strToPrint += "Test Sequences in ESA615" + "\r\n\r\n";
                 foreach (ListViewItem lvwItem in lvwtestseqName.Items)
                 {
@@ -861,7 +858,7 @@ namespace AnsurESA615Mini
         #endregion
 
         #region Print -- Already Available
-        private void textBox2_TextChanged(object sender, EventArgs e)
+        private void txtPrintTittle_TextChanged(object sender, EventArgs e)
         {
             WritePrintHeader();
         }
@@ -879,11 +876,11 @@ namespace AnsurESA615Mini
                 string stDbPath = string.Empty; // Device 615                
                 // A single browse may return several files joined by ';', matching how the print
                 // code splits them.
-                string sLdTstSqFile = getFileExtentionCaseSensitive(BrowseFile("*.csv|*.dta", true));
+                string sFileNames = getFileExtentionCaseSensitive(BrowseFile("*.csv|*.dta", true));
 
-                if (sLdTstSqFile.Length > 0)
+                if (sFileNames.Length > 0)
                 {
-                    txtPrintFileName.Text = sLdTstSqFile;
+                    txtPrintFileName.Text = sFileNames;
                     txtPrintFileName.Select(txtPrintFileName.Text.Length, 0);
                     // Choosing .csv and .dta files together is rejected and the box cleared, so
                     // the checks below see empty text and finally turns printing off.

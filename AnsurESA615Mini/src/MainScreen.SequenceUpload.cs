@@ -641,13 +641,12 @@ namespace AnsurESA615Mini
                 // Picks .mtt files. The text box receives the result, which is passed through
                 // getFileExtentionCaseSensitive, and the standard combo is then preset from the
                 // first file.
-                string str = BrowseFile("*.mtt", false);
-                string fileExt = getFileExtentionCaseSensitive(str);
-                if (fileExt.Length > 0)
+                string strFileName = getFileExtentionCaseSensitive(BrowseFile("*.mtt", false));
+                if (strFileName.Length > 0)
                 {
-                    txtTS.Text = fileExt;
+                    txtTS.Text = strFileName;
                     txtTS.Select(txtTS.Text.Length, 0);
-                    InitializeStandardValue(fileExt, 2);
+                    InitializeStandardValue(strFileName, 2);
                 }
             }
             catch (Exception)
@@ -722,15 +721,13 @@ namespace AnsurESA615Mini
                 }
                 if (txtTS.Text.Length > 0)
                 {
-                    string strFileName = string.Empty;
                     // The text holds a full path, then further bare names separated by ';'. Each
                     // bare name is joined to the first file's folder. For example
                     // "C:\a\x.mtt;y.mtt" gives "C:\a\y.mtt".
                     strOpenFileName = txtTS.Text.Split(';');
                     for (int index = 1; index < strOpenFileName.Length; index++)
                     {
-                        strFileName = string.Format("{0}\\{1}", System.IO.Path.GetDirectoryName(strOpenFileName[0]), strOpenFileName[index]);
-                        strOpenFileName[index] = strFileName;
+                        strOpenFileName[index] = string.Format("{0}\\{1}", System.IO.Path.GetDirectoryName(strOpenFileName[0]), strOpenFileName[index]);
                     }
                     for (int i = 0; i < strOpenFileName.Length; i++)
                     {
@@ -803,8 +800,8 @@ namespace AnsurESA615Mini
             {
                 string strResponsedData = string.Empty;
                 string strReceivedData = string.Empty;
-                string strStartMemory = string.Empty;
-                string strEndMemory = string.Empty;
+                string strDeletedNames = string.Empty;
+                string strFailedNames = string.Empty;
                 DialogResult Check;
                 if (lvwtestResName.Items.Count > 0 && _boolESA615Connected && _boolIsESA615)
                 {
@@ -859,7 +856,7 @@ namespace AnsurESA615Mini
                                                 strReceivedData = GetFileContentFromDevice("GETDIR");
                                                 if (strResponsedData.Contains("*"))
                                                 {
-                                                    strStartMemory = strStartMemory + testresitem.Text + ", ";
+                                                    strDeletedNames = strDeletedNames + testresitem.Text + ", ";
                                                     lvwtestResName.Items.Remove(testresitem);
                                                     break;
                                                 }
@@ -919,7 +916,7 @@ namespace AnsurESA615Mini
                                                     }
                                                     if (strResponsedData.Contains("*"))
                                                     {
-                                                        strStartMemory = strStartMemory + testresitem.Text + ", ";
+                                                        strDeletedNames = strDeletedNames + testresitem.Text + ", ";
                                                         lvwtestResName.Items.Remove(testresitem);
                                                         break;
                                                     }
@@ -952,39 +949,39 @@ namespace AnsurESA615Mini
                                         }
                                         if (!strResponsedData.Contains("*"))
                                         {
-                                            strEndMemory = strEndMemory + testresitem.Text + ", ";
+                                            strFailedNames = strFailedNames + testresitem.Text + ", ";
                                         }
                                     }
                                     else
                                     {
-                                        strEndMemory = strEndMemory + testresitem.Text + ", ";
+                                        strFailedNames = strFailedNames + testresitem.Text + ", ";
                                     }
                                 }
                                 string strMessage = string.Empty;
                                 MessageBoxIcon msgIcon = System.Windows.Forms.MessageBoxIcon.Information;
                                 // Success is reported only when nothing failed. Any failure shows
                                 // just the failed names with an error icon.
-                                if (strStartMemory.Length > 0 && strEndMemory.Length <= 0)
+                                if (strDeletedNames.Length > 0 && strFailedNames.Length <= 0)
                                 {
                                     // Drops the trailing ", ". For example "r1, r2, " becomes "r1,
                                     // r2".
-                                    strStartMemory = strStartMemory.Substring(0, strStartMemory.Length - 2);
+                                    strDeletedNames = strDeletedNames.Substring(0, strDeletedNames.Length - 2);
                                     if (strMessage.Length > 0)
                                     {
                                         strMessage = strMessage + System.Environment.NewLine;
                                     }
                                     strMessage = strMessage + Translate("27106::Test Result(s) deleted successfully");
                                 }
-                                else if (strEndMemory.Length > 0)
+                                else if (strFailedNames.Length > 0)
                                 {
-                                    strEndMemory = strEndMemory.Substring(0, strEndMemory.Length - 2);
+                                    strFailedNames = strFailedNames.Substring(0, strFailedNames.Length - 2);
                                     if (strMessage.Length > 0)
                                     {
                                         strMessage = strMessage + System.Environment.NewLine + System.Environment.NewLine;
                                     }
                                     strMessage = strMessage + Translate("27107::Failed to delete the Test Result(s) ");
-                                    strMessage = strMessage + strEndMemory;
-                                    if (strEndMemory.Contains(","))
+                                    strMessage = strMessage + strFailedNames;
+                                    if (strFailedNames.Contains(","))
                                     {
                                         strMessage = strMessage + ".";
                                     }

@@ -23,12 +23,12 @@ namespace AnsurESA615Mini
                 string sSuccess = string.Empty;
                 String sFailed = string.Empty;
                 Boolean blnis_remote_on = false;
-                string sSucessfaildoc = string.Empty;
+                string sDeleteReply = string.Empty;
                 bool bStarted;
                 int iCount;
                 int i;
                 uint uiReceiveCount;
-                string strFunction = string.Empty;
+                string strDirListing = string.Empty;
 
                 System.Windows.Forms.MessageBoxIcon icon;
 
@@ -51,16 +51,16 @@ namespace AnsurESA615Mini
                                 {
                                     bStarted = false;
                                     blnis_remote_on = true;
-                                    sSucessfaildoc = string.Empty;
+                                    sDeleteReply = string.Empty;
                                     if (_isWireless)
                                     {
                                         // Over wireless the reply arrives with the command. A "*"
                                         // in it is taken as the instrument's acknowledgement.
-                                        sSucessfaildoc = _config.SendCommand("DELFILE=" + lvdoc.Text + ".jbo", _waitTime);
+                                        sDeleteReply = _config.SendCommand("DELFILE=" + lvdoc.Text + ".jbo", _waitTime);
 
                                         // Without a "*", bStarted stays false and the name goes to
                                         // the failed list.
-                                        if (sSucessfaildoc.Contains("*"))
+                                        if (sDeleteReply.Contains("*"))
                                         {
                                             bStarted = true;
                                         }
@@ -93,14 +93,14 @@ namespace AnsurESA615Mini
 
                                         while (true)
                                         {
-                                            strFunction = string.Empty;
+                                            strDirListing = string.Empty;
                                             if (_isWireless)
                                             {
                                                 // On wireless, the listing is fetched once per
-                                                // deleted item and kept in strFunction for
+                                                // deleted item and kept in strDirListing for
                                                 // UpdateList at the end.
-                                                strFunction = GetFileContentFromDevice("GETDIR");
-                                                if (sSucessfaildoc.Contains("*"))
+                                                strDirListing = GetFileContentFromDevice("GETDIR");
+                                                if (sDeleteReply.Contains("*"))
                                                 {
                                                     sSuccess = sSuccess + lvdoc.Text + ", ";
                                                     lvwJOName.Items.Remove(lvdoc);
@@ -115,11 +115,11 @@ namespace AnsurESA615Mini
                                             {
                                                 uiReceiveCount = 0;
 
-                                                sSucessfaildoc = _ftdiDevice.ReadDataInString(out uiReceiveCount);
+                                                sDeleteReply = _ftdiDevice.ReadDataInString(out uiReceiveCount);
                                                 // A reply holding "*" (accepted) or starting with
                                                 // "!" (rejected) ends the wait. Either way, the
                                                 // directory is read before leaving the loop.
-                                                if (sSucessfaildoc.Contains("*") || sSucessfaildoc.StartsWith("!"))
+                                                if (sDeleteReply.Contains("*") || sDeleteReply.StartsWith("!"))
                                                 {
                                                     _ftdiDevice.DiscardInputBuffer();
 
@@ -140,11 +140,11 @@ namespace AnsurESA615Mini
                                                         {
                                                             // The listing can arrive in several chunks, so reads
                                                             // are appended until the terminator appears.
-                                                            strFunction += _ftdiDevice.ReadDataInString(out uiReceiveCount);
+                                                            strDirListing += _ftdiDevice.ReadDataInString(out uiReceiveCount);
 
                                                             // A complete GETDIR listing ends with "*\r\n".
                                                             // Reaching this is the only normal exit.
-                                                            if (strFunction.EndsWith("*\r\n"))
+                                                            if (strDirListing.EndsWith("*\r\n"))
                                                             {
                                                                 break;
                                                             }
@@ -158,7 +158,7 @@ namespace AnsurESA615Mini
                                                             {
                                                                 // Each empty read waits 1 s. Three in a row, about 3
                                                                 // s of silence, abandon the listing and leave
-                                                                // strFunction partial.
+                                                                // strDirListing partial.
                                                                 iCount++;
                                                                 System.Threading.Thread.Sleep(1000);
                                                             }
@@ -174,7 +174,7 @@ namespace AnsurESA615Mini
                                                     // Success is judged on the DELFILE reply, not on the
                                                     // listing, so a failed GETDIR does not turn a delete
                                                     // into a failure.
-                                                    if (sSucessfaildoc.Contains("*"))
+                                                    if (sDeleteReply.Contains("*"))
                                                     {
                                                         sSuccess = sSuccess + lvdoc.Text + ", ";
                                                         lvwJOName.Items.Remove(lvdoc);
@@ -215,7 +215,7 @@ namespace AnsurESA615Mini
                                         // An item is failed whenever its last reply lacks "*".
                                         // This covers a "!" rejection, a timeout, and a wireless
                                         // reply without acknowledgement.
-                                        if (!sSucessfaildoc.Contains("*"))
+                                        if (!sDeleteReply.Contains("*"))
                                         {
                                             sFailed = sFailed + lvdoc.Text + ", ";
                                         }
@@ -293,8 +293,8 @@ namespace AnsurESA615Mini
                                 }
 
                                 // Refreshes the list from the last listing read. If no listing was
-                                // fetched, strFunction is empty or partial.
-                                UpdateList(strFunction);
+                                // fetched, strDirListing is empty or partial.
+                                UpdateList(strDirListing);
                             }
                             else
                             {
@@ -412,9 +412,9 @@ namespace AnsurESA615Mini
                 chkslaTS.Enabled = false;
                 chkMTRFormat.Enabled = false;
                 btnConvert.Enabled = false;
-                pictureBox1.Visible = false;
-                pictureBox2.Visible = false;
-                pictureBox3.Visible = false;
+                picJOConnected.Visible = false;
+                picTRConnected.Visible = false;
+                picTSConnected.Visible = false;
                 picbaZIG.Visible = false;
                 picbbZIG.Visible = false;
                 picbcZIG.Visible = false;
@@ -524,7 +524,7 @@ namespace AnsurESA615Mini
             try
             {
                 btnplayTS.Enabled = false;
-                string cHarticledowenloadfilename = string.Empty;
+                string sMttFileName = string.Empty;
 
                 // Only one sequence can be run at a time. Two or more checked items are rejected
                 // before anything is sent.
@@ -539,7 +539,7 @@ namespace AnsurESA615Mini
                 if (_boolESA615Connected && _boolIsESA615 && lvwtestseqName.CheckedItems.Count > 0)
                 {
                     string sSucess = string.Empty;
-                    string sSucessvalues = string.Empty;
+                    string sFailed = string.Empty;
 
                     Boolean blnfile_copy_failed = false;
 
@@ -559,14 +559,14 @@ namespace AnsurESA615Mini
                                 // Timestamped so repeated runs never overwrite each other. The
                                 // pattern is name_DD_MM_YYYY_HH_mm_ss.mtt, with every field
                                 // zero-padded.
-                                cHarticledowenloadfilename = ESA615_HOME_DIRECTORY + lvdoc.Text + "_" + DateTime.Now.Day.ToString("00") + "_" + DateTime.Now.Month.ToString("00") + "_" + DateTime.Now.Year.ToString("0000") + "_" + DateTime.Now.Hour.ToString("00") + "_" +
+                                sMttFileName = ESA615_HOME_DIRECTORY + lvdoc.Text + "_" + DateTime.Now.Day.ToString("00") + "_" + DateTime.Now.Month.ToString("00") + "_" + DateTime.Now.Year.ToString("0000") + "_" + DateTime.Now.Hour.ToString("00") + "_" +
                                     DateTime.Now.Minute.ToString("00") + "_" + DateTime.Now.Second.ToString("00") + ".mtt";
-                                SaveToXML(_itdTemplateInfo, cHarticledowenloadfilename);
+                                SaveToXML(_itdTemplateInfo, sMttFileName);
                                 DisplayHelpWindow("", false);
                             }
                             else
                             {
-                                sSucessvalues = sSucessvalues + lvdoc.Text + ", ";
+                                sFailed = sFailed + lvdoc.Text + ", ";
                             }
                         }
 
@@ -597,7 +597,7 @@ namespace AnsurESA615Mini
 
                             // StartProcess blocks until the launched application exits. If no .mtt
                             // was saved, the file name passed is empty.
-                            if (!StartProcess("Ansur", "/$ESA615:AVPI-200,500", "/r " + cHarticledowenloadfilename + " /h"))
+                            if (!StartProcess("Ansur", "/$ESA615:AVPI-200,500", "/r " + sMttFileName + " /h"))
                             {
                                 blnfile_copy_failed = true;
                                 MessageBox.Show(Translate("27139::ESA615 Plug-In not found, please install and try again."), Translate("22094::Test Sequence"),
@@ -655,15 +655,15 @@ namespace AnsurESA615Mini
 
                             string strfail = string.Empty;
 
-                            if (sSucessvalues.Length > 0)
+                            if (sFailed.Length > 0)
                             {
-                                sSucessvalues = sSucessvalues.Substring(0, sSucessvalues.Length - 2);
+                                sFailed = sFailed.Substring(0, sFailed.Length - 2);
                                 if (strfail.Length > 0)
                                 {
                                     strfail += Environment.NewLine;
                                 }
 
-                                strfail = strfail + Translate("27114::Failed to download the Test Sequence(s) ") + sSucessvalues;
+                                strfail = strfail + Translate("27114::Failed to download the Test Sequence(s) ") + sFailed;
                             }
 
                             DisplayHelpWindow("", false);
