@@ -368,7 +368,7 @@ namespace AnsurESA615Mini
                     txtJO1.Select(txtJO1.Text.Length, 0);
 
                     XmlDocument doc = new XmlDocument();
-                    doc.Load(srtFileName);
+                    doc.Load(srtFileName.Split(';')[0]);
 
                     // The template path in the Setup node is taken as absolute when it contains a
                     // backslash, otherwise as relative to the folder of the job order.
@@ -419,6 +419,8 @@ namespace AnsurESA615Mini
                 openFile.CheckFileExists = true;
                 openFile.CheckPathExists = true;
                 openFile.DefaultExt = sFileFormat;
+                // This line always turns on Multiselect, whatever blnMultiSelect asks for.
+                openFile.Multiselect = true;
 
                 if (sFileFormat == "*.csv|*.dta")
                 {

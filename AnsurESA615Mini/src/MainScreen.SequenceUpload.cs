@@ -646,7 +646,7 @@ namespace AnsurESA615Mini
                 {
                     txtTS.Text = strFileName;
                     txtTS.Select(txtTS.Text.Length, 0);
-                    InitializeStandardValue(strFileName, 2);
+                    InitializeStandardValue(strFileName.Split(';')[0], 2);
                 }
             }
             catch (Exception)

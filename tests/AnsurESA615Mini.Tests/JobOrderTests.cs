@@ -239,20 +239,26 @@ namespace AnsurESA615Mini.Tests
         public void BrowsedJobOrderIsSentWithItsTemplateAndReplacedOnlyAfterAsking()
         {
             string strJobs = JobFolder();
-            // Types the path into the file dialog and presses Open, as a user does.
+            string strTyped = Path.Combine(strJobs, "Pump.mjo");
+            // Types the path into the file dialog and presses Open, as a user does; Cancel when
+            // the dialog refused it.
+            Form shown = null;
             Func<Form, bool> open = f =>
             {
                 if (f.GetType().Name != "DialogForm")
                     return false;
+                string strButton = f == shown ? "Cancel" : "Open";
+                shown = f;
                 foreach (Control c in f.Controls)
                 {
                     if (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList)
-                        c.Text = Path.Combine(strJobs, "Pump.mjo");
+                        c.Text = strTyped;
                 }
                 foreach (Control c in f.Controls)
                 {
-                    if (c is Button && c.Text == "Open")
-                        ((Button)c).PerformClick();
+                    // Clicked after this tick, so that a box the dialog shows is answered on a later one.
+                    if (c is Button && c.Text == strButton)
+                        f.BeginInvoke((MethodInvoker)((Button)c).PerformClick);
                 }
                 return true;
             };
@@ -319,6 +325,19 @@ namespace AnsurESA615Mini.Tests
                 w.Call("btnUploadJO_Click", null, null);
                 swap.Join();
                 Assert.Equal("Failed to send Job Order to ESA615", w.Messages[5]);
+
+                // Two picked at once: both are sent, and the standard comes from the first one's
+                // template.
+                File.WriteAllText(Path.Combine(strJobs, "nfpa.mtt"), Template.Replace("AAMI/ANSI ES-1:1993", "NFPA99"));
+                File.WriteAllText(Path.Combine(strJobs, "Icu.mjo"), JobOrder("nfpa.mtt"));
+                File.Copy(Path.Combine(strJobs, "Pump.mjo"), Path.Combine(strJobs, "Ortho.mjo"));
+                strTyped = "\"" + Path.Combine(strJobs, "Icu.mjo") + "\" \"" + Path.Combine(strJobs, "Ortho.mjo") + "\"";
+                w.Call("btnBrowseJO_Click", null, null);
+                Assert.Equal(strJobs + "\\Icu.mjo;Ortho.mjo", w.Get<TextBox>("txtJO1").Text);
+                Assert.Equal("NFPA99", w.Get<ComboBox>("cboJobStandard").Text);
+                w.Call("btnUploadJO_Click", null, null);
+                Assert.Equal("Job Order(s) sent successfully to ESA615", w.Messages[6]);
+                Assert.True(File.Exists(Path.Combine(w.Instruments[0], "icu.jbo")) && File.Exists(Path.Combine(w.Instruments[0], "ortho.jbo")));
             }
         }
 

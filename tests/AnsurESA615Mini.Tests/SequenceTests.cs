@@ -66,14 +66,18 @@ namespace AnsurESA615Mini.Tests
         }
 
         /// <summary>
-        /// Picks the file in the Open dialog (it starts in the program's folder).
+        /// Picks the file in the Open dialog (it starts in the program's folder), and cancels
+        /// the dialog when it refused the pick.
         /// </summary>
         private static Func<Form, bool> Pick(string fileName)
         {
+            Form shown = null;
             return f =>
             {
                 if (f.Text != "Open")
                     return false;
+                string strButton = f == shown ? "Cancel" : "Open";
+                shown = f;
                 foreach (Control c in All(f))
                 {
                     if (c is ComboBox && c.Text == string.Empty)
@@ -81,8 +85,9 @@ namespace AnsurESA615Mini.Tests
                 }
                 foreach (Control c in All(f))
                 {
-                    if (c is Button && c.Text == "Open")
-                        ((Button)c).PerformClick();
+                    // Clicked after this tick, so that a box the dialog shows is answered on a later one.
+                    if (c is Button && c.Text == strButton)
+                        f.BeginInvoke((MethodInvoker)((Button)c).PerformClick);
                 }
                 return true;
             };
@@ -177,6 +182,7 @@ namespace AnsurESA615Mini.Tests
         public void BrowseSetsTheStandardAndSendPutsTheSequenceOnTheInstrumentAskingBeforeReplacing()
         {
             string name = Unique("send");
+            string other = Unique("send");
             File.WriteAllText(Home + name + ".mtt", Mtt);
             using (var w = new PlugInWindow(new[] { "1234567" }, Pick(name + ".mtt")))
             {
@@ -198,10 +204,22 @@ namespace AnsurESA615Mini.Tests
                     Assert.Equal(name + ".tem already exists. Would you like to replace the existing file?", w.Messages[1]);
                     Assert.Contains("sent successfully", w.Messages[2]);
                     Assert.Equal(sent, File.ReadAllText(Path.Combine(w.Instruments[0], name + ".tem")));
+
+                    // Two picked at once: both are sent, and the standard comes from the first.
+                    File.WriteAllText(Home + other + ".mtt", Mtt.Replace("NFPA99", "AS/NZS 3551"));
+                    w.OnDialog = Pick("\"" + other + ".mtt\" \"" + name + ".mtt\"");
+                    w.Call("btnBrowseTS_Click", null, null);
+                    Assert.EndsWith(other + ".mtt;" + name + ".mtt", w.Get<TextBox>("txtTS").Text);
+                    Assert.Equal("AS/NZS 3551", w.Get<ComboBox>("cboSeqStandard").Text);
+                    w.Call("btnuploadTS_Click", null, null);
+                    Assert.Equal(name + ".tem already exists. Would you like to replace the existing file?", w.Messages[3]);
+                    Assert.Contains("sent successfully", w.Messages[4]);
+                    Assert.True(File.Exists(Path.Combine(w.Instruments[0], other + ".tem")));
                 }
                 finally
                 {
                     File.Delete(Home + name + ".mtt");
+                    File.Delete(Home + other + ".mtt");
                 }
             }
         }
