@@ -239,30 +239,7 @@ namespace AnsurESA615Mini.Tests
         public void BrowsedJobOrderIsSentWithItsTemplateAndReplacedOnlyAfterAsking()
         {
             string strJobs = JobFolder();
-            string strTyped = Path.Combine(strJobs, "Pump.mjo");
-            // Types the path into the file dialog and presses Open, as a user does; Cancel when
-            // the dialog refused it.
-            Form shown = null;
-            Func<Form, bool> open = f =>
-            {
-                if (f.GetType().Name != "DialogForm")
-                    return false;
-                string strButton = f == shown ? "Cancel" : "Open";
-                shown = f;
-                foreach (Control c in f.Controls)
-                {
-                    if (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList)
-                        c.Text = strTyped;
-                }
-                foreach (Control c in f.Controls)
-                {
-                    // Clicked after this tick, so that a box the dialog shows is answered on a later one.
-                    if (c is Button && c.Text == strButton)
-                        f.BeginInvoke((MethodInvoker)((Button)c).PerformClick);
-                }
-                return true;
-            };
-            using (var w = new PlugInWindow(new[] { "1234567" }, open))
+            using (var w = new PlugInWindow(new[] { "1234567" }, PlugInWindow.OpenFile(Path.Combine(strJobs, "Pump.mjo"))))
             {
                 w.Call("btnBrowseJO_Click", null, null);
                 Assert.Equal(strJobs + "\\Pump.mjo", w.Get<TextBox>("txtJO1").Text);
@@ -331,7 +308,7 @@ namespace AnsurESA615Mini.Tests
                 File.WriteAllText(Path.Combine(strJobs, "nfpa.mtt"), Template.Replace("AAMI/ANSI ES-1:1993", "NFPA99"));
                 File.WriteAllText(Path.Combine(strJobs, "Icu.mjo"), JobOrder("nfpa.mtt"));
                 File.Copy(Path.Combine(strJobs, "Pump.mjo"), Path.Combine(strJobs, "Ortho.mjo"));
-                strTyped = "\"" + Path.Combine(strJobs, "Icu.mjo") + "\" \"" + Path.Combine(strJobs, "Ortho.mjo") + "\"";
+                w.OnDialog = PlugInWindow.OpenFile("\"" + Path.Combine(strJobs, "Icu.mjo") + "\" \"" + Path.Combine(strJobs, "Ortho.mjo") + "\"");
                 w.Call("btnBrowseJO_Click", null, null);
                 Assert.Equal(strJobs + "\\Icu.mjo;Ortho.mjo", w.Get<TextBox>("txtJO1").Text);
                 Assert.Equal("NFPA99", w.Get<ComboBox>("cboJobStandard").Text);

@@ -80,6 +80,34 @@ namespace AnsurESA615Mini.Tests
             }
         }
 
+        /// <summary>
+        /// Answers the Open dialog as a user does: types the text (a path, or several quoted
+        /// names) into its file name box and presses Open; presses Cancel when it refused them.
+        /// </summary>
+        public static Func<Form, bool> OpenFile(string text)
+        {
+            Form shown = null;
+            return f =>
+            {
+                if (f.GetType().Name != "DialogForm")
+                    return false;
+                string strButton = f == shown ? "Cancel" : "Open";
+                shown = f;
+                foreach (Control c in f.Controls)
+                {
+                    if (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList)
+                        c.Text = text;
+                }
+                foreach (Control c in f.Controls)
+                {
+                    // Clicked after this tick, so that a box the dialog shows is answered on a later one.
+                    if (c is Button && c.Text == strButton)
+                        f.BeginInvoke((MethodInvoker)((Button)c).PerformClick);
+                }
+                return true;
+            };
+        }
+
         public object Call(string method, params object[] args)
         {
             try

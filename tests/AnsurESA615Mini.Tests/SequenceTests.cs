@@ -65,34 +65,6 @@ namespace AnsurESA615Mini.Tests
             };
         }
 
-        /// <summary>
-        /// Picks the file in the Open dialog (it starts in the program's folder), and cancels
-        /// the dialog when it refused the pick.
-        /// </summary>
-        private static Func<Form, bool> Pick(string fileName)
-        {
-            Form shown = null;
-            return f =>
-            {
-                if (f.Text != "Open")
-                    return false;
-                string strButton = f == shown ? "Cancel" : "Open";
-                shown = f;
-                foreach (Control c in All(f))
-                {
-                    if (c is ComboBox && c.Text == string.Empty)
-                        c.Text = fileName;
-                }
-                foreach (Control c in All(f))
-                {
-                    // Clicked after this tick, so that a box the dialog shows is answered on a later one.
-                    if (c is Button && c.Text == strButton)
-                        f.BeginInvoke((MethodInvoker)((Button)c).PerformClick);
-                }
-                return true;
-            };
-        }
-
         [Fact]
         public void GetSavesTheCheckedSequencesUnderTheNamesGivenAndCancelSavesNothing()
         {
@@ -184,7 +156,7 @@ namespace AnsurESA615Mini.Tests
             string name = Unique("send");
             string other = Unique("send");
             File.WriteAllText(Home + name + ".mtt", Mtt);
-            using (var w = new PlugInWindow(new[] { "1234567" }, Pick(name + ".mtt")))
+            using (var w = new PlugInWindow(new[] { "1234567" }, PlugInWindow.OpenFile(name + ".mtt")))
             {
                 try
                 {
@@ -207,7 +179,7 @@ namespace AnsurESA615Mini.Tests
 
                     // Two picked at once: both are sent, and the standard comes from the first.
                     File.WriteAllText(Home + other + ".mtt", Mtt.Replace("NFPA99", "AS/NZS 3551"));
-                    w.OnDialog = Pick("\"" + other + ".mtt\" \"" + name + ".mtt\"");
+                    w.OnDialog = PlugInWindow.OpenFile("\"" + other + ".mtt\" \"" + name + ".mtt\"");
                     w.Call("btnBrowseTS_Click", null, null);
                     Assert.EndsWith(other + ".mtt;" + name + ".mtt", w.Get<TextBox>("txtTS").Text);
                     Assert.Equal("AS/NZS 3551", w.Get<ComboBox>("cboSeqStandard").Text);
